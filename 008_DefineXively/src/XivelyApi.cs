@@ -304,7 +304,7 @@ namespace Define.Xively
             {
                 // Fields with an empty value are left out of the request. A null value is not
                 // empty, so it is still sent.
-                if (cf.value != "")
+                if ((cf.value as string) != "")
                 {
                     // Each custom field is sent as a top-level parameter named after the field,
                     // beside the core fields above. A custom field named, for example, "accountId"
