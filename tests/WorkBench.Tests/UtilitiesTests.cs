@@ -63,7 +63,7 @@ namespace WorkBench.Tests
             Helper.SetBit(31, ref wide);
             Assert.True(Helper.IsBitSet(31, wide));
             Assert.False(Helper.IsBitSet(30, wide));
-            Assert.Equal("017", Helper.EncodeOctalString(15));
+            Assert.Equal("\\017", Helper.EncodeOctalString(15));
         }
 
         [Fact]

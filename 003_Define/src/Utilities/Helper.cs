@@ -24,11 +24,11 @@ namespace Define.Utilities
         }
 
         /// <summary>
-        /// The byte as three octal digits, the form WriteInfo's OCTAL values take.
+        /// The byte as a backslash and three octal digits: 8 gives \010.
         /// </summary>
         public static string EncodeOctalString(byte value)
         {
-            return Convert.ToString(value, 8).PadLeft(3, '0');
+            return "\\" + Convert.ToString(value, 8).PadLeft(3, '0');
         }
 
         /// <summary>
