@@ -37,7 +37,14 @@ namespace Define.ProductInfo
         P2P_REPEATER,
         WG_BASE,
         WG_REMOTE,
-        WG_REMOTE_ANALOG
+        WG_REMOTE_ANALOG,
+        // WorkBench types with no counterpart above
+        Helium_01,
+        Helium_02,
+        Helium_04,
+        Helium_1_3,
+        FLOW,
+        SOURCE_FLOW_COMBO
     };
 
     public enum ModuleType { NULL = 0, IN_ISO, IN_NONISO, OUT_ISO, RELAY };
@@ -45,7 +52,7 @@ namespace Define.ProductInfo
     /// <summary>
     /// NULL is last here, so its numeric value is 3, not 0; a zeroed PowerSupplyType is HV.
     /// </summary>
-    public enum PowerSupplyType { HV = 0, MV, LV, NULL }
+    public enum PowerSupplyType { HV = 0, MV, LV, NULL, UNIVERSAL, AC_120_230 }
     /// <summary>
     /// Port names are written into stamped codes and read back case-insensitively, so renaming a
     /// member breaks old stamps. NONE is the last value, not 0; a zeroed PortType is PROG.
@@ -63,7 +70,8 @@ namespace Define.ProductInfo
         XPORT_PRO,
         WIFI_GECKO,
         MBPNIO,
-        NONE
+        NONE,
+        BRIDGED
     }
 
 

@@ -2399,7 +2399,7 @@ namespace WorkBench
         /// pushes the contents of a dataLogCollection into the DB
         /// this method uses transactions for maximum performance
         /// </summary>
-        public static bool InsertDataLogCollectionIntoTable(string tblName, DataLogReader.DataLogCollection dataLogCollection)
+        public static bool InsertDataLogCollectionIntoTable(string tblName, DataLogCollection dataLogCollection)
         {
             Define.Logging.LogToFile("InsertDataLogCollectionIntoTable() entry, tblName: " + tblName);
 
@@ -2417,7 +2417,7 @@ namespace WorkBench
             {
                 for (int i = 0; i < dataLogCollection.listLogEntries.Count; i++)
                 {
-                    DataLogReader.SingleDataLogEntry curRow = dataLogCollection.listLogEntries[i];
+                    SingleDataLogEntry curRow = dataLogCollection.listLogEntries[i];
                     double xDate = ZedGraph.XDate.CalendarDateToJulianDay(curRow.timestamp.Year,
                             curRow.timestamp.Month, curRow.timestamp.Day, curRow.timestamp.Hour,
                             curRow.timestamp.Minute, curRow.timestamp.Second);
@@ -2431,16 +2431,16 @@ namespace WorkBench
                         //types available for now: Ch, DI, Tot, Aux
                         switch (curRow.listLogValues[j].dataLogTypeInfo.dataLogType)
                         {
-                            case DataLogReader.DataLogType.INPUT:
+                            case DataLogType.INPUT:
                                 type = "Ch";
                                 break;
-                            case DataLogReader.DataLogType.DI:
+                            case DataLogType.DI:
                                 type = "DI";
                                 break;
-                            case DataLogReader.DataLogType.TOT:
+                            case DataLogType.TOT:
                                 type = "Tot";
                                 break;
-                            case DataLogReader.DataLogType.AUX:
+                            case DataLogType.AUX:
                                 type = "Aux";
                                 break;
                             default:

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 
 
-using WorkBench.UIDialogs;
-using WorkBench.UI.Configurator.ChannelInfo;
 
 namespace WorkBench
 {

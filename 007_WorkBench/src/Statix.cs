@@ -1,10 +1,7 @@
 using System;
 using System.IO;
-using Utilities;
 using WorkBench.DataClasses;
 using WorkBench.DataClasses.Configurator;
-using WorkBench.DataClasses.CloudPackages;
-using WorkBench.DataClasses.LiveFields;
 using ZedGraph;
 
 namespace WorkBench {
@@ -43,7 +40,7 @@ namespace WorkBench {
     public static string appDir = AppDomain.CurrentDomain.BaseDirectory;
 
     public static Define.ProductInfo.SoftwareType softwareType =
-      Define.ProductInfo.SoftwareType.CONFIGURATOR;
+      Define.ProductInfo.SoftwareType.WORKBENCH;
 
     /// <summary>
     /// Per-user roaming application data folder. It holds files the user generates, such as the

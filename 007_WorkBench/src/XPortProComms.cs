@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Define.ProductInfo;
+using Define.UICommon;
 using System.IO;
 using System.Threading;
 using WorkBench.DataClasses;
@@ -194,7 +195,7 @@ namespace WorkBench
             if(port1.ReadPortMode() == false)
                 return false;
 
-            port1.type = PortType.SERIAL;
+            port1.type = PortType.RS232;
 
             if(port1.xportData.DisableMacros() == false)
                 return false;

@@ -11,7 +11,7 @@ namespace WorkBench.DataClasses
         private string serialNumber = null;
         private string macAddress = null;
         private string name = null;
-        private Define.ProductInfo.DeviceType type = Define.ProductInfo.DeviceType.NONE;
+        private Define.ProductInfo.DeviceType type = Define.ProductInfo.DeviceType.NULL;
 
         public DBStoredDevInfo(string serialNumber, string macAddress, string name, Define.ProductInfo.DeviceType type)
         {

@@ -1,6 +1,5 @@
 using System;
 
-using Define.JSulfate;
 using Define.Utilities;
 using WorkBench.Helpers;
 using Define.ProductInfo;

@@ -4,15 +4,10 @@ using System.Collections.Generic;
 using System.IO.Ports;
 using System.Threading;
 using Define;
-using Define.Database;
 using Define.ModbusMaster;
 using Define.Utilities;
-using IWshRuntimeLibrary;
-using ProductPicker;
 using WorkBench.ComClasses;
-using WorkBench.DBInterface;
 using WorkBench.DataClasses.Configurator;
-using WorkBench.DataLogReader;
 using WorkBench.RegMaps;
 using PType = Define.ProductInfo.PortType;
 using DType = Define.ProductInfo.DeviceType;
@@ -27,11 +22,11 @@ namespace WorkBench.DataClasses
 		private const int repeatedConsecutiveErrorThreshold = 3;
 		private const int repeatedMiscErrorThreshold = 10;
 
-		private DType _deviceType = DType.UNKNOWN;
+		private DType _deviceType = DType.NULL;
 		public bool isImportedConfig = false;
 
-		public Define.ProductInfo.PowerSupplyType powerSupply = Define.ProductInfo.PowerSupplyType.UNKNOWN;
-		private PType _stampedPort1Type = PType.UNKNOWN;
+		public Define.ProductInfo.PowerSupplyType powerSupply = Define.ProductInfo.PowerSupplyType.NULL;
+		private PType _stampedPort1Type = PType.NONE;
 
 		//when writing is aborted, this is set to true so the next write writes everything
 		public bool forceCompleteReread = false;
@@ -45,9 +40,9 @@ namespace WorkBench.DataClasses
 		{
 			switch (deviceType)
 			{
-				case DType.Z_4_MIN_P2P: return 0xC9;
-				case DType.Z_16_MIN_P2P: return 0xC8;
-				case DType.DOT_CORE_ZIGBEE: return 0xFF;
+				case DType.P2P_INPUT: return 0xC9;
+				case DType.P2P_OUTPUT: return 0xC8;
+				case DType.P2P_REPEATER: return 0xFF;
 			}
 
 			return 1;
@@ -273,7 +268,7 @@ namespace WorkBench.DataClasses
 		//to direct readback
 		public Device()
 		{
-			deviceType = DType.UNKNOWN;
+			deviceType = DType.NULL;
 		}
 
 		public Device(DType type)
@@ -564,7 +559,7 @@ namespace WorkBench.DataClasses
 			// The relay count depends on type: 1 for the IO-VO Nimbus, 2 for Maxi, 4 for Mini and
 			// the 8-IO; other types get none.
 			int numOfRelays = 0;
-			if (deviceType == DType.ZEN_8_IO_VO)
+			if (deviceType == DType.NIMBUS)
 			{
 				numOfRelays = 1;
 			}
@@ -572,7 +567,7 @@ namespace WorkBench.DataClasses
 			{
 				numOfRelays = 2;
 			}
-			else if (isZenMini || deviceType == DType.ZEN_8_IO)
+			else if (isZenMini || deviceType == DType.IOT_BRIDGE)
 			{
 				numOfRelays = 4;
 			}
@@ -587,7 +582,7 @@ namespace WorkBench.DataClasses
 
 			int numOfDIs = 4;
 
-			if (deviceType == DType.ZEN_8_IO_VO)
+			if (deviceType == DType.NIMBUS)
 			{
 				numOfDIs = 1;
 			}
@@ -660,11 +655,11 @@ namespace WorkBench.DataClasses
 			{
 				numIMs = 4;
 			}
-			else if (deviceType == DType.ZEN_8_IO)
+			else if (deviceType == DType.IOT_BRIDGE)
 			{
 				numIMs = 2;
 			}
-			else if (deviceType == DType.ZEN_8_IO_VO)
+			else if (deviceType == DType.NIMBUS)
 			{
 				numIMs = 1;
 			}
@@ -746,10 +741,10 @@ namespace WorkBench.DataClasses
 			}
 
 			var port1 = GetPortUsingNum(1);
-			port1.type = PType.IOT_STREAM;
+			port1.type = PType.XPORT_MBTCP;
 			// The two extra lookups assume ports 2 and 3 exist, which PopulateDataLists ensures
 			// beforehand.
-			GetPortUsingNum(2).type = PType.LOCAL;
+			GetPortUsingNum(2).type = PType.PROG;
 			GetPortUsingNum(3).type = PType.NONE;
 
 			// The XPort data is only created when port 1 is an XPort type or this Helium type.
@@ -764,7 +759,7 @@ namespace WorkBench.DataClasses
 				}
 				else
 				{
-					port1.type = PType.IOT_STREAM;
+					port1.type = PType.XPORT_MBTCP;
 				}
 				port1.xportData.ipAdd = "0.0.0.0";
 				port1.xportData.ipAssignmentType = IPAssignmentType.DYNAMIC;
@@ -779,7 +774,7 @@ namespace WorkBench.DataClasses
 			firmware = "1.2";
 			serial = "12345678";
 			merlinSentryHardware.powSuppType = PowSuppType.UV;
-			merlinSentryHardware.aoType = deviceType == DType.Merlin_01 ? AOMode.mA_4to20 : AOMode.mA_4to20_and_V_0to10;
+			merlinSentryHardware.aoType = deviceType == DType.MERLIN ? AOMode.mA_4to20 : AOMode.mA_4to20_and_V_0to10;
 			merlinSentryHardware.relays = 2;
 			merlinSentryHardware.spType = SPTypes.USB_ONLY;
 
@@ -809,7 +804,7 @@ namespace WorkBench.DataClasses
 			outputZeroAO_mA = 4 * 1000;
 			outputFullAO_mA = 20 * 1000;
 
-			if (deviceType == DType.Sentry_11)
+			if (deviceType == DType.SENTRY)
 			{
 				inputZeroAO_mV = 0;
 				inputFullAO_mV = 10 * 1000;
@@ -1712,11 +1707,11 @@ namespace WorkBench.DataClasses
 				case AOMode.mA_0to20: return isFailHigh ? "High (21.1mA)" : "Low (0mA)";
 				case AOMode.mA_4to20:
 					{
-						if (deviceType == DType.Merlin_01)
+						if (deviceType == DType.MERLIN)
 						{
 							return isFailHigh ? "High (20.5mA)" : "Low (3.5mA)";
 						}
-						else if (deviceType == DType.Sentry_11)
+						else if (deviceType == DType.SENTRY)
 						{
 							return isFailHigh ? "High (21.1mA)" : "Low (3.5mA)";
 						}
@@ -1724,7 +1719,7 @@ namespace WorkBench.DataClasses
 						{
 							return isFailHigh ? "High (21mA)" : "Low (3.8mA)";
 						}
-						else if (deviceType == DType.THX_NIVEL_PRO_RS485)
+						else if (deviceType == DType.XU4)
 						{
 							return isFailHigh ? "High (22mA)" : "Low (3.75mA)";
 						}
@@ -1895,32 +1890,32 @@ namespace WorkBench.DataClasses
 
 		public bool isTransmitter
 		{
-			get { return ((deviceType == DType.THX_LAVCO_V) || (deviceType == DType.THX_LAVCO_I) || (deviceType == DType.THX_NIVEL_PRO_RS485) || isHeadmount); }
+			get { return ((deviceType == DType.JAVELIN) || (deviceType == DType.XU2) || (deviceType == DType.XU4) || isHeadmount); }
 		}
 
 		public bool isHeadmount
 		{
-			get { return ((deviceType == DType.Headmount_RS485) || (deviceType == DType.Headmount_ModbusTCP)); }
+			get { return ((deviceType == DType.HEADMOUNT) || (deviceType == DType.HEADMOUNT_ISO)); }
 		}
 	
 		public bool isMerlinSentry
 		{
-			get { return ((deviceType == DType.Merlin_01) || (deviceType == DType.Sentry_11)); }
+			get { return ((deviceType == DType.MERLIN) || (deviceType == DType.SENTRY)); }
 		}
 
 		public bool isNimbusIoTBridge
 		{
-			get { return ((deviceType == DType.ZEN_8_IO) || (deviceType == DType.ZEN_8_IO_VO)); }
+			get { return ((deviceType == DType.IOT_BRIDGE) || (deviceType == DType.NIMBUS)); }
 		}
 
 		public bool isP2P
 		{
-			get { return ((deviceType == DType.Z_4_MIN_P2P) || (deviceType == DType.Z_16_MIN_P2P) || (deviceType == DType.DOT_CORE_ZIGBEE)); }
+			get { return ((deviceType == DType.P2P_INPUT) || (deviceType == DType.P2P_OUTPUT) || (deviceType == DType.P2P_REPEATER)); }
 		}
 
 		public bool isWG
 		{
-			get { return ((deviceType == DType.WG_T5_BATT) || (deviceType == DType.WG_T5_DC) || (deviceType == DType.WG_INP4_BATT)); }
+			get { return ((deviceType == DType.WG_REMOTE) || (deviceType == DType.WG_BASE) || (deviceType == DType.WG_REMOTE_ANALOG)); }
 		}
 
 		public bool isZigbee
@@ -1930,7 +1925,7 @@ namespace WorkBench.DataClasses
 
 		public bool isZigbeeInput
 		{
-			get { return ((deviceType == DType.Z_4_MIN_P2P) || (deviceType == DType.WG_INP4_BATT)); }
+			get { return ((deviceType == DType.P2P_INPUT) || (deviceType == DType.WG_REMOTE_ANALOG)); }
 		}
 
 		public bool isWorkBenchDevice
@@ -1973,7 +1968,7 @@ namespace WorkBench.DataClasses
 			get
 			{
 				Port portUSB = GetPortUsingNum(1);
-				return ((portUSB != null) && (portUSB.type == PType.XPORT_PRO_RS232_RESET));
+				return ((portUSB != null) && (portUSB.type == PType.XPORT_PRO));
 			}
 		}
 
@@ -1981,7 +1976,7 @@ namespace WorkBench.DataClasses
 		{
 			get
 			{
-				return (deviceType == DType.Sentry_11 || isMerlinV2Plus);
+				return (deviceType == DType.SENTRY || isMerlinV2Plus);
 			}
 		}
 
@@ -1989,7 +1984,7 @@ namespace WorkBench.DataClasses
 		{
 			get
 			{
-				if ((deviceType != DType.Merlin_01))
+				if ((deviceType != DType.MERLIN))
 				{
 					return false;
 				}
@@ -2037,11 +2032,11 @@ namespace WorkBench.DataClasses
 		{
 			get
 			{
-				if (deviceType == DType.Headmount_RS485)
+				if (deviceType == DType.HEADMOUNT)
 				{
 					return IsTransmitterSerialGreaterOrEqualTo(17, 5, 0);
 				}
-				else if (deviceType == DType.Headmount_ModbusTCP)
+				else if (deviceType == DType.HEADMOUNT_ISO)
 				{
 					return IsTransmitterSerialGreaterOrEqualTo(17, 35, 0);
 				}
@@ -2133,9 +2128,9 @@ namespace WorkBench.DataClasses
 					return false;
 				}
 
-				if ((deviceType == DType.Z_4_MIN_P2P) ||
-					(deviceType == DType.WG_T5_DC) ||
-					(deviceType == DType.WG_INP4_BATT))
+				if ((deviceType == DType.P2P_INPUT) ||
+					(deviceType == DType.WG_BASE) ||
+					(deviceType == DType.WG_REMOTE_ANALOG))
 				{
 					if (!ReadSetpoints_Zigbee(ref err))
 					{
@@ -2148,7 +2143,7 @@ namespace WorkBench.DataClasses
 					}
 				}
 
-				if ((deviceType == DType.Z_4_MIN_P2P) || (deviceType == DType.WG_INP4_BATT))
+				if ((deviceType == DType.P2P_INPUT) || (deviceType == DType.WG_REMOTE_ANALOG))
 				{
 					listIMdata.Clear();
 					//Need input modules to determine max/min values!!
@@ -2158,7 +2153,7 @@ namespace WorkBench.DataClasses
 					listIMdata[0].stationID = 1;
 
 					//Override if it's the Z4-min-P2P
-					if (deviceType == DType.Z_4_MIN_P2P)
+					if (deviceType == DType.P2P_INPUT)
 					{
 						listIMdata.Add(new IMDataClass(2, IMtype.IN_ISO, this));
 						listIMdata[0].stationID = 9;
@@ -2178,7 +2173,7 @@ namespace WorkBench.DataClasses
 					}
 				}
 
-				if (deviceType == DType.Z_16_MIN_P2P)
+				if (deviceType == DType.P2P_OUTPUT)
 				{
 					//Read Potential Zigbee Failure Options
 					ushort[] buffer = null;
@@ -2472,7 +2467,7 @@ namespace WorkBench.DataClasses
 				}
 			}
 
-			if (deviceType == DType.ZEN_8_IO || isZenMini)        // 8_IO or 4-16 w/ nimbus
+			if (deviceType == DType.IOT_BRIDGE || isZenMini)        // 8_IO or 4-16 w/ nimbus
 			{
 				if (!TcpRtuWrap.ReadRegisterBlock(ref buffer, RegMap_Zen16.digitalInputsGlobalState, 1)) //Digital input global state
 				{
@@ -2493,7 +2488,7 @@ namespace WorkBench.DataClasses
 			{
 				DataLogType type = DataLogType.NULL;
 				int channelNumber = -1;
-				DataLogHelper.GetDataLogTypeAndChannelNumberFromSourceReg(loggingSetup[i], ref type, ref channelNumber);
+				DataLogReader.DataLogHelper.GetDataLogTypeAndChannelNumberFromSourceReg(loggingSetup[i], ref type, ref channelNumber);
 				if ((type != DataLogType.NULL) && (channelNumber != -1))
 				{
 					listLogging.Add(new DataLogTypeInfo(type, channelNumber));
@@ -2786,17 +2781,17 @@ namespace WorkBench.DataClasses
 					}
 					// Bit set in port1Flags means a TCP IoT stream, otherwise an XPort Link on
 					// RS232; Nimbus bridges skip this read.
-					port1.type = (Helper.IsBitSet(RegMap_Zen16.bInd_Port1IsTCP, buffer[0])) ? PType.IOT_STREAM : PType.XPORT_LINK_1_RS232_RESET;
+					port1.type = (Helper.IsBitSet(RegMap_Zen16.bInd_Port1IsTCP, buffer[0])) ? PType.XPORT_MBTCP : PType.XPORT_ASCII;
 				}
 
 				var port2 = GetPortUsingNum(2);
-				port2.type = PType.LOCAL; //Doesn't matter what it is really
+				port2.type = PType.PROG; //Doesn't matter what it is really
 
 				var port3 = GetPortUsingNum(3);
 				port3.type = PType.NONE; //Doesn't matter what it is really
 
 				//used for stamping the device
-				if (_stampedPort1Type != PType.UNKNOWN)
+				if (_stampedPort1Type != PType.NONE)
 				{
 					port1.type = _stampedPort1Type;
 				}
@@ -3124,7 +3119,7 @@ namespace WorkBench.DataClasses
 				listIMdata.Add(new IMDataClass(1, this));
 				if (!listIMdata[0].ReadInput_MerlinSentry()) //Input, mode, damping, loopcheckmode, deviceType, sensorType, tcGainComp,
 				{ return false; }
-				if (deviceType == DType.Sentry_11 || (isMerlinV2Plus && merlinSentryHardware.relays > 0))
+				if (deviceType == DType.SENTRY || (isMerlinV2Plus && merlinSentryHardware.relays > 0))
 				{
 					if (!TcpRtuWrap.ReadRegisterBlock(ref RegVal, RegMap_MerlinSentry.generalSetup, 1))// tare function
 					{ return false; }
@@ -3245,7 +3240,7 @@ namespace WorkBench.DataClasses
 			outputFullAO_mA = RegVal[3];
 
 			// Uses Statix.device rather than this instance to decide which blocks to read.
-			if (Statix.device.deviceType == DType.Sentry_11)
+			if (Statix.device.deviceType == DType.SENTRY)
 			{
 				if (!TcpRtuWrap.ReadRegisterBlock(ref RegVal, RegMap_MerlinSentry.output_mv_Sentry, 4))
 				{
@@ -3295,7 +3290,7 @@ namespace WorkBench.DataClasses
 			listSPdata.Add(new SPDataClass(1, this));
 			listSPdata.Add(new SPDataClass(2, this));
 
-			int address = Statix.device.deviceType == DType.Merlin_01 ? RegMap_MerlinSentry.spIndAux_Merlin : RegMap_MerlinSentry.spIndAux_Sentry;
+			int address = Statix.device.deviceType == DType.MERLIN ? RegMap_MerlinSentry.spIndAux_Merlin : RegMap_MerlinSentry.spIndAux_Sentry;
 
 			ushort[] RegVal = null;
 			if (!TcpRtuWrap.ReadRegisterBlock(ref RegVal, address, 2))
@@ -3406,7 +3401,7 @@ namespace WorkBench.DataClasses
 			int scalingFunc = stateOfReg27 & 0x0003;                     //Zero-indexed
 			listIMdata[0].tempScaleIsCelcius = Helper.IsBitSet(2, stateOfReg27);
 
-			if (Statix.device.deviceType == DType.THX_NIVEL_PRO_RS485)
+			if (Statix.device.deviceType == DType.XU4)
 			{
 				int address_76 = 76;
 				ushort[] RegVal_reg76 = null;
@@ -3686,7 +3681,7 @@ namespace WorkBench.DataClasses
 				//Don't bother doing anything in this respect if it's RTU
 				if ((Statix.device.baseMacro != BaseMacro.WIFI) && (Statix.device.baseMacro != BaseMacro.XPORT_PRO))
 				{
-					if (port1.type == PType.IOT_STREAM)
+					if (port1.type == PType.XPORT_MBTCP)
 					{
 						// Attempt to set to bridge mode of 115200 baud and go in bridge mode
 						if (port1.ReadPortMode() && SetXPortBridging() && Connect())
@@ -3774,7 +3769,7 @@ namespace WorkBench.DataClasses
 
 			if (isZenVersionAtLeast806)
 			{
-				if (port1.type == PType.XPORT_PRO_RS232_RESET)
+				if (port1.type == PType.XPORT_PRO)
 				{
 					XPortProComms com = new XPortProComms();
 					if (!com.ResetXPortPro())

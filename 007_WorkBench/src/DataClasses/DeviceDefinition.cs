@@ -22,7 +22,7 @@ namespace WorkBench.DataClasses
         STRING
     }
 
-    public enum WLAN_IP_Mode
+    public enum IP_Mode
     {
         DYNAMIC,		        // Dynamic cdm6_ip_dhcp#
         STATIC,	                // Static cmd6_ip "ip_address,subnet mask,gateway"

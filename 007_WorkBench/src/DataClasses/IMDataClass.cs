@@ -501,7 +501,7 @@ namespace WorkBench.DataClasses
                 this.limitOutMax = 0x7fff;
                 this.limitOutMin = unchecked((short)0x8000);
             }
-            else if ((this.parentDevice.deviceType == DeviceType.ZigBee) || (this.parentDevice.deviceType == DeviceType.ZigBeePlus))
+            else if ((this.parentDevice.deviceType == DeviceType.P2P_INPUT) || (this.parentDevice.deviceType == DeviceType.WG_REMOTE_ANALOG))
             {
                 // The wrapper's station ID is global state, so it must be set before these reads.
                 // A stationID of -1 casts to 255.

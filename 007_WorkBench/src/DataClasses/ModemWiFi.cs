@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using Utilities;
 using Define.Utilities;
-using WorkBench.Configurator;
 using WorkBench.RegMaps;
 using WorkBench.DataClasses.Configurator;
-using Logger;
 
 namespace WorkBench.DataClasses
 {

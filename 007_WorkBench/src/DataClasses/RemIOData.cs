@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Define.ModbusMaster;
 using Define.Utilities;
-using Define.Logger;
 using WorkBench.RegMaps;
 
 namespace WorkBench.DataClasses

@@ -2,10 +2,8 @@ using System;
 
 
 using WorkBench.Helpers;
-using Define.JSulfate;
 using Define.Utilities;
 using Define.ProductInfo;
-using Define.Strings;
 using Define.ModbusMaster;
 
 namespace WorkBench.DataClasses

@@ -1,0 +1,60 @@
+namespace WorkBench.RegMaps
+{
+	/// <summary>
+	/// Register addresses and bit positions of the Zen family that the code names, laid out in the
+	/// Zen's register classes: 129-1023 32-bit pairs, 3073-4095 the queried channel window,
+	/// 4097-8191 16-bit, 8193 and up 8-bit, 16385 and up text (one text register every two
+	/// addresses, each read as 15 registers). The device stand-in's seed follows this table.
+	/// </summary>
+	public static class RegMap_Zen16
+	{
+		// Identity and state
+		public static int firmware = 4097;               //decimal digits, 20006 = 2.0.6
+		public static int shutdownIntv = 4099;           //signed, -1 = none
+		public static int errorStatus = 4103;
+		public static int errorThreshold = 4104;
+		public static int calibrationLockTimer = 4110;   //seconds another PC keeps the configuration locked
+		public static int serialPortNumInUse = 8195;     //port (1-3) this connection comes in on
+		public static int powerControlFlags = 8196;
+		public static int bInd_PSUDetected = 0;
+
+		public static int lockReg = 16600;               //text "<number>-<password>", number 0 = unlocked
+		public static int baseMacro = 16602;             //text, name of the base macro
+		public static int customMacro = 16604;           //text, name of the custom macro
+		public static int lastCalibratedPCID = 16606;    //text, ID of the PC that last took the configuration
+		public static int memoryReset = 16608;           //text "RESET" resets older firmware
+
+		// Ports: one register per port (port 1 first) in each block
+		public static int portSettings = 8200;           //settings byte, see Port
+		public static int portStationIDs = 8205;
+		public static int portModes = 8208;              //Port.Mode code
+		public static int port1Flags = 8211;
+		public static int bInd_Port1IsTCP = 0;
+		public static int bInd_ResetXPort = 1;
+		public static int xport_IPv4_Address = 700;      //two registers each
+		public static int xport_IPv4_Mask = 702;
+		public static int xport_IPv4_Gateway = 704;
+
+		// Modules, relays and digital inputs
+		public static int rioConnected = 8212;           //bit 0 standard, bit 4 advanced setpoints
+		public static int digitalInputsGlobalState = 8213;
+		public static int digitalInputsGlobalStateBit = 0; //set = inputs active high
+		public static int relayModule_LogicalORs = 4120; //8 masks of the setpoints each OR combines
+		public static int relaySource_SP_ORs_Start = 4128; //8 data-source codes, one per OR mask
+		public static int modules_SaveFlash = 3146;      //channel window save-flash register, write 1
+
+		// Plug-in macros
+		public static int macroAux_16bit = 4108;         //application, then custom app bits or remote IO link type
+		public static int macroDisable = 8214;           //0xAA stops the base macro
+		public static int modelRegister = 8215;          //bit 4 set = custom macro off
+
+		// Values preset by Config_ReadWrites (signed 32-bit, two registers a channel)
+		public static int inputValues = 644;
+		public static int diCounts = 368;
+		public static int totValues = 288;
+
+		// Logging
+		public static int loggingCapacity = 492;         //samples, unsigned 32-bit, 0 = no data logging
+		public static int daylightSavingsStartMonth = 8244; //0 = daylight saving off
+	}
+}
