@@ -102,7 +102,7 @@ namespace Define.MacroWriter
 
             // Set global connection vars
             TcpRtuWrap.baud = -1;
-            TcpRtuWrap.conType = ConType.Serial;
+            TcpRtuWrap.conType = ConType.RTU;
             TcpRtuWrap.comPort = com;
             TcpRtuWrap.stationID = stationId;
             TcpRtuWrap.timeout = timeout;

@@ -29,7 +29,6 @@ using System.Threading;
 
 using Define.Utilities;
 
-using Define.ModbusMaster.Enums;
 
 
 
@@ -54,7 +53,10 @@ namespace Define.ModbusMaster
 
         public static ushort transactionIndex = 0;
 
-        static int myTimeout = 1000;
+        /// <summary>
+        /// Wait per attempt in 10 ms ticks, from TcpRtuWrap.timeout (ms).
+        /// </summary>
+        static int myTimeout { get { return Math.Max(1, TcpRtuWrap.timeout / 10); } }
 
         public static ushort[] usData;
 
@@ -518,8 +520,8 @@ namespace Define.ModbusMaster
 
                     int count = 0;
 
-                    // Polls every 10 ms, up to myTimeout ticks: 1000 × 10 ms gives about 10 s per
-                    // attempt, plus time spent sleeping.
+                    // Polls every 10 ms, up to myTimeout ticks: about TcpRtuWrap.timeout per attempt,
+                    // plus time spent sleeping.
                     while (responseCounter + errorCounter < requestCount && count < myTimeout)
 
                     {

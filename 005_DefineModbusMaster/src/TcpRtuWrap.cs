@@ -7,7 +7,6 @@ using Define.ModbusMaster;
 using System.IO.Ports;
 
 
-using Logger;
 
 
 

@@ -223,7 +223,7 @@ namespace WorkBench
                 }
 
                 string rx2 = "";
-                Define.ModbusMaster.RTUfunctions.ReadExistingRawASCII(out rx2);
+                Define.ModbusMaster.RTUfunctions.ReadExistingRawASCII(ref rx2);
 
                 if(ltxyzResponse == true)
                     Console.WriteLine("After xyz, received: " + rx2);
