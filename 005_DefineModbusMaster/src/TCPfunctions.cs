@@ -104,6 +104,9 @@ namespace Define.ModbusMaster
 
             {
 
+                // A new master replaces the old one, whose socket is closed first.
+                if (mbMaster != null) mbMaster.Dispose();
+
                 if (isSync)                
 
                 {
