@@ -28,8 +28,8 @@ namespace WorkBench
         /// </summary>
         public bool ResetXPortPro()
         {
-            ushort[] simpleReg;
-            if(Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(out simpleReg, RegMaps.RegMap_Zen16.port1Flags, 1) == false)
+            ushort[] simpleReg = null;
+            if(Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(ref simpleReg, RegMaps.RegMap_Zen16.port1Flags, 1) == false)
                 return false;
 
             int simpleByte = simpleReg[0];

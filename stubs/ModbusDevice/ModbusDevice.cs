@@ -5,7 +5,10 @@
 // runs. Start: mono ModbusDevice.exe PORT [SEEDFILE]
 // Seed file: one register a line, "address value" (decimal), or "address "text"" (two characters a register, the first
 // in the high byte); "#" starts a comment.
+// Text registers: from 16385 up a Zen keeps one string at each address (WorkBench reads 15 registers at addresses two
+// apart), so there a write stores the registers written as that address's string and a read returns it padded with 0.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -17,6 +20,8 @@ namespace Stubs
     public class ModbusDevice
     {
         public readonly ushort[] registers = new ushort[65536];
+        public const int TextStart = 16385;
+        public readonly Dictionary<int, ushort[]> texts = new Dictionary<int, ushort[]>();
         TcpListener listener;
 
         public static int Main(string[] args)
@@ -49,8 +54,11 @@ namespace Stubs
                     continue;
                 }
                 byte[] text = Encoding.ASCII.GetBytes(value.Trim('"'));
+                ushort[] words = new ushort[(text.Length + 1) / 2];
                 for (int i = 0; i < text.Length; i += 2)
-                    registers[address + i / 2] = (ushort)((text[i] << 8) | (i + 1 < text.Length ? text[i + 1] : 0));
+                    words[i / 2] = (ushort)((text[i] << 8) | (i + 1 < text.Length ? text[i + 1] : 0));
+                if (address >= TextStart) texts[address] = words;
+                else Array.Copy(words, 0, registers, address, words.Length);
             }
         }
 
@@ -126,7 +134,7 @@ namespace Stubs
                     case 3:
                         return ReadReply(function, Word(pdu, 1), Word(pdu, 3));
                     case 6:
-                        registers[Word(pdu, 1)] = (ushort)Word(pdu, 3);
+                        Write(Word(pdu, 1), 1, pdu, 3);
                         return (byte[])pdu.Clone();
                     case 16:
                         Write(Word(pdu, 1), Word(pdu, 3), pdu, 6);
@@ -157,10 +165,13 @@ namespace Stubs
             byte[] reply = new byte[2 + count * 2];
             reply[0] = function;
             reply[1] = (byte)(count * 2);
+            ushort[] text = null;
+            if (address >= TextStart && !texts.TryGetValue(address, out text)) text = new ushort[0];
             for (int i = 0; i < count; i++)
             {
-                reply[2 + i * 2] = (byte)(registers[address + i] >> 8);
-                reply[3 + i * 2] = (byte)registers[address + i];
+                ushort value = text == null ? registers[address + i] : (i < text.Length ? text[i] : (ushort)0);
+                reply[2 + i * 2] = (byte)(value >> 8);
+                reply[3 + i * 2] = (byte)value;
             }
             return reply;
         }
@@ -169,8 +180,11 @@ namespace Stubs
         {
             CheckRange(address, count, 123);
             if (pdu.Length < at + count * 2) throw new ArgumentException();
+            ushort[] words = new ushort[count];
             for (int i = 0; i < count; i++)
-                registers[address + i] = (ushort)Word(pdu, at + i * 2);
+                words[i] = (ushort)Word(pdu, at + i * 2);
+            if (address >= TextStart) texts[address] = words;
+            else Array.Copy(words, 0, registers, address, count);
         }
     }
 }

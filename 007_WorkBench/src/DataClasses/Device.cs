@@ -2917,7 +2917,7 @@ namespace WorkBench.DataClasses
 			int releaseVersion = 0;
 
 			// The firmware register holds the version as decimal digits, peeled from the right as
-			// 2 release, 1 feature, then up to 2 app digits. Example 20006 becomes "2.0.6"; 806
+			// 2 release, 1 feature, then up to 2 app digits. Example 2006 becomes "2.0.6"; 806
 			// becomes "0.8.6".
 			string full = buffer[0].ToString();
 			ExtractRightMostFirmwareComponent(2, ref releaseVersion, ref full);

@@ -9,7 +9,7 @@ namespace WorkBench.RegMaps
 	public static class RegMap_Zen16
 	{
 		// Identity and state
-		public static int firmware = 4097;               //decimal digits, 20006 = 2.0.6
+		public static int firmware = 4097;               //decimal digits, 2006 = 2.0.6
 		public static int shutdownIntv = 4099;           //signed, -1 = none
 		public static int errorStatus = 4103;
 		public static int errorThreshold = 4104;
