@@ -44,12 +44,12 @@ namespace Define.ProductPicker
            btnSelect.Size = new Size(153, 33);
           
            radioGroup_DeviceType.AddItem("ZEN-LOG", DeviceType.ZEN_LOG); 
-           radioGroup_DeviceType.AddItem("ZEN-RTU/U", DeviceType.ZEN_RTU_1U); 
+           radioGroup_DeviceType.AddItem("ZEN-RTU/U", DeviceType.ZEN_RTU_U); 
            radioGroup_DeviceType.AddItem("ZEN-RTU/R", DeviceType.ZEN_RTU_R);
            radioGroup_DeviceType.AddItem("ZEN-RTU-MINI", DeviceType.ZEN_RTU_MINI);
            radioGroup_DeviceType.AddItem("ZEN-IOT", DeviceType.ZEN_IOT);
-           radioGroup_DeviceType.AddItem("Nimbus", DeviceType.Nimbus);
-           radioGroup_DeviceType.AddItem("IoT Bridge", DeviceType.IoT_Bridge);
+           radioGroup_DeviceType.AddItem("Nimbus", DeviceType.NIMBUS);
+           radioGroup_DeviceType.AddItem("IoT Bridge", DeviceType.IOT_BRIDGE);
 
            // The model must be selected before RefreshProperties, which builds every other group
            // from it.
@@ -83,14 +83,14 @@ namespace Define.ProductPicker
            // supply, port, channels.
            int posY = radioGroup_DeviceType.Location.Y + radioGroup_DeviceType.Height + interGroupMargin;
 
-           if (showChannels && oem == OEM_Comp.Zen)
+           if (showChannels && oem == OEM_Comp.GALNETIX)
            {
-               radioGroup_ModuleType.AddItem("Isolated", ModuleType.Isolated);
-               radioGroup_ModuleType.AddItem("Non-isolated", ModuleType.Non_isolated);              
+               radioGroup_ModuleType.AddItem("Isolated", ModuleType.IN_ISO);
+               radioGroup_ModuleType.AddItem("Non-isolated", ModuleType.IN_NONISO);              
                AddSelectorGroup(radioGroup_ModuleType, ref posY);
            }
 
-           if (oem == OEM_Comp.Calvilin && ProductInfo.ProductInfo.ProductCodeInclPowerSupply(dt))
+           if (oem == OEM_Comp.DEFINE && ProductInfo.ProductInfo.ProductCodeInclPowerSupply(dt))
            {
                radioGroup_PowerSupplyType.AddItem("LV", PowerSupplyType.LV);
                radioGroup_PowerSupplyType.AddItem("MV", PowerSupplyType.MV);
@@ -98,53 +98,53 @@ namespace Define.ProductPicker
                AddSelectorGroup(radioGroup_PowerSupplyType, ref posY);
            }
 
-           if (oem == OEM_Comp.Calvilin)
+           if (oem == OEM_Comp.DEFINE)
            {
                if (dt == DeviceType.ZEN_LOG)
                {
                    radioGroup_Port1.AddItem("RS (RS422)", PortType.RS422);
-                   radioGroup_Port1.AddItem("EMOD (Ethernet Modbus)", PortType.EMOD);
+                   radioGroup_Port1.AddItem("EMOD (Ethernet Modbus)", PortType.XPORT_MBTCP);
                }
-               if (dt == DeviceType.ZEN_RTU_R || dt == DeviceType.ZEN_RTU_1U)
+               if (dt == DeviceType.ZEN_RTU_R || dt == DeviceType.ZEN_RTU_U)
                {
-                   radioGroup_Port1.AddItem("EMOD (XPort MB/TCP)", PortType.EMOD);
-                   radioGroup_Port1.AddItem("EIP (Ethernet IP)", PortType.EIP);
+                   radioGroup_Port1.AddItem("EMOD (XPort MB/TCP)", PortType.XPORT_MBTCP);
+                   radioGroup_Port1.AddItem("EIP (Ethernet IP)", PortType.XPORT_EIP);
                }
 
                if(dt == DeviceType.ZEN_RTU_MINI)
                {
-                   radioGroup_Port1.AddItem("EMOD (XPort MB/TCP)", PortType.EMOD);
-                   radioGroup_Port1.AddItem("WiFi", PortType.Wifi);
+                   radioGroup_Port1.AddItem("EMOD (XPort MB/TCP)", PortType.XPORT_MBTCP);
+                   radioGroup_Port1.AddItem("WiFi", PortType.WIFI_GECKO);
                }
 
                if (dt == DeviceType.ZEN_IOT)
                {
-                   radioGroup_Port1.AddItem("RS", PortType.RS);
-                   radioGroup_Port1.AddItem("EIOT (Ethernet IOT)", PortType.EIOT);
-                   radioGroup_Port1.AddItem("WiFi", PortType.Wifi);
+                   radioGroup_Port1.AddItem("RS", PortType.RS422);
+                   radioGroup_Port1.AddItem("EIOT (Ethernet IOT)", PortType.XPORT_PRO);
+                   radioGroup_Port1.AddItem("WiFi", PortType.WIFI_GECKO);
                }
 
-               if (dt == DeviceType.Nimbus)
+               if (dt == DeviceType.NIMBUS)
                {
-                   radioGroup_Port1.AddItem("WiFi", PortType.Wifi);
+                   radioGroup_Port1.AddItem("WiFi", PortType.WIFI_GECKO);
                }
 
-               if (dt == DeviceType.IoT_Bridge)
+               if (dt == DeviceType.IOT_BRIDGE)
                {
-                   radioGroup_Port1.AddItem("WiFi", PortType.Wifi);
+                   radioGroup_Port1.AddItem("WiFi", PortType.WIFI_GECKO);
                }
 
                // "None" is offered only when the model has some port, so a model with no ports
                // shows no Port 1 group.
                if (radioGroup_Port1.itemsCount > 0)
-                   radioGroup_Port1.AddItem("None", PortType.None);
+                   radioGroup_Port1.AddItem("None", PortType.NONE);
                      
            }
-           else if(oem == OEM_Comp.Zen)
+           else if(oem == OEM_Comp.GALNETIX)
            {              
-               if (oem == OEM_Comp.Zen)
+               if (oem == OEM_Comp.GALNETIX)
                {
-                   radioGroup_Port1.AddItem("XPort ASCII", PortType.XPort_ASCII);
+                   radioGroup_Port1.AddItem("XPort ASCII", PortType.XPORT_ASCII);
                    radioGroup_Port1.AddItem("RS-422", PortType.RS422);
                }
            }
@@ -158,7 +158,7 @@ namespace Define.ProductPicker
                // Zen OEM and ZEN-LOG get a fixed 16 channels, preselected. ZEN-IOT offers 0 to 16
                // in steps of 4 with no default, so a pick is required. Other models get no channel
                // group and so no modules.
-               if (oem == OEM_Comp.Zen || dt == DeviceType.ZEN_LOG)
+               if (oem == OEM_Comp.GALNETIX || dt == DeviceType.ZEN_LOG)
                {
                    radioGroup_NumChannels.AddItem("16", 16);
                    radioGroup_NumChannels.SelectItem(0);
@@ -207,7 +207,7 @@ namespace Define.ProductPicker
            // A group with no items never blocks. Only a shown group without a selection does.
            if (radioGroup_DeviceType.itemsCount > 0 && !radioGroup_DeviceType.SelectionMade())
            {
-               Define.UICommon.MyMessageBox.Show("Please select a model",MyMessageBox.Icons.Error);
+               Define.UICommon.MyMessageBox.Show("Please select a model",MyMessageBox.Icons.CROSS);
                return;
            }
 
@@ -217,17 +217,17 @@ namespace Define.ProductPicker
 
            if (showChannels && radioGroup_ModuleType.itemsCount > 0 && !radioGroup_ModuleType.SelectionMade())
            {
-               Define.UICommon.MyMessageBox.Show("Please select an input module type", MyMessageBox.Icons.Error);
+               Define.UICommon.MyMessageBox.Show("Please select an input module type", MyMessageBox.Icons.CROSS);
                return;
            }
            // Without a module-type group, modules default to Isolated.
-           ModuleType mt = (radioGroup_ModuleType.itemsCount > 0 ? radioGroup_ModuleType.GetSelectedItem() : ModuleType.Isolated);
+           ModuleType mt = (radioGroup_ModuleType.itemsCount > 0 ? radioGroup_ModuleType.GetSelectedItem() : ModuleType.IN_ISO);
 
-           if (oem == OEM_Comp.Calvilin && ProductInfo.ProductInfo.ProductCodeInclPowerSupply(stampProductInfo.deviceType))
+           if (oem == OEM_Comp.DEFINE && ProductInfo.ProductInfo.ProductCodeInclPowerSupply(stampProductInfo.deviceType))
            {
                if (radioGroup_PowerSupplyType.itemsCount > 0 && !radioGroup_PowerSupplyType.SelectionMade())
                {
-                   Define.UICommon.MyMessageBox.Show("Please select a power supply type", MyMessageBox.Icons.Error);
+                   Define.UICommon.MyMessageBox.Show("Please select a power supply type", MyMessageBox.Icons.CROSS);
                    return;
                }
                stampProductInfo.powerSupply = radioGroup_PowerSupplyType.GetSelectedItem();
@@ -237,7 +237,7 @@ namespace Define.ProductPicker
 
            if (radioGroup_Port1.itemsCount > 0 && !radioGroup_Port1.SelectionMade())
            {
-               Define.UICommon.MyMessageBox.Show("Please make your Port 1 selection", MyMessageBox.Icons.Error);
+               Define.UICommon.MyMessageBox.Show("Please make your Port 1 selection", MyMessageBox.Icons.CROSS);
                return;
            }
            // With no port group this stores default(PortType).
@@ -247,7 +247,7 @@ namespace Define.ProductPicker
            {
                if (radioGroup_NumChannels.itemsCount > 0 && !radioGroup_NumChannels.SelectionMade())
                {
-                   Define.UICommon.MyMessageBox.Show("Please select the number of channels", MyMessageBox.Icons.Error);
+                   Define.UICommon.MyMessageBox.Show("Please select the number of channels", MyMessageBox.Icons.CROSS);
                    return;
                }
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace WorkBench
+namespace Define.UICommon
 {
     /// <summary>
     /// Message box built from image panels. The footer's panels act as buttons and the icon panels
