@@ -12,7 +12,7 @@ namespace Define.MacroWriter
         /// <summary>
         /// The ini files are expected in an "ini" folder under the application base directory.
         /// </summary>
-        private static readonly string iniDir = AppDomain.CurrentDomain.BaseDirectory + @"ini\";//should be found in the same directory
+        private static readonly string iniDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ini") + Path.DirectorySeparatorChar;//should be found in the same directory
         private static readonly string asciiToModbusIniPath = iniDir + @"320_ASCII_to_Modbus_register_map.ini";
 
         public event EventHandler<EventArgs<ERRORS>> ErrorEvent;
@@ -736,10 +736,10 @@ namespace Define.MacroWriter
 
                 if (type == RegType.MACRO)
                 {
-                    // Macro-range registers are written in OVERWRITE and BOTH modes. The macro
+                    // Macro-range registers are written in MACRO and BOTH modes. The macro
                     // name and OEM byte are written in every mode, except that the OEM byte is
                     // dropped in CONFIG mode.
-                    if (alwaysWrite || applyMode == ApplyMode.OVERWRITE || applyMode == ApplyMode.BOTH)
+                    if (alwaysWrite || applyMode == ApplyMode.MACRO || applyMode == ApplyMode.BOTH)
                     {
                         macroWrites.Add(new WriteInfo(type, address, valueStr));
                     }

@@ -1,6 +1,5 @@
 using System;
 using uShort = System.UInt16;
-using Define.Modbus;
 using Define.Utilities;
 using System.Collections.Generic;
 using System.Text;

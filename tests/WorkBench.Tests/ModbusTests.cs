@@ -9,6 +9,7 @@ using Xunit;
 
 namespace WorkBench.Tests
 {
+    [Collection("TcpRtuWrap")]
     public class ModbusTests
     {
         static bool ConnectTcp(int port, int timeout)
