@@ -5,8 +5,9 @@
 // runs. Start: mono ModbusDevice.exe PORT [SEEDFILE]
 // Seed file: one register a line, "address value" (decimal), or "address "text"" (two characters a register, the first
 // in the high byte); "#" starts a comment.
-// Text registers: from 16385 up a Zen keeps one string at each address (WorkBench reads 15 registers at addresses two
-// apart), so there a write stores the registers written as that address's string and a read returns it padded with 0.
+// Text registers: at addresses 16384-20478 (register numbers 16385-20479) a Zen keeps one string at each address
+// (WorkBench reads 15 registers at addresses two apart), so there a write stores the registers written as that
+// address's string and a read returns it padded with 0.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,7 +21,7 @@ namespace Stubs
     public class ModbusDevice
     {
         public readonly ushort[] registers = new ushort[65536];
-        public const int TextStart = 16385;
+        public const int TextStart = 16384, TextEnd = 20478;
         public readonly Dictionary<int, ushort[]> texts = new Dictionary<int, ushort[]>();
         TcpListener listener;
 
@@ -57,7 +58,7 @@ namespace Stubs
                 ushort[] words = new ushort[(text.Length + 1) / 2];
                 for (int i = 0; i < text.Length; i += 2)
                     words[i / 2] = (ushort)((text[i] << 8) | (i + 1 < text.Length ? text[i + 1] : 0));
-                if (address >= TextStart) texts[address] = words;
+                if (IsText(address)) texts[address] = words;
                 else Array.Copy(words, 0, registers, address, words.Length);
             }
         }
@@ -154,6 +155,11 @@ namespace Stubs
             }
         }
 
+        static bool IsText(int address)
+        {
+            return address >= TextStart && address <= TextEnd;
+        }
+
         static void CheckRange(int address, int count, int max)
         {
             if (count < 1 || count > max || address + count > 65536) throw new ArgumentOutOfRangeException();
@@ -166,7 +172,7 @@ namespace Stubs
             reply[0] = function;
             reply[1] = (byte)(count * 2);
             ushort[] text = null;
-            if (address >= TextStart && !texts.TryGetValue(address, out text)) text = new ushort[0];
+            if (IsText(address) && !texts.TryGetValue(address, out text)) text = new ushort[0];
             for (int i = 0; i < count; i++)
             {
                 ushort value = text == null ? registers[address + i] : (i < text.Length ? text[i] : (ushort)0);
@@ -183,7 +189,7 @@ namespace Stubs
             ushort[] words = new ushort[count];
             for (int i = 0; i < count; i++)
                 words[i] = (ushort)Word(pdu, at + i * 2);
-            if (address >= TextStart) texts[address] = words;
+            if (IsText(address)) texts[address] = words;
             else Array.Copy(words, 0, registers, address, count);
         }
     }

@@ -9,11 +9,9 @@ using WorkBench.ComClasses;
 using WorkBench.DataClasses;
 using Xunit;
 
-// Device, Statix and TcpRtuWrap are static program state: the tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace WorkBench.Tests
 {
+    [Collection("TcpRtuWrap")]
     public class DeviceTests
     {
         static ModbusDevice StartZen16()

@@ -25,8 +25,10 @@ namespace WorkBench.Tests
                                    "// Macro memory table\n4097: -2\n1: 70000\n");
             ModbusDevice device = new ModbusDevice();
             byte[] id = Encoding.ASCII.GetBytes("Zen16\0\0\0");
+            ushort[] idRegs = new ushort[4];
             for (int i = 0; i < 4; i++)
-                device.registers[16564 + i] = (ushort)((id[2 * i] << 8) | id[2 * i + 1]);
+                idRegs[i] = (ushort)((id[2 * i] << 8) | id[2 * i + 1]);
+            device.texts[16564] = idRegs;   // a text register: one string at its address
             // The writer's workers report on the thread pool: there is no message loop here.
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             try
@@ -46,7 +48,7 @@ namespace WorkBench.Tests
 
                 Assert.True(completed);
                 Assert.Equal(new ushort[] { 1, 2, 3 }, new[] { device.registers[32768], device.registers[32769], device.registers[32770] });
-                Assert.Equal(('T' << 8) | 'E', device.registers[16820]);
+                Assert.Equal(('T' << 8) | 'E', device.texts[16820][0]);
                 Assert.Equal(65534, device.registers[4096]);
                 Assert.Equal(new ushort[] { 0x1170, 1 }, new[] { device.registers[0], device.registers[1] });
                 Assert.Equal(2, device.registers[8436]);   // modal byte: bit 1 set, bit 4 cleared after the writes

@@ -2,9 +2,9 @@ namespace WorkBench.RegMaps
 {
 	/// <summary>
 	/// Register addresses and bit positions of the Zen family that the code names, laid out in the
-	/// Zen's register classes: 129-1023 32-bit pairs, 3073-4095 the queried channel window,
-	/// 4097-8191 16-bit, 8193 and up 8-bit, 16385 and up text (one text register every two
-	/// addresses, each read as 15 registers). The device stand-in's seed follows this table.
+	/// Zen's register classes: up to 1023 32-bit pairs, 3073-4095 the queried channel window,
+	/// 4097-8191 16-bit, 8193-16383 8-bit, 16384-20478 text (one string at every other address,
+	/// read as 15 registers). The device stand-in's seed follows this table.
 	/// </summary>
 	public static class RegMap_Zen16
 	{
