@@ -48,25 +48,25 @@ namespace WorkBench {
     /// </summary>
     public static string appDataDir = Environment.GetFolderPath(
       Environment.SpecialFolder.ApplicationData ) +
-      "\\ObmeZo\\WorkBench 2\\";
+      "/ObmeZo/WorkBench 2/";
 
-    public static string filePath_Help = appDir + "Help Files\\";
-    public static string filePath_HelpWiring = filePath_Help + "wiring\\";
-    public static string filePath_ToolBox = appDir + "Img\\ToolBox\\";
-    public static string filePath_WorkBench = appDir + "Img\\WorkBench\\";
-    public static string filePath_Gen = appDir + "Img\\Gen\\";
-    public static string filePath_Branding = appDir + "Img\\Branding\\";
-    public static string filePath_P2P = filePath_ToolBox + "P2P\\";
-    public static string filePath_RemoteIO = filePath_WorkBench + "RemIO\\";
-    public static string filePath_Modem = filePath_WorkBench + "Modem\\";
-    public static string filePath_WiFi = filePath_WorkBench + "WiFi\\";
-    public static string filePath_ModemWiFiGen = filePath_WorkBench + "ModemWiFi\\";
-    public static string filePath_Dataviewer = filePath_WorkBench + "DV\\";
-    public static string filePath_MobileServProv = appDir + "\\GPRS_Service_Providers";
-    public static string filePath_Reg = appDir + "Reg\\";
-    public static string filePath_Cert = appDir + "cert\\";
-    public static string filePath_Cmp = appDir + "cmp\\";
-    public static string filePath_CmpBaseCloud = filePath_Cmp + "BaseClouds\\";
+    public static string filePath_Help = appDir + "Help Files/";
+    public static string filePath_HelpWiring = filePath_Help + "wiring/";
+    public static string filePath_ToolBox = appDir + "Img/ToolBox/";
+    public static string filePath_WorkBench = appDir + "Img/WorkBench/";
+    public static string filePath_Gen = appDir + "Img/Gen/";
+    public static string filePath_Branding = appDir + "Img/Branding/";
+    public static string filePath_P2P = filePath_ToolBox + "P2P/";
+    public static string filePath_RemoteIO = filePath_WorkBench + "RemIO/";
+    public static string filePath_Modem = filePath_WorkBench + "Modem/";
+    public static string filePath_WiFi = filePath_WorkBench + "WiFi/";
+    public static string filePath_ModemWiFiGen = filePath_WorkBench + "ModemWiFi/";
+    public static string filePath_Dataviewer = filePath_WorkBench + "DV/";
+    public static string filePath_MobileServProv = appDir + "GPRS_Service_Providers";
+    public static string filePath_Reg = appDir + "Reg/";
+    public static string filePath_Cert = appDir + "cert/";
+    public static string filePath_Cmp = appDir + "cmp/";
+    public static string filePath_CmpBaseCloud = filePath_Cmp + "BaseClouds/";
     public static string baseCloud_ModemPrefix = "Modem ";
     public static string baseCloud_WiFiPrefix = "Wifi ";
     public static string baseCloud_XPPPrefix = "XPP ";
@@ -213,7 +213,7 @@ namespace WorkBench {
     public static string stMacroMatch_RemIOField = "Remote IO Slave";
     public static string stMacroMatch_RemIOControl = "Remote IO Master";
 
-    public static string filePath_DefaultDCFs = appDataDir + "DefaultDCF\\";
+    public static string filePath_DefaultDCFs = appDataDir + "DefaultDCF/";
 
     #region old
 
