@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using WorkBench.Define.Utilities;
+using Define.Utilities;
 
 namespace WorkBench.UI
 {

@@ -7,8 +7,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using WorkBench.DataClasses;
-using WorkBench.UI.Common;
-using WorkBench.UIDialogs;
 
 namespace WorkBench.UI.Configurator.ModemWiFi
 {

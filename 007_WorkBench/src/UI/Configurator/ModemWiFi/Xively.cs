@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Define.Xively;
 using Define.Utilities;
+using Define.UICommon;
 
 using WorkBench.DataClasses;
 using WorkBench.UI.ColorTheme;
