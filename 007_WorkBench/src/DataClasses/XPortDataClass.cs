@@ -132,8 +132,8 @@ namespace WorkBench.DataClasses
             //Enable base macro
             if (Statix.device.baseMacro == BaseMacro.XPORT_PRO)
             {
-                // Writes the same value 0xAA to the same register as DisableMacros.
-                if (!Define.ModbusMaster.TcpRtuWrap.WriteRegisterBlock(RegMaps.RegMap_Zen16.macroDisable, 1, new ushort[1] { 0xAA }))
+                // 0xAA in the register disables the base macro (DisableMacros); 0 lifts it.
+                if (!Define.ModbusMaster.TcpRtuWrap.WriteRegisterBlock(RegMaps.RegMap_Zen16.macroDisable, 1, new ushort[1] { 0 }))
                 {
                     return false;
                 }

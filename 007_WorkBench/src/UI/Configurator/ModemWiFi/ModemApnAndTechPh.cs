@@ -118,7 +118,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi
 
                  try
                  {
-                    string[] splitCountry = dirs.Split('\\');
+                    string[] splitCountry = dirs.Split('\\', '/');
                     Countryname = splitCountry[splitCountry.Length - 1];
                  }
                  catch { continue; }

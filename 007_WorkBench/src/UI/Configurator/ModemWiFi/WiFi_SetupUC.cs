@@ -118,6 +118,17 @@ namespace WorkBench.UI.Configurator.ModemWiFi {
 				}
 			}
 
+			// The stored application is selected and drawn; one the list lacks leaves it empty.
+			this.applicationBox.SetupCustomAppSettings(wifiData.customApp);
+			if (!this.mapApplications.Select(wifiData.app.value)) {
+				this.cmbApplication.SelectedIndex = -1;
+			}
+			if (wifiData.app.value == ModemWiFiApp.CUSTOM) {
+				this.applicationBox.ShowCustomApp();
+			} else {
+				this.applicationBox.LoadApp(wifiData.app.value, Statix.filePath_WiFi);
+			}
+
 			wifiData.siteName.SetupTextBoxValueAndMaxLength(txtSiteName);
 			wifiData.devID.SetupNumericWithValueAndDefaultLimits(numDevID);
 			wifiData.latitude.SetupTextBoxValueAndMaxLength(txtLatitude);
@@ -148,6 +159,11 @@ namespace WorkBench.UI.Configurator.ModemWiFi {
 			// The dynamic address labels stay blank until UpdateDynamicIPSettings fills them.
 			this.lblDynamicIP.Text = this.lblDynamicSubnet.Text = this.lblDynamicGateway.Text = "";
 
+			// Port 1 of a WiFi unit gets its XPort data here when the read did not create it; the
+			// poll then reads the dynamic address into it.
+			if (port1.xportData == null) {
+				port1.xportData = new XPortDataClass();
+			}
 			// Assign values to match property
 			txtStaticIP.Text  = port1.xportData.ipAdd;
 			txtStaticGateway.Text  = port1.xportData.defaultGateway;
@@ -180,12 +196,10 @@ namespace WorkBench.UI.Configurator.ModemWiFi {
 				// Applications to use or not to use
 				panelsToShow.Add(pnlContainer_AppSelect);
 
+				// The application box's holder is stacked below the selector once an application
+				// is chosen.
 				if(this.cmbApplication.SelectedItem != null) {
-					// The application box sits 10 px below the application selector, and stacking
-					// continues 10 px below the box. With no selection, stacking starts at
-					// TOP_START.
-					this.applicationBox.Location = new Point(20, this.pnlContainer_AppSelect.Location.Y + this.pnlContainer_AppSelect.Height + 10);
-					y1 = applicationBox.Location.Y + applicationBox.Height + 10;
+					panelsToShow.Add(pnlApplicationBox);
 				}
 			}
 			// WiFi Station mode, show signal meter
