@@ -26,12 +26,14 @@ namespace Define.Xively
     public class XivelyAPI
     {
         //Constant endpoints for each api
-        private const String idPath = "https://id.xively.com/api/v1/";
+        // The three base addresses come from the appSettings of the same names when they are set
+        // (e.g. a local stand-in), else the Xively hosts.
+        private static readonly String idPath = Setting("XivelyIdPath", "https://id.xively.com/api/v1/");
         private const String loginEndpoint = "auth/login-user";
         private const String createUserEndpoint = "auth/create-user";
         private const String applicationsEndpoint = "applications";
 
-        private const String blueprintPath = "https://blueprint.xively.com/api/v1/";
+        private static readonly String blueprintPath = Setting("XivelyBlueprintPath", "https://blueprint.xively.com/api/v1/");
         private const String deviceEndpoint = "devices";
         private const String deviceCustomFieldEndpoint = "devices/custom-fields";
         private const String deviceTemplatesEndpoint = "devices/templates";
@@ -47,7 +49,7 @@ namespace Define.Xively
         private const String mqttCredetialsEndpoint = "access/mqtt-credentials";
 
         //Constant endpoints for each api
-        private const String timeSeriesPath = "https://timeseries.xively.com:443/api/v4/";
+        private static readonly String timeSeriesPath = Setting("XivelyTimeSeriesPath", "https://timeseries.xively.com:443/api/v4/");
         private const String timeSeriesEndpoint = "data";
 
         //Account info needed for login
@@ -72,6 +74,12 @@ namespace Define.Xively
         //Initialize the api
         public XivelyAPI()
         {
+        }
+
+        private static String Setting(String key, String defaultPath)
+        {
+            String path = System.Configuration.ConfigurationManager.AppSettings[key];
+            return String.IsNullOrEmpty(path) ? defaultPath : path;
         }
 
 
