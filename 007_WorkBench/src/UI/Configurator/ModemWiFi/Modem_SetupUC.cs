@@ -83,7 +83,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi {
 			this.pnlSignalStrength.Parent = this;
 
 			this.pnlContainer_ModemSetup = ModemWiFiLayout.NewGroup(this, "Modem Setup");
-			ModemWiFiLayout.AddRow(pnlContainer_ModemSetup, "Modem Phone Number", txtModemPh, GenEvent).Click += ModemPh_Click;
+			ModemWiFiLayout.AddRow(pnlContainer_ModemSetup, "Modem Phone No", txtModemPh, GenEvent).Click += ModemPh_Click;
 			this.apnAndTechPh.Location = new Point(0, pnlContainer_ModemSetup.Height);
 			this.apnAndTechPh.Parent = pnlContainer_ModemSetup;
 			this.apnAndTechPh.EnableApply += GenEvent;

@@ -56,7 +56,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi {
 
 			this.pnlContainer_IPMode = ModemWiFiLayout.NewGroup(this, "Ethernet Setup");
 			this.cmbIPMode.DropDownStyle = ComboBoxStyle.DropDownList;
-			ModemWiFiLayout.AddRow(pnlContainer_IPMode, "IP Address", cmbIPMode, IPMode_Changed).Click += IPMode_Click;
+			ModemWiFiLayout.AddRow(pnlContainer_IPMode, "IP Assignment", cmbIPMode, IPMode_Changed).Click += IPMode_Click;
 			this.mapIPMode = new ComboBoxMapper<IP_Mode>(cmbIPMode);
 			this.mapIPMode.AddItem("Dynamic IP Address", IP_Mode.DYNAMIC);
 			this.mapIPMode.AddItem("Static IP Address",  IP_Mode.STATIC);

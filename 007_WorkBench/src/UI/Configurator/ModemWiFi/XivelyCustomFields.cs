@@ -33,7 +33,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.StartPosition = FormStartPosition.CenterParent;
             this.MaximizeBox = this.MinimizeBox = false;
-            this.ClientSize = new Size(330, 200);
+            this.ClientSize = new Size(380, 200);
 
             // The name is written to 15 registers with a terminating NUL.
             txtDevName.MaxLength = 29;
