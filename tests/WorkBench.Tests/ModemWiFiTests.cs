@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Define.ModbusMaster;
+using Define.ProductInfo;
+using Define.UICommon;
+using Stubs;
+using WorkBench.DataClasses;
+using WorkBench.UI.Configurator.ModemWiFi;
+using Xunit;
+
+namespace WorkBench.Tests
+{
+    [Collection("TcpRtuWrap")]
+    public class ModemWiFiTests
+    {
+        const int xivelyPort = 18474;   // the port of the Xively addresses in App.config
+
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Presses OK on the first form of type T shown, and keeps the texts it showed.</summary>
+        static List<string> PressOkWhenShown<T>(string okKey) where T : Form
+        {
+            var texts = new List<string>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible);
+                if (f == null)
+                    return;
+                timer.Dispose();
+                Control[] all = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
+                texts.AddRange(all.Select(c => c.Text));
+                Click(all.First(c => c.Name == okKey || c.Text == okKey));
+            };
+            timer.Start();
+            return texts;
+        }
+
+        /// <summary>A simulated Zen 16 with the WiFi plug-in and the Xively macro, its copy in deviceAlt.</summary>
+        static void WiFiXivelyDevice()
+        {
+            Statix.isSimMode = false;
+            Statix.device = new Device(DeviceType.ZEN_16);
+            Statix.device.AssignSimulationConfig();
+            Statix.device.baseMacroRawString = Statix.stMacroMatch_WifiBootLoader + " V1_0";
+            Statix.device.customMacroRawString = Statix.stMacroMatch_WifiXively + " V1_0";
+            Statix.device.wifiData.AssignSimulationValues_WiFiXPortPro();
+            Statix.deviceAlt = new Device(Statix.device, false);
+        }
+
+        [Fact]
+        public void XivelyLoginAddsTheDeviceAndWritesItsMqttCredentials()
+        {
+            XivelyServer cloud = new XivelyServer();
+            cloud.AddAccount("acc-7", "tech@example.com", "s3cret");
+            cloud.Start(xivelyPort);
+            ModbusDevice zen = new ModbusDevice();
+            try
+            {
+                TcpRtuWrap.conType = ConType.TCP;
+                TcpRtuWrap.ipAdd = "127.0.0.1";
+                TcpRtuWrap.TCPport = zen.Start(0);
+                TcpRtuWrap.stationID = 1;
+                TcpRtuWrap.timeout = 1000;
+                Assert.True(TcpRtuWrap.OpenConnections(true));
+                WiFiXivelyDevice();
+
+                Xively ui = new Xively();
+                ui.LoadUI();
+                Field<TextBox>(ui, "txtAccountId").Text = "acc-7";
+                Field<TextBox>(ui, "txtEmail").Text = "tech@example.com";
+                Field<TextBox>(ui, "txtPass").Text = "s3cret";
+                Click(Field<Panel>(ui, "pnlLogin"));
+
+                // The account had no template: it is made with its custom fields and channels.
+                Assert.Equal("WB-GEN-V1", (string)cloud.templates.Single()["name"]);
+                Assert.Equal(9, cloud.templates.Single()["customFields"].Count());
+                Assert.Equal(4, cloud.templates.Single()["channels"].Count());
+                Assert.Empty(cloud.devices);
+
+                PressOkWhenShown<XivelyCustomFields>("OK");
+                Click(Field<Panel>(ui, "pnlAddDevice"));
+
+                var device = cloud.devices.Single();
+                Assert.Equal(Statix.productInfo.GetShortProductCode(DeviceType.ZEN_16) + "-12345678", (string)device["serialNumber"]);
+                Assert.Equal("Site name", (string)device["Site Name"]);
+                PluginBase written = Statix.deviceAlt.pluginBase;
+                Assert.Equal((string)device["mqttSecret"], written.appToken.value);
+                Assert.Equal((string)device["id"], written.deviceId.value);
+                Assert.Equal("acc-7", written.appId.value);
+                DeviceProperty<string> token = new DeviceProperty<string>(16884, 80);
+                Assert.True(token.ReadValue());
+                Assert.Equal(written.appToken.value, token.value);
+            }
+            finally
+            {
+                TcpRtuWrap.CloseConnections();
+                zen.Stop();
+                cloud.Stop();
+            }
+        }
+
+        [Fact]
+        public void XivelyLoginWithAWrongPasswordShowsTheLoginError()
+        {
+            XivelyServer cloud = new XivelyServer();
+            cloud.AddAccount("acc-7", "tech@example.com", "s3cret");
+            cloud.Start(xivelyPort);
+            try
+            {
+                WiFiXivelyDevice();
+                Xively ui = new Xively();
+                ui.LoadUI();
+                Field<TextBox>(ui, "txtAccountId").Text = "acc-7";
+                Field<TextBox>(ui, "txtEmail").Text = "tech@example.com";
+                Field<TextBox>(ui, "txtPass").Text = "wrong";
+
+                var shown = PressOkWhenShown<MyMessageBoxInstance>("pnlOkay");
+                Click(Field<Panel>(ui, "pnlLogin"));
+
+                Assert.Contains("Error logging into Xively account", shown);
+                Assert.Empty(cloud.templates);
+            }
+            finally { cloud.Stop(); }
+        }
+
+        [Fact]
+        public void ProviderChosenForTheCountryFillsTheModemApn()
+        {
+            Statix.device = new Device(DeviceType.ZEN_16);
+            Statix.device.AssignSimulationConfig();
+            Statix.deviceAlt = new Device(Statix.device, false);
+            ModemApnAndTechPh picker = new ModemApnAndTechPh();
+            picker.LoadInfo("", Statix.device.modemData.maintPhNum);
+            ComboBox countries = Field<ComboBox>(picker, "cmbCountry");
+            Assert.Equal(new[] { "Australia", "New Zealand", "South Africa", "United Kingdom", "United States" },
+                countries.Items.Cast<string>().OrderBy(c => c));
+
+            countries.SelectedItem = "New Zealand";
+            Assert.Equal("Generic New Zealand Mobile", Field<ComboBox>(picker, "cmbServiceProviders").SelectedItem);
+            Field<TextBox>(picker, "txtMaintPh").Text = "+64 21 555 0100";
+            ModemData modemAlt = Statix.deviceAlt.modemData;
+            Assert.True(picker.SaveInfo(ref modemAlt));
+
+            Assert.Equal("internet", modemAlt.apn.value);
+            Assert.Equal("mobile.nz.example.net", modemAlt.domain.value);
+            Assert.Equal((ushort)25, modemAlt.smtpPort.value);
+            Assert.Equal("+64 21 555 0100", modemAlt.maintPhNum.value);
+            Assert.NotEqual("internet", Statix.device.modemData.apn.value);
+        }
+    }
+}
