@@ -30,6 +30,8 @@ namespace WorkBench.UI.UserControls_Gen
             }
 
             this.tcp.SizeChanged += new EventHandler(this.tcp_SizeChanged);
+            this.prog.cmbCOM.DropDown += new EventHandler(this.cmbCOM_Prog_DropDown);
+            this.rtu.cmbCOM.DropDown += new EventHandler(this.cmbCOM_RTU_DropDown);
             // Loading settings calls SelectTab, so the tab bar and panels must already be parented
             // and hooked up before this line.
             this.AssignConSettFromDB();
@@ -56,7 +58,7 @@ namespace WorkBench.UI.UserControls_Gen
         private Connection.Connect_TCP tcp = new Connection.Connect_TCP();
 
         private CustomPictureBoxUC custPB_TopNavTabs = new CustomPictureBoxUC();
-        private ConType _selectedConType = ConType.None;
+        private ConType _selectedConType = ConType.NONE_SELECTED;
         public ConType selectedConType
         {
             get
@@ -75,6 +77,7 @@ namespace WorkBench.UI.UserControls_Gen
         private readonly string id_prog = "progport";
         private readonly string id_rtu = "rtu";
         private readonly string id_tcp = "tcp";
+        public static readonly string id_scanLan = "scan-lan";
 
         private Configurator.ContentUC[] allContentUCs;
 
@@ -85,7 +88,7 @@ namespace WorkBench.UI.UserControls_Gen
         {
             // None means the click fell outside every tab rectangle; any tab type other than None
             // counts as a hit.
-            ConType selectedTab = ConType.None;
+            ConType selectedTab = ConType.NONE_SELECTED;
 
             for (int i = 0; i < tabBoundaries.Count; i++)
             {
@@ -102,7 +105,7 @@ namespace WorkBench.UI.UserControls_Gen
                 }
             }
             // Do nothing if not found
-            if (selectedTab == ConType.None)
+            if (selectedTab == ConType.NONE_SELECTED)
             {
                 return;
             }
@@ -169,10 +172,10 @@ namespace WorkBench.UI.UserControls_Gen
             string imgName = "";
             switch (tab)
             {
-                case ConType.ProgPort: imgName = "subTab_Connect_ProgPort"; break;
+                case ConType.PROG_PORT: imgName = "subTab_Connect_ProgPort"; break;
                 case ConType.RTU: imgName = "subTab_Connect_RTU"; break;
                 case ConType.TCP: imgName = "subTab_Connect_TCP"; break;
-                case ConType.Modem: imgName = "subTab_Connect_Modem"; break;
+                case ConType.MODEM: imgName = "subTab_Connect_Modem"; break;
             }
 
 
@@ -208,7 +211,7 @@ namespace WorkBench.UI.UserControls_Gen
 
             switch (selectedTab)
             {
-                case ConType.ProgPort: uc = prog; break;
+                case ConType.PROG_PORT: uc = prog; break;
                 case ConType.RTU: uc = rtu; break;
                 case ConType.TCP: uc = tcp; break;
             }
@@ -263,7 +266,7 @@ namespace WorkBench.UI.UserControls_Gen
 
         private void SelectHelpTitle()
         {
-            if (this._selectedConType == ConType.ProgPort)
+            if (this._selectedConType == ConType.PROG_PORT)
             {
                 this.ScrollToDivAndSelect(this.id_prog);
             }
@@ -289,12 +292,12 @@ namespace WorkBench.UI.UserControls_Gen
 
             // Setting NumericUpDown.Value throws if the stored value lies outside the control's
             // Minimum/Maximum.
-            rtu.numStationId.Value = (decimal)lastConSett.statID_RTU;
+            rtu.numStatID.Value = (decimal)lastConSett.statID_RTU;
 
             // Don't overwrite current or default settings, unless the database values are not the default valeus
             if (lastConSett.lastBaudRate != -1) TcpRtuWrap.baud = lastConSett.lastBaudRate;
 
-            tcp.numStationId.Value = (decimal)lastConSett.statID_TCP;
+            tcp.numStatID.Value = (decimal)lastConSett.statID_TCP;
             tcp.numTimeout.Value = (decimal)lastConSett.timeout_TCP;
             tcp.txtIPAdd.Text = lastConSett.IP_TCP;
             tcp.numPort.Value = (decimal)lastConSett.port_TCP;
@@ -348,19 +351,19 @@ namespace WorkBench.UI.UserControls_Gen
             this.SelectTab(lastConSett.conType);
 
             // Assign general vars
-            if (TcpRtuWrap.conType == ConType.ProgPort)
+            if (TcpRtuWrap.conType == ConType.PROG_PORT)
             {
                 TcpRtuWrap.stationID = 1;
                 TcpRtuWrap.timeout = 500;
             }
             else if (TcpRtuWrap.conType == ConType.RTU)
             {
-                TcpRtuWrap.stationID = (byte)rtu.numStationId.Value;
+                TcpRtuWrap.stationID = (byte)rtu.numStatID.Value;
                 TcpRtuWrap.timeout = 500;
             }
             else if (TcpRtuWrap.conType == ConType.TCP)
             {
-                TcpRtuWrap.stationID = (byte)tcp.numStationId.Value;
+                TcpRtuWrap.stationID = (byte)tcp.numStatID.Value;
                 TcpRtuWrap.timeout = (int)tcp.numTimeout.Value;
                 TcpRtuWrap.ipAdd = tcp.txtIPAdd.Text;
                 TcpRtuWrap.TCPport = (int)tcp.numPort.Value;
@@ -376,7 +379,7 @@ namespace WorkBench.UI.UserControls_Gen
         {
             switch (this._selectedConType)
             {
-                case ConType.ProgPort:
+                case ConType.PROG_PORT:
                     if (this.prog.cmbCOM.SelectedItem == null)
                     {
                         return false;
@@ -398,7 +401,7 @@ namespace WorkBench.UI.UserControls_Gen
                         return false;
                     }
 
-                    TcpRtuWrap.stationID = (byte)this.rtu.numStationId.Value;
+                    TcpRtuWrap.stationID = (byte)this.rtu.numStatID.Value;
                     TcpRtuWrap.timeout = 500;
 
                     // Do not allow empty com port
@@ -408,7 +411,7 @@ namespace WorkBench.UI.UserControls_Gen
 
                 case ConType.TCP:
 
-                    TcpRtuWrap.stationID = (byte)this.tcp.numStationId.Value;
+                    TcpRtuWrap.stationID = (byte)this.tcp.numStatID.Value;
                     TcpRtuWrap.timeout = (int)this.tcp.numTimeout.Value;
                     TcpRtuWrap.ipAdd = this.tcp.selectedIP;
                     TcpRtuWrap.TCPport = (int)this.tcp.numPort.Value;
@@ -435,10 +438,10 @@ namespace WorkBench.UI.UserControls_Gen
                 statID_Prog = 1,
                 comPort_Prog = prog.cmbCOM.SelectedItem == null ? "" : prog.cmbCOM.SelectedItem.ToString(),
 
-                statID_RTU = (int)rtu.numStationId.Value,
+                statID_RTU = (int)rtu.numStatID.Value,
                 comPort_RTU = rtu.cmbCOM.SelectedItem == null ? "" : rtu.cmbCOM.SelectedItem.ToString(),
 
-                statID_TCP = (int)tcp.numStationId.Value,
+                statID_TCP = (int)tcp.numStatID.Value,
                 timeout_TCP = (int)tcp.numTimeout.Value,
                 IP_TCP = tcp.selectedIP,
                 port_TCP = (int)tcp.numPort.Value

@@ -47,7 +47,7 @@ namespace WorkBench.UI.UserControls_Gen
         /// this is non-zero only if we know what product type this device is
         /// (we should only use this for any special case)
         /// </summary>
-        public DeviceType deviceType = DeviceType.UNKNOWN;
+        public DeviceType deviceType = DeviceType.NULL;
 
         public TCPType connType = TCPType.ETHERNET;
 
@@ -66,7 +66,7 @@ namespace WorkBench.UI.UserControls_Gen
             // The label text is the IP, then the product name when the type is known, then ": "
             // and the name when a name is given.
             string text = " " + ip;
-            if (deviceType != DeviceType.UNKNOWN)
+            if (deviceType != DeviceType.NULL)
             {
                 text += "   " + Statix.productInfo.GetNameFromType(deviceType);
             }

@@ -63,16 +63,16 @@ namespace WorkBench.UI.UserControls_Gen
             pnlSimulate.Location = new Point(20, lastDC.Location.Y + lastDC.Height + 30);
             this.Size = new Size(this.Width, pnlSimulate.Location.Y + pnlSimulate.Height + 20);
 
-            // Genii starts selected. If it has no tile, no tile is highlighted, but Genii is still
-            // what gets reported.
-            SelectDevice(DeviceType.Genii);
+            // The Zen datalogger starts selected. If it has no tile, no tile is highlighted, but it
+            // is still what gets reported.
+            SelectDevice(DeviceType.ZEN_LOG);
         }
 
         private void DeviceSelected(object sender, EventArgs e)
         {
             Simulator_DeviceContainer thisDC = (Simulator_DeviceContainer)sender;
-            // Clicking the Agent tile never changes the selection.
-            if (thisDC.deviceType == DeviceType.Agent) { return; }
+            // A tile with no device type never changes the selection.
+            if (thisDC.deviceType == DeviceType.NULL) { return; }
 
             SelectDevice(thisDC.deviceType);
         }

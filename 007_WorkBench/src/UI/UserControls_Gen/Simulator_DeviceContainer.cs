@@ -109,7 +109,7 @@ namespace WorkBench.UI.UserControls_Gen
         {
             string pathImg = Statix.filePath_Branding + "cd_";
             if (isTitle) { pathImg += "Title_"; }
-            if (deviceType == Define.ProductInfo.DeviceType.DEMAND_TWINLINK)
+            if (deviceType == Define.ProductInfo.DeviceType.P2P_INPUT)
             {
                 pathImg += Statix.productInfo.groupName_TwinLink;
             }

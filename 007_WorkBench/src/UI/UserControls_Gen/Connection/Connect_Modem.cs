@@ -1,9 +1,4 @@
 using System.Windows.Forms;
-using WorkBench.UI.Forms_Gen.Connection;
-using WorkBench.UI.UserControls_Gen.Connection;
-using WECommon;
-using WorkBench.Helpers;
-using WorkBench.UI.Forms_Gen;
 
 namespace WorkBench.UI.UserControls_Gen.Connection
 {

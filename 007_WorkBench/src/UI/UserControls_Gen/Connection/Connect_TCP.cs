@@ -436,7 +436,7 @@ namespace WorkBench.UI.UserControls_Gen.Connection
             if (IPExistsInLists(ip)) return;
 
             // Every device from this source is listed as a serial bridge over Ethernet.
-            this.pendingDiscoveredDevices.Add(new DiscoveredDevice(ip, "", Define.ProductInfo.DeviceType.SERIAL_BRIDGE, DiscoveredDevice.TCPType.ETHERNET));
+            this.pendingDiscoveredDevices.Add(new DiscoveredDevice(ip, "", Define.ProductInfo.DeviceType.NULL, DiscoveredDevice.TCPType.ETHERNET));
         }
 
         // Verify that the ip does not already exist in one of the lists
