@@ -11,6 +11,7 @@ using System.Net.NetworkInformation;
 using System.Xml;
 using System.IO;
 using System.Reflection;
+using System.Configuration;
 
 namespace WorkBench
 {
@@ -55,6 +56,13 @@ namespace WorkBench
         public long msi_dlSize = -1;
         public long updater_dlSize = -1;
 
+        /// <summary>
+        /// The update site and the hosts pinged to tell whether the PC is online come from the
+        /// appSettings "UpdateSite" and "UpdatePingHosts" (comma separated) when they are given.
+        /// </summary>
+        public static string updateSite = ConfigurationManager.AppSettings["UpdateSite"] ?? "http://updates.example/config-data/updates/";
+        private static string[] pingHosts = (ConfigurationManager.AppSettings["UpdatePingHosts"] ?? "www.google.com,www.yahoo.com,www.msn.com").Split(',');
+
         public UpdatesCheck()
         {
             InitializeComponent();
@@ -79,7 +87,7 @@ namespace WorkBench
             WebClient wcClient = new WebClient();
             bwUpdatesCheck.ReportProgress(50);
 
-            string[] sites = { "www.google.com", "www.yahoo.com", "www.msn.com" };
+            string[] sites = pingHosts;
             bool isOnline = false;
             try
             {
@@ -109,7 +117,7 @@ namespace WorkBench
                 string contribsXml = "";
                 try
                 {
-                    byte[] contribsXmlBytes = wcClient.DownloadData(@"http://updates.example/config-data/updates/updates.xml");
+                    byte[] contribsXmlBytes = wcClient.DownloadData(updateSite + "updates.xml");
                     bwUpdatesCheck.ReportProgress(100);
 
                     contribsXml = Encoding.ASCII.GetString(contribsXmlBytes);
