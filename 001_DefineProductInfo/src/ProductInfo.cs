@@ -5,8 +5,9 @@ namespace Define.ProductInfo
 {
     /// <summary>
     /// Each pair of edition and brand gets its own device list in the ProductInfo constructor.
+    /// ZENBENCH is the Zen-only build of WorkBench, which lists the WorkBench devices.
     /// </summary>
-    public enum SoftwareType { TOOLBOX, WORKBENCH };
+    public enum SoftwareType { TOOLBOX, WORKBENCH, ZENBENCH };
 
     public enum OEM_Comp { NONE = 0, DEFINE, GALNETIX, IXTAVIA }
 

@@ -12,14 +12,6 @@ using Define;
 
 using System.Data;
 
-using ProductPicker;
-
-using Utilities;
-
-using WorkBench.UserControls.ZenDataPageView;
-
-using UICommon;
-
 namespace WorkBench
 {
     static class Program
@@ -116,7 +108,7 @@ namespace WorkBench
                                     string appDataFolder = Environment.GetFolderPath(
                                         Environment.SpecialFolder.ApplicationData);
 
-                                    appDataFolder += "\\Northwind Labs\\";
+                                    appDataFolder += "\\Sample Vendor\\";
 
                                     string tempUpdateDir = appDataFolder + "tempUpdateDir\\";
 
@@ -169,7 +161,7 @@ namespace WorkBench
                             }
                         }
 
-                        if (Statix.softwareType == ProductInfo.SoftwareType.WORKBENCH)
+                        if (Statix.softwareType == Define.ProductInfo.SoftwareType.WORKBENCH)
                         {
                             try
                             {
@@ -182,11 +174,12 @@ namespace WorkBench
                             catch (System.UnauthorizedAccessException)
                             {
                             }
-                            catch (Exception)
+                            catch (Exception ex)
                             {
+                                FatalExceptionObject(ex);
                             }
                         }
-                        else if (Statix.softwareType == ProductInfo.SoftwareType.ZENBENCH)
+                        else if (Statix.softwareType == Define.ProductInfo.SoftwareType.ZENBENCH)
                         {
                             bool cl = false;
 
@@ -218,6 +211,9 @@ namespace WorkBench
             // Objects that are not Exceptions are wrapped so that ex is never null below.
             if (ex == null)
                 ex = new NotSupportedException("Unhandled exception doesn't derive from System.Exception: " + exceptionObject.ToString());
+
+            Logging.LogToFile(Logging.GetExceptionAsLogString(ex));
+            Console.Error.WriteLine(ex.ToString());
         }
 
         /// <summary>

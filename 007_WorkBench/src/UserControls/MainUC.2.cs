@@ -114,13 +114,13 @@ namespace WorkBench.UserControls
             if (e.Button == MouseButtons.Left)
             {
                 //Toggle between maximize and restore
-                if (e.Clicks >= 2 && bq != null)
+                if (e.Clicks >= 2 && ToggleMaximize != null)
                 {
-                   MainUC.bq(this, EventArgs.Empty);
+                   MainUC.ToggleMaximize(this, EventArgs.Empty);
                 }
-                else if (bp != null)
+                else if (ClickDrag != null)
                 {
-                    MainUC.bp(this, EventArgs.Empty);
+                    MainUC.ClickDrag(this, EventArgs.Empty);
                 }
             }
 		}
@@ -154,7 +154,7 @@ namespace WorkBench.UserControls
 
             //set new values equal to current
             //so this method is the only one that blanks the merlin sentry
-            polling.newStrChars = new string[4];
+            polling.arrstNewChars = new string[4];
             polling.arrstAssignedChars = new string[4];
             
             //clear char display
@@ -183,10 +183,10 @@ namespace WorkBench.UserControls
                 //digit
                 try
                 {
-	                if(polling.arrstAssignedChars[i] != polling.newStrChars[i])
+	                if(polling.arrstAssignedChars[i] != polling.arrstNewChars[i])
 	                {
 			            // A null character produces "disp_.png".
-			            ExecuteScript(browserTopDisplay, "ToggleImage", "char-" + (i + 1), "disp_" + polling.newStrChars[i] + ".png");
+			            ExecuteScript(browserTopDisplay, "ToggleImage", "char-" + (i + 1), "disp_" + polling.arrstNewChars[i] + ".png");
 	                }
                 }
                 catch (Exception e)
@@ -197,7 +197,7 @@ namespace WorkBench.UserControls
 
             //save current vals
             polling.curAsignedDP = polling.newDP;
-            polling.arrstAssignedChars = polling.newStrChars;
+            polling.arrstAssignedChars = polling.arrstNewChars;
 
             //setpoint
             string type = "disp_";

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 using WorkBench.DataClasses;
 using WorkBench.ComClasses;
 using WorkBench.UserControls.Configurator;
-using WorkBench.UserControls.Configurator.ModemWiFi;
-using WorkBench.UserControls.Configurator.RemoteIO;
+using Define.UICommon;
 using WorkBench.UI.Configurator.ModemWiFi;
 using WorkBench.UI.UserControls_Gen;
 

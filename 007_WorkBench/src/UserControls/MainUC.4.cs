@@ -16,18 +16,9 @@ using Define.UICommon;
 using WorkBench.DataClasses;
 using WorkBench.Forms;
 using WorkBench.HTML;
-using WorkBench.EventArguments;
 using WorkBench.UserControls.Configurator.DataViewer;
 using WorkBench.UserControls.Configurator;
-using WorkBench.UserControls.Configurator.JuniorXL;
-using WorkBench.UserControls.Configurator.Merlin;
-using WorkBench.UserControls.Configurator.Dart;
-using WorkBench.UserControls.Configurator.P2P;
-using WorkBench.UserControls.Configurator.ThetaV2;
-using WorkBench.UserControls.Configurator.ModemWiFi;
-using WorkBench.UserControls.Configurator.Remote_IO;
 using WorkBench.UI.Configurator.ModemWiFi;
-using WorkBench.UserControls.Configurator.Zen;
 using Define.Utilities;
 
 
@@ -113,9 +104,9 @@ namespace WorkBench.UserControls
 
                             while (bloop)
                             {
-                                Uri    updateURL  = new Uri("http://updates.example/config-data/updates/" + upCheck.fileName);
-                                Uri    toolURL    = new Uri("http://updates.example/config-data/updates/" + upCheck.updaterName);
-                                string oldVersion = upCheck.gLatestVersion;
+                                Uri    updateURL  = new Uri(UpdatesCheck.updateSite + upCheck.fileName);
+                                Uri    toolURL    = new Uri(UpdatesCheck.updateSite + upCheck.updaterName);
+                                Version oldVersion = upCheck.gLatestVersion;
 
                                 UpdatesCheck checkUpdates = new UpdatesCheck(toolURL, updateURL, oldVersion, workDir, dwnDir);
                                 DialogResult result2 = checkUpdates.ShowDialog();
@@ -159,9 +150,9 @@ namespace WorkBench.UserControls
 
                                     bloop = false;
 
-                                    if (CloseMe != null)
+                                    if (ThisClose != null)
                                     {
-                                        CloseMe(this, new EventArgs());
+                                        ThisClose(this, new EventArgs());
                                     }
                                 }
                                 else
@@ -241,7 +232,7 @@ namespace WorkBench.UserControls
                         //first check database to see if device has lockstring
                         string pwd = "";
 
-                        if (!DBMethods.GetDeviceLockPassword(Statix.device.serial, out pwd) || pwd != Statix.device.lockString)
+                        if (!DBMethods.GetDeviceLockPassword(Statix.device.serial, ref pwd) || pwd != Statix.device.lockString)
                         {
                             if (!ValidateDeviceLockPass())
                             {
@@ -258,13 +249,13 @@ namespace WorkBench.UserControls
                     {
                         //first compare the PC ID stored in the device
                         string pcIDDevice = "";
-                        TcpRtuWrap.ReadTextRegisters(RegMaps.RegMap_Zen16.lastCalibratedPCID, 15, out pcIDDevice);
+                        TcpRtuWrap.ReadTextRegisters(RegMaps.RegMap_Zen16.lastCalibratedPCID, 15, ref pcIDDevice);
 
                         if (pcIDDevice != pcID)
                         {
                             ushort[] regVal = null;
 
-                            if (TcpRtuWrap.ReadRegisterBlock(out regVal, RegMaps.RegMap_Zen16.calibrationLockTimer, 1))
+                            if (TcpRtuWrap.ReadRegisterBlock(ref regVal, RegMaps.RegMap_Zen16.calibrationLockTimer, 1))
                             {
                                 if (regVal[0] > 0)
                                 {
@@ -394,7 +385,7 @@ namespace WorkBench.UserControls
 
             //set connected LED
             string connStatusImg  = Statix.filePath_Gen;
-            connStatusImg         += (Statix.isSimMode) ? this.imgStatusConnectedSim : this.imgStatusConnected;
+            connStatusImg         += (Statix.isSimMode) ? imgStatusConnectedSim : imgStatusConnected;
             this.pnlConnStatus.BackgroundImage = Image.FromFile(connStatusImg);
             this.pnlConnStatus.Tag             = connStatusImg;
 
@@ -661,7 +652,7 @@ namespace WorkBench.UserControls
 
             HideSideNavPanels();
 
-            this.pnlConnStatus.BackgroundImage     = Image.FromFile(Statix.filePath_Gen + this.imgStatusDisconnected);
+            this.pnlConnStatus.BackgroundImage     = Image.FromFile(Statix.filePath_Gen + imgStatusDisconnected);
 
             SetupTabs_NotConnected_WorkBench();
 
@@ -871,7 +862,7 @@ namespace WorkBench.UserControls
 
             uint count = 0;
 
-            AddFontMemResourceEx(fntPtr, (uint)arrFont.Length, IntPtr.Zero, out count);
+            AddFontMemResourceEx(fntPtr, (uint)arrFont.Length, IntPtr.Zero, ref count);
 
             PrivateFontCollection ctdFont = new PrivateFontCollection();
 

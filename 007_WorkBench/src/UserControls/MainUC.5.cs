@@ -9,7 +9,6 @@ using System.IO.Ports;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 
-using System.Configuration.Install;
 using Microsoft.Win32;
 
 using Define;
@@ -23,7 +22,6 @@ using WorkBench.UserControls.DataViewer;
 using WorkBench.UI.Configurator.ModemWiFi;
 using WorkBench.UserControls.Configurator.LockUnlock;
 using DbLockUnlock = WorkBench.UserControls.Configurator.LockUnlock;
-using WorkBench.UserControls.Configurator.RemoteIO;
 using WorkBench.ComClasses;
 using WorkBench.DataClasses;
 
@@ -302,7 +300,7 @@ namespace WorkBench.UserControls
                     sideNavCh_WorkBenchUC.UpdateLiveVals();
 
                     // Same 1-based channel to 0-based list mapping as the DI tab.
-                    TOTDataClass currPort = Statix.device.listTotData[totalizersUC.GetSelectedChannelAsInt() - 1];
+                    TotDataClass currPort = Statix.device.listTotData[totalizersUC.GetSelectedChannelAsInt() - 1];
 
                     totalizersUC.UpdateValueText(currPort.currentValue);
                 }
@@ -726,7 +724,7 @@ namespace WorkBench.UserControls
                 if (Statix.device.isLocked)
                 {
                     string pass = "";
-                    if (!DBMethods.GetDeviceLockPassword(Statix.device.serial, out pass)
+                    if (!DBMethods.GetDeviceLockPassword(Statix.device.serial, ref pass)
                         || pass != Statix.device.lockString)
                     {
                         if (!ValidateDeviceLockPass()) return;
@@ -741,11 +739,11 @@ namespace WorkBench.UserControls
 
         private void AutoConnectViewMode()
         {
-            string message;
+            string message = "";
             Debug.WriteLine("Entered AutoConnectViewMode");
             // When connecting fails, the retry, repair and alternate source panel is shown instead
             // of the data viewer.
-            if (!WorkBench_AttemptConection(out message))
+            if (!WorkBench_AttemptConection(ref message))
             {
                 ShowUCinPanel(pnlContent, autoConnectFailed, false);
             }
