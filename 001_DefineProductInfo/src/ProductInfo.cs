@@ -45,7 +45,13 @@ namespace Define.ProductInfo
         Helium_04,
         Helium_1_3,
         FLOW,
-        SOURCE_FLOW_COMBO
+        SOURCE_FLOW_COMBO,
+        // ToolBox types MainUC names, with no counterpart above
+        MERLIN_SENTRY,
+        ZEN_MOD_D,
+        LINEARIZER,
+        SensorMate,
+        BatteryEdge
     };
 
     public enum ModuleType { NULL = 0, IN_ISO, IN_NONISO, OUT_ISO, RELAY };

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Define.ModbusMaster;
 using WorkBench.DataClasses;
+using WorkBench.UI.Configurator.ModemWiFi;
 
 namespace WorkBench.HTML
 {
@@ -41,6 +42,12 @@ namespace WorkBench.HTML
         public static string urlModem = "modem.html";
         public static string urlWiFi = "wifi.html";
         public static string urlEthernet = "ethernet.html";
+        public static string urlRemoteAccess = "remote_Access.html";
+        public static string urlContacts = "contacts.html";
+        public static string urlAlarms = "alarms.html";
+        public static string urlDataLog = "data_Log.html";
+        public static string urlServerUpdate = "server_Update.html";
+        public static string urlXively = "xively.html";
         #endregion Pages
 
         #region Wiring ids
@@ -82,6 +89,26 @@ namespace WorkBench.HTML
                 case Tab.MODEM: return urlModem;
                 case Tab.WIFI: return urlWiFi;
                 case Tab.XPORT_PRO: return urlEthernet;
+                default: return "";
+            }
+        }
+
+        /// <summary>
+        /// The pages of the modem, WiFi and Ethernet sub-tabs; "" for none.
+        /// </summary>
+        public static string GetHelpPage_ModemWiFi(ModemWiFiXPortTab modemWiFiXPortTab)
+        {
+            switch (modemWiFiXPortTab)
+            {
+                case ModemWiFiXPortTab.MODEM: return urlModem;
+                case ModemWiFiXPortTab.WIFI: return urlWiFi;
+                case ModemWiFiXPortTab.XPORT_PRO: return urlEthernet;
+                case ModemWiFiXPortTab.REMOTE_ACCESS: return urlRemoteAccess;
+                case ModemWiFiXPortTab.CONTACTS: return urlContacts;
+                case ModemWiFiXPortTab.ALARMS: return urlAlarms;
+                case ModemWiFiXPortTab.DATALOG: return urlDataLog;
+                case ModemWiFiXPortTab.SERVER_UPDATE: return urlServerUpdate;
+                case ModemWiFiXPortTab.XIVELY: return urlXively;
                 default: return "";
             }
         }

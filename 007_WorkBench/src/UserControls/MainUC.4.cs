@@ -369,11 +369,11 @@ namespace WorkBench.UserControls
             {
                 lblConnectionInfo.Text = "Simulating " + Statix.device.modelName;
             }
-            else if (TcpRtuWrap.conType == ConType.SERIAL || TcpRtuWrap.conType == ConType.UDP)
+            else if (TcpRtuWrap.conType == ConType.RTU || TcpRtuWrap.conType == ConType.PROG_PORT)
             {
                 lblConnectionInfo.Text = "Connected: " + TcpRtuWrap.comPort;
             }
-            else if (TcpRtuWrap.conType == ConType.TCP || TcpRtuWrap.conType == ConType.TCP_UDP)
+            else if (TcpRtuWrap.conType == ConType.TCP || TcpRtuWrap.conType == ConType.MODEM)
             {
                 lblConnectionInfo.Text = "Connected:  " + TcpRtuWrap.ipAdd;
             }
@@ -594,7 +594,7 @@ namespace WorkBench.UserControls
 
             listTabs.Add(Tab.OVERVIEW);
 
-            if (Statix.device.deviceType == DeviceType.P2P || Statix.device.deviceType == DeviceType.P2P23)
+            if (Statix.device.isP2P)
             {
                 listTabs.Add(Tab.INPUTS);
                 listTabs.Add(Tab.SETPOINTS);

@@ -7,6 +7,7 @@ namespace WorkBench.UserControls
     using System.Windows.Forms;
     using WorkBench;
     using WorkBench.UserControls.Configurator.DataViewer;
+    using WorkBench.UserControls.DataViewer;
 
     public partial class MainUC : UserControl
     {
