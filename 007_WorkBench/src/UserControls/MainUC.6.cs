@@ -97,6 +97,10 @@ namespace WorkBench.UserControls
 
         public MainUC()
         {
+            // pnlContent's SizeChanged handler centres this panel, and InitializeComponent already
+            // resizes pnlContent.
+            autoConnectFailed = new AutoConnectFailedUC();
+
             InitializeComponent();
 
             // Help pane on the right; the header display only shows for Merlin/Sentry devices.
@@ -165,7 +169,6 @@ namespace WorkBench.UserControls
             sideNavCh_P2PSetpointsUC = new SideNavChannels(SideNavChannels.NavType.P2P_SETPOINTS);
 
             loadingUC = new LoadingUC();
-            autoConnectFailed = new AutoConnectFailedUC();
             autoConnectFailed.RetryClicked += new EventHandler(autoConnectFailed_RetryClicked);
             autoConnectFailed.RepairClicked += new EventHandler(autoConnectFailed_RepairClicked);
             autoConnectFailed.AltSourceClicked += new EventHandler(autoConnectFailed_AltSourceClicked);
