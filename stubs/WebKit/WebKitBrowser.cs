@@ -1,11 +1,11 @@
 // Stand-in for WebKit.WebKitBrowser, the WebKit.NET control that shows WorkBench's help pages: not part of WorkBench.
 // This machine has no WebKit engine, and Mono's own WebBrowser never completes a page, so this plain Control does the
 // part of a browser's work the program relies on. Setting Url loads a local page (a file URL), keeps the page's
-// elements that have an id (with their attributes and text) and raises DocumentCompleted once the page is loaded,
-// after the setter has returned, as WebKit does. It draws the page's title and the text of its elements, and keeps a
-// scroll position that Element.ScrollIntoView moves. It runs no JavaScript: StringByEvaluatingJavaScriptFromString
-// accepts a call of a function the page defines, "Name(arg, ...)", and keeps it in ScriptCalls; anything else gives
-// null, as a script error does.
+// elements that have an id (with their attributes and text) and the script functions the page and its script files
+// define, and raises DocumentCompleted once the page is loaded, after the setter has returned, as WebKit does. It
+// draws the page's title and the text of its elements, and keeps a scroll position that Element.ScrollIntoView moves.
+// It runs no JavaScript: StringByEvaluatingJavaScriptFromString accepts a call of a function the page defines,
+// "Name(arg, ...)", and keeps it in ScriptCalls; anything else gives null, as a script error does.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -18,7 +18,7 @@ namespace WebKit
     public class WebKitBrowser : Control
     {
         private Uri url;
-        private Document document = new Document("");
+        private Document document = new Document("", "");
         private int scrollY = 0;
         private bool completePending = false;
 
@@ -42,11 +42,17 @@ namespace WebKit
             {
                 url = value;
                 string html = "";
+                string scripts = "";
                 if (url != null && url.IsFile && File.Exists(url.LocalPath))
                 {
                     html = File.ReadAllText(url.LocalPath);
+                    foreach (Match src in Regex.Matches(html, @"<script[^>]*\ssrc\s*=\s*""([^""]+)""", RegexOptions.IgnoreCase))
+                    {
+                        string path = Path.Combine(Path.GetDirectoryName(url.LocalPath), src.Groups[1].Value);
+                        if (File.Exists(path)) scripts += File.ReadAllText(path);
+                    }
                 }
-                document = new Document(html);
+                document = new Document(html, scripts);
                 document.Changed += (s, e) => Invalidate();
                 document.ScrollRequested += (s, index) => { scrollY = LineOffset(Font, index); Invalidate(); };
                 scrollY = 0;
@@ -144,9 +150,12 @@ namespace WebKit
         internal event EventHandler Changed;
         internal event EventHandler<int> ScrollRequested;
 
-        internal Document(string html)
+        /// <summary>
+        /// scripts: the text of the script files the page includes.
+        /// </summary>
+        internal Document(string html, string scripts)
         {
-            foreach (Match f in Regex.Matches(html, @"function\s+([A-Za-z_$][\w$]*)\s*\("))
+            foreach (Match f in Regex.Matches(html + scripts, @"function\s+([A-Za-z_$][\w$]*)\s*\("))
             {
                 functions.Add(f.Groups[1].Value);
             }
