@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Define.ProductInfo;
+using Define.UICommon;
 using System.IO;
 using System.Threading;
 using WorkBench.DataClasses;
@@ -27,8 +28,8 @@ namespace WorkBench
         /// </summary>
         public bool ResetXPortPro()
         {
-            ushort[] simpleReg;
-            if(Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(out simpleReg, RegMaps.RegMap_Zen16.port1Flags, 1) == false)
+            ushort[] simpleReg = null;
+            if(Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(ref simpleReg, RegMaps.RegMap_Zen16.port1Flags, 1) == false)
                 return false;
 
             int simpleByte = simpleReg[0];
@@ -194,7 +195,7 @@ namespace WorkBench
             if(port1.ReadPortMode() == false)
                 return false;
 
-            port1.type = PortType.SERIAL;
+            port1.type = PortType.RS232;
 
             if(port1.xportData.DisableMacros() == false)
                 return false;
