@@ -68,7 +68,7 @@ namespace WorkBench.UI.Configurator
             // added this way.
             this.items.Add(new ComboItem<T>(description, new T[] { itemType }));
         }
-        public void AddItem(string description, T[] itemTypes)
+        public void AddItem(string description, params T[] itemTypes)
         {
             // An empty array is accepted here, but GetFirstItemType then throws for that item,
             // while lookups by type simply skip it.

@@ -27,7 +27,7 @@ namespace WorkBench.UserControls.Configurator
 
             // Do the additional HTML customisation if Merlin Sentry
             // Set the division visibility accordingly based on what configuration is present
-            if (Statix.device.deviceType == ProductInfo.DeviceType.MERLIN_SENTRY)
+            if (Statix.device.deviceType == Define.ProductInfo.DeviceType.MERLIN)
             {                
                 // Units with no relays and no analogue output get the no-output wiring image and
                 // no top warning.
@@ -77,7 +77,7 @@ namespace WorkBench.UserControls.Configurator
             // Get the sensor type and range
             SensorType st = SensorType.NULL;
             SensorRange sr = SensorRange.NULL;
-            GetSensorTypeAndRangeFromCurrentUI(out st, out sr);
+            GetSensorTypeAndRangeFromCurrentUI(ref st, ref sr);
 
             // Get the wiring image
             string wiringImg = HTMLHelper.GetWiringImageFromSensorInfo(st, sr, WiringTypes.NULL);
@@ -96,15 +96,15 @@ namespace WorkBench.UserControls.Configurator
                 // Update Transmitter-Specific HTML
                 if (Statix.device.isTransmitter)
                 {
-                    ToggleDivVis("tm-jav-wrng", Statix.device.deviceType == ProductInfo.DeviceType.TM_JAVA);
-                    ToggleDivVis("tm-2wire-wrng", Statix.device.deviceType == ProductInfo.DeviceType.TM_2W);
-                    ToggleDivVis("tm-4wire-wrng", Statix.device.deviceType == ProductInfo.DeviceType.TM_4W);
-                    ToggleDivVis("tm-hm-non-wrng", Statix.device.deviceType == ProductInfo.DeviceType.TM_HM_NONISOLATED && !Statix.device.isHeadMountNewCase);
-                    ToggleDivVis("tm-hm-iso-wrng", Statix.device.deviceType == ProductInfo.DeviceType.TM_HM_ISOLATED && !Statix.device.isHeadMountNewCase);
-                    ToggleDivVis("tm-hm-non-new-wrng", Statix.device.deviceType == ProductInfo.DeviceType.TM_HM_NONISOLATED && Statix.device.isHeadMountNewCase);
-                    ToggleDivVis("tm-hm-iso-new-wrng", Statix.device.deviceType == ProductInfo.DeviceType.TM_HM_ISOLATED && Statix.device.isHeadMountNewCase);
+                    ToggleDivVis("tm-jav-wrng", Statix.device.deviceType == Define.ProductInfo.DeviceType.JAVELIN);
+                    ToggleDivVis("tm-2wire-wrng", Statix.device.deviceType == Define.ProductInfo.DeviceType.XU2);
+                    ToggleDivVis("tm-4wire-wrng", Statix.device.deviceType == Define.ProductInfo.DeviceType.XU4);
+                    ToggleDivVis("tm-hm-non-wrng", Statix.device.deviceType == Define.ProductInfo.DeviceType.HEADMOUNT && !Statix.device.isHeadMountNewCase);
+                    ToggleDivVis("tm-hm-iso-wrng", Statix.device.deviceType == Define.ProductInfo.DeviceType.HEADMOUNT_ISO && !Statix.device.isHeadMountNewCase);
+                    ToggleDivVis("tm-hm-non-new-wrng", Statix.device.deviceType == Define.ProductInfo.DeviceType.HEADMOUNT && Statix.device.isHeadMountNewCase);
+                    ToggleDivVis("tm-hm-iso-new-wrng", Statix.device.deviceType == Define.ProductInfo.DeviceType.HEADMOUNT_ISO && Statix.device.isHeadMountNewCase);
                 }
-                else if(Statix.device.deviceType == ProductInfo.DeviceType.POINT_2_POINT)
+                else if(Statix.device.deviceType == Define.ProductInfo.DeviceType.P2P_INPUT)
                 {
                     // The P2P background image is picked per channel, for example channel 1 gives
                     // "p2p-input1_bg.png".
@@ -149,22 +149,22 @@ namespace WorkBench.UserControls.Configurator
                         // name is sent to a div with no name.
                         switch (Statix.device.deviceType)
                         {
-                            case ProductInfo.DeviceType.TM_JAVA:
+                            case Define.ProductInfo.DeviceType.JAVELIN:
                                 dev = "tm-jav-";
                                 divName = "input-jav";
                                 break;
 
-                            case ProductInfo.DeviceType.TM_2W:
+                            case Define.ProductInfo.DeviceType.XU2:
                                 dev = "tm-2wire-";
                                 divName = "input-2wire";
                                 break;
 
-                            case ProductInfo.DeviceType.TM_4W:
+                            case Define.ProductInfo.DeviceType.XU4:
                                 dev = "tm-4wire-";
                                 divName = "input-4wire";
                                 break;
 
-                            case ProductInfo.DeviceType.TM_HM_NONISOLATED:
+                            case Define.ProductInfo.DeviceType.HEADMOUNT:
                                 if (Statix.device.isHeadMountNewCase)
                                 {
                                     dev = "tm-hmNew-";
@@ -177,7 +177,7 @@ namespace WorkBench.UserControls.Configurator
                                 }
                                 break;
 
-                            case ProductInfo.DeviceType.TM_HM_ISOLATED:
+                            case Define.ProductInfo.DeviceType.HEADMOUNT_ISO:
                                 if (Statix.device.isHeadMountNewCase)
                                 {
                                     dev = "tm-hmNew-";
@@ -189,7 +189,7 @@ namespace WorkBench.UserControls.Configurator
                                     divName = "input-hm-iso";
                                 }
                                 break;
-                            case ProductInfo.DeviceType.POINT_2_POINT:
+                            case Define.ProductInfo.DeviceType.P2P_INPUT:
                                 dev = "p2p-";
                                 divName = "input";                                
                                 break;
@@ -237,7 +237,7 @@ namespace WorkBench.UserControls.Configurator
                 }                               
 
                 // Update Output Div if appropriate
-                if (Statix.device.deviceType == ProductInfo.DeviceType.TM_4W)
+                if (Statix.device.deviceType == Define.ProductInfo.DeviceType.XU4)
                 {
                     dev = "";                
 
@@ -320,7 +320,7 @@ namespace WorkBench.UserControls.Configurator
                         }                        
                     }                    
                 }
-                else if(Statix.device.deviceType == ProductInfo.DeviceType.POINT_2_POINT)
+                else if(Statix.device.deviceType == Define.ProductInfo.DeviceType.P2P_INPUT)
                 {
                     // mA Value Changed
                     if (st == SensorType.mA)
@@ -394,7 +394,7 @@ namespace WorkBench.UserControls.Configurator
                 ToggleDivVis("decimal-places", pnlDP_IMs.Visible);
                 
                 // 420?
-                bool Show420 = (Statix.device.deviceType == ProductInfo.DeviceType.MERLIN_2_PLUS || // is Merlin 2 Plus
+                bool Show420 = (Statix.device.deviceType == Define.ProductInfo.DeviceType.MERLIN_2_PLUS || // is Merlin 2 Plus
                         (st == SensorType.mA && (sr == SensorRange.mA_4to20 || sr == SensorRange.mA_4to20_flowRate)));
 
                 ToggleDivVis("heading-420", Show420);
@@ -407,7 +407,7 @@ namespace WorkBench.UserControls.Configurator
                     ToggleDivVis("zero", Statix.device.isSentryOrMerlinV2Plus);
                 }
 
-                if (Statix.device.deviceType == ProductInfo.DeviceType.POINT_2_POINT)
+                if (Statix.device.deviceType == Define.ProductInfo.DeviceType.P2P_INPUT)
                 {
                     ToggleDivVis("clamping", pnlClamping.Visible);
                 }
@@ -466,8 +466,8 @@ namespace WorkBench.UserControls.Configurator
         {
             string url = "";
 
-            if (Statix.device.deviceType == ProductInfo.DeviceType.POINT_2_POINT || 
-                Statix.device.deviceType == ProductInfo.DeviceType.HART_SONIC_FLOW_METER)
+            if (Statix.device.deviceType == Define.ProductInfo.DeviceType.P2P_INPUT || 
+                Statix.device.deviceType == Define.ProductInfo.DeviceType.HART_SONIC_FLOW_METER)
             {
                 url = HTMLHelper.urlInput_P2P;
             }
@@ -479,7 +479,7 @@ namespace WorkBench.UserControls.Configurator
             {
                 url = HTMLHelper.urlInput_Zen;
             }
-            else if (Statix.device.deviceType == ProductInfo.DeviceType.SENTRY)
+            else if (Statix.device.deviceType == Define.ProductInfo.DeviceType.SENTRY)
             {
                 url = HTMLHelper.urlInput_Sentry;
             }

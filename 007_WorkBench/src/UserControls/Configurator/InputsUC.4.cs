@@ -5,12 +5,8 @@ using WorkBench.UI.Configurator;
 using Define;
 using WorkBench.UI;
 using WorkBench.DataClasses;
-using WorkBench.UI.BaseClasses;
 using Define.Utilities;
-using WorkBench.UserControls.Configurator.ControlHelpers;
-using WorkBench.UserControls.Helper;
-using Logger;
-using Define.GraphHelper;
+using Define.UICommon;
 
 namespace WorkBench.UserControls.Configurator
 {
@@ -30,7 +26,7 @@ namespace WorkBench.UserControls.Configurator
             try
             {
                 //for this OEM, we want to show the part number status codes
-                if(Statix.oemComp == Define.ProductInfo.OEM_Comp.Ixtavia)
+                if(Statix.oemComp == Define.ProductInfo.OEM_Comp.IXTAVIA)
                 {
                     txtPurchaseRef_Ixtavia.Text = Statix.device.purchaseRef;
                 }
@@ -86,7 +82,7 @@ namespace WorkBench.UserControls.Configurator
                     }
                     catch (Exception x)
                     {
-                        MyMessageBox.Show("Can't parse the engineering units into rate/time values. Try resetting your file or check the onscreenhelp \"Glossary & Formulas\" --> \"Rate/Time Unit Rates\".\n\nNew values will be set until you parse the first values.", MyMessageBox.Icons.X);
+                        MyMessageBox.Show("Can't parse the engineering units into rate/time values. Try resetting your file or check the onscreenhelp \"Glossary & Formulas\" --> \"Rate/Time Unit Rates\".\n\nNew values will be set until you parse the first values.", MyMessageBox.Icons.CROSS);
                     }
                 }
                 else if (imData.sensorType == SensorType.Current)
@@ -232,8 +228,8 @@ namespace WorkBench.UserControls.Configurator
                 try
                 {
                     if (Statix.device.isMerlinSentry ||
-                        Statix.device.deviceType == ProductInfo.DeviceType.MerlinMAX ||
-                        Statix.device.deviceType == ProductInfo.DeviceType.MerlinIQ)
+                        Statix.device.deviceType == Define.ProductInfo.DeviceType.MerlinMAX ||
+                        Statix.device.deviceType == Define.ProductInfo.DeviceType.MerlinIQ)
                     {
                         DPChanged_MerlinSentry(imData.decimalPlaces);
 
@@ -395,8 +391,8 @@ namespace WorkBench.UserControls.Configurator
             //***OUTPUTS****
             /*Code to set up the output selections below*/
             if (Statix.device.isMerlinSentry || 
-                Statix.device.deviceType == ProductInfo.DeviceType.MerlinMAX || 
-                Statix.device.deviceType == ProductInfo.DeviceType.MerlinIQ ||
+                Statix.device.deviceType == Define.ProductInfo.DeviceType.MerlinMAX || 
+                Statix.device.deviceType == Define.ProductInfo.DeviceType.MerlinIQ ||
                 Statix.device.isTransmitter)
             {
                 if(Statix.device.isMerlinSentry)
@@ -414,7 +410,7 @@ namespace WorkBench.UserControls.Configurator
 
                 if (Statix.device.isMerlinSentry || Statix.device.isTransmitter)
                 {
-                    if (Statix.device.deviceType == ProductInfo.DeviceType.ORP)
+                    if (Statix.device.deviceType == Define.ProductInfo.DeviceType.ORP)
                     {
                         //Sentry ORP supports -3900mV to 21000mV input range
                         Helper.SetupNumControlForDP(numOutZero_Output, 3, -3900, 21000);
@@ -427,7 +423,7 @@ namespace WorkBench.UserControls.Configurator
                     }
                     else if (imData.outputMode == AOMode.mA_4to20)
                     {
-                        if (Statix.device.deviceType == ProductInfo.DeviceType.TrafficControl)
+                        if (Statix.device.deviceType == Define.ProductInfo.DeviceType.TrafficControl)
                             Helper.SetupNumControlForDP(numOutZero_Output, 3, 00, 21000);
                         else
                         Helper.SetupNumControlForDP(numOutZero_Output, 3, -3900, 21000);
@@ -455,7 +451,7 @@ namespace WorkBench.UserControls.Configurator
                 if (Statix.device.isMerlinSentry)
                 {
                     // ORP devices always read the mA fields, whatever the output mode is.
-                    if (Statix.device.deviceType == ProductInfo.DeviceType.ORP || 
+                    if (Statix.device.deviceType == Define.ProductInfo.DeviceType.ORP || 
                         imData.outputMode == AOMode.mA_0to20 || imData.outputMode == AOMode.mA_4to20)
                     {
                         // Sentry analog-output values are stored as scaled integers: inputs are in
@@ -487,7 +483,7 @@ namespace WorkBench.UserControls.Configurator
                         imData.output_zeroOut = 4;
                         imData.output_fullOut = 20;
 
-                        if (Statix.device.deviceType == ProductInfo.DeviceType.TrafficControl)
+                        if (Statix.device.deviceType == Define.ProductInfo.DeviceType.TrafficControl)
                         {
                             if (imData.outputMode == AOMode.V_0to10)
                             {
@@ -507,8 +503,8 @@ namespace WorkBench.UserControls.Configurator
                     UIHelper.AssignValueAsMinMaxIfOutOfBounds(ref this.numOutZero_Output, (decimal)imData.output_zeroOut);
                     UIHelper.AssignValueAsMinMaxIfOutOfBounds(ref this.numOutFull_Output, (decimal)imData.output_fullOut);
                 }
-                else if( Statix.device.deviceType == ProductInfo.DeviceType.MerlinMAX ||
-                        Statix.device.deviceType == ProductInfo.DeviceType.MerlinIQ)
+                else if( Statix.device.deviceType == Define.ProductInfo.DeviceType.MerlinMAX ||
+                        Statix.device.deviceType == Define.ProductInfo.DeviceType.MerlinIQ)
                 {
                     // MerlinMAX and MerlinIQ load only the input ends. The output zero/full
                     // controls are left as they are.
@@ -522,7 +518,7 @@ namespace WorkBench.UserControls.Configurator
             }
 
             //now we deal with an outputType from the channel (only affects the ui and only for those devices that have output modules)
-            if (Statix.device.deviceType == ProductInfo.DeviceType.GP2 || Statix.device.deviceType == ProductInfo.DeviceType.WCS)
+            if (Statix.device.deviceType == Define.ProductInfo.DeviceType.GP2 || Statix.device.deviceType == Define.ProductInfo.DeviceType.WCS)
             {
                 // Voltage mode, or any mode other than the two mA modes, shows "V Output". An
                 // unmatched mode keeps the current combo selection.

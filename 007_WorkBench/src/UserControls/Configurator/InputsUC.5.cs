@@ -10,8 +10,6 @@ using ZedGraph;
 
 using Define.Utilities;
 using Define.ProductInfo;
-using ModbusMaster;
-using Logger;
 using WorkBench.DataClasses;
 
 namespace WorkBench.UserControls.Configurator
@@ -606,8 +604,8 @@ namespace WorkBench.UserControls.Configurator
 
         /// <summary>
         /// Reads the protected Component.Events list by reflection, because an event's handlers
-        /// cannot be read from outside the class that declares it. eventName must match a static
-        /// non-public field on Control, otherwise GetField returns null and GetValue throws.
+        /// cannot be read from outside the class that declares it. eventName is the .NET key name
+        /// ("EventClick"); under Mono the key is the same name turned round ("ClickEvent").
         /// </summary>
         bool HasEventHandler(Control control, string eventName)
         {
@@ -615,8 +613,11 @@ namespace WorkBench.UserControls.Configurator
             EventHandlerList controlEvents = (EventHandlerList)typeof(Component).GetProperty(@"Events",
                 BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control, null);
 
-            // ...& the event key for the event I'm looking for.
-            object controlClickKey = typeof(Control).GetField(eventName, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            // ...& the event key for the event I'm looking for. Mono names the key "ClickEvent"
+            // where .NET names it "EventClick", so the other spelling is tried when one is absent.
+            FieldInfo keyField = typeof(Control).GetField(eventName, BindingFlags.NonPublic | BindingFlags.Static)
+                ?? typeof(Control).GetField(eventName.Substring(5) + "Event", BindingFlags.NonPublic | BindingFlags.Static);
+            object controlClickKey = keyField.GetValue(null);
 
             // See if there's a delegate associated with the control's event key.
             Delegate clickDelegate = controlEvents[controlClickKey];

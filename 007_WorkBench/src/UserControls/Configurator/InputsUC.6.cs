@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Define.DataClasses;
 using Define.Utilities;
 using Define.ProductInfo;
 using WorkBench.DataClasses;
 using WorkBench.UI;
 using WorkBench.UI.Configurator;
-using Define.nimbusOEM;
+using Define.UICommon;
 
 namespace WorkBench.UserControls.Configurator
 {

@@ -9,7 +9,6 @@ using Define;
 using WorkBench.DataClasses;
 using Define.Utilities;
 
-using ProductLibrary;
 using Define.ProductInfo;
 using WorkBench.UI.Configurator;
 

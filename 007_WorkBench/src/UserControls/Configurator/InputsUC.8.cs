@@ -3,11 +3,10 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Utilities;
 using Define;
 using Define.Utilities;
 using WorkBench.DataClasses;
-using WorkBench.UserControls.Page;
+using Define.UICommon;
 
 #endregion USINGS
 

@@ -8,11 +8,8 @@ using System.Windows.Forms;
 using System.Linq;
 
 using Define;
-using Utilities;
 using WorkBench.DataClasses;
 using WorkBench.UI.Configurator;
-using ModbusIO;
-using ModbusIO.Enumerations;
 
 namespace WorkBench.UserControls.Configurator
 {
@@ -225,10 +222,6 @@ namespace WorkBench.UserControls.Configurator
         private int cmbTemp_degFIndex = 0;
         private int cmbTemp_degCIndex = 1;
 
-        private ComboBoxMapper<SensorType> mapInputMode1;
-        private ComboBoxMapper<SensorType> mapInputMode2;
-        private ComboBoxMapper<SensorRange> mapInputRangeType;
-
         #endregion
 
         #region ===============================CONSTRUCTOR
@@ -339,7 +332,7 @@ namespace WorkBench.UserControls.Configurator
                 // branches, so it keeps the value from an earlier load or its initial zero.
                 doubleColumnWidth = 560;
             }
-            else if (Statix.device.deviceType == ProductInfo.DeviceType.GF)
+            else if (Statix.device.deviceType == Define.ProductInfo.DeviceType.GF)
             {
                 // The side navigation width is subtracted so the content fits beside it; a
                 // navigation wider than 560 would make the width negative.
@@ -439,7 +432,7 @@ namespace WorkBench.UserControls.Configurator
 
             // Non-isolated inputs and these two device types only offer the temperature category,
             // whatever else the hardware is.
-            if (imDC.imType == IMtype.IN_NONISO || Statix.device.deviceType == ProductInfo.DeviceType.IM450 || Statix.device.deviceType == ProductInfo.DeviceType.IM460)
+            if (imDC.imType == IMtype.IN_NONISO || Statix.device.deviceType == Define.ProductInfo.DeviceType.IM450 || Statix.device.deviceType == Define.ProductInfo.DeviceType.IM460)
             {
                 mapInputMode1.AddItem("Temperature", SensorType.TEMP_CATEGORY);
             }
@@ -452,7 +445,7 @@ namespace WorkBench.UserControls.Configurator
                 mapInputMode1.AddItem("Potentiometer", SensorType.POT);
                 mapInputMode1.AddItem("AC Current Sensor", SensorType.Current);
             }
-            else if(Statix.device.deviceType == ProductInfo.DeviceType.IM420 || Statix.device.deviceType == ProductInfo.DeviceType.IM430 || Statix.device.deviceType == ProductInfo.DeviceType.IM440)
+            else if(Statix.device.deviceType == Define.ProductInfo.DeviceType.IM420 || Statix.device.deviceType == Define.ProductInfo.DeviceType.IM430 || Statix.device.deviceType == Define.ProductInfo.DeviceType.IM440)
             {
                 mapInputMode1.AddItem("Temperature", SensorType.TEMP_CATEGORY);
                 mapInputMode1.AddItem("mA", SensorType.mA);
@@ -463,7 +456,7 @@ namespace WorkBench.UserControls.Configurator
             {
                 // The attenuator entry carries a model suffix only for this OEM; the SensorType
                 // value is the same either way.
-                String attTitle = (Statix.oemComp == ProductInfo.OEM_Comp.Dranovia) ? "Attenuator (HVA-1000)" : "Attenuator";
+                String attTitle = (Statix.oemComp == Define.ProductInfo.OEM_Comp.Dranovia) ? "Attenuator (HVA-1000)" : "Attenuator";
                 mapInputMode1.AddItem("Temperature", SensorType.TEMP_CATEGORY);
                 mapInputMode1.AddItem("mA", SensorType.mA);
                 mapInputMode1.AddItem("VDC", SensorType.V);
@@ -505,7 +498,7 @@ namespace WorkBench.UserControls.Configurator
 
             // Each aoIndex must equal the position of its text in the AddRange below; change both
             // together. Other device types get an empty output mode list with all indexes at -1.
-            if(Statix.device.deviceType == ProductInfo.DeviceType.IM411)
+            if(Statix.device.deviceType == Define.ProductInfo.DeviceType.IM411)
             {
                 aoIndex_mA_0to20 = 0;
                 aoIndex_mA_4to20 = 1;
@@ -515,7 +508,7 @@ namespace WorkBench.UserControls.Configurator
                     "4-20mA",
                     "0-10V"});
             }
-            else if (Statix.device.deviceType == ProductInfo.DeviceType.IM440)
+            else if (Statix.device.deviceType == Define.ProductInfo.DeviceType.IM440)
             {
                 aoIndex_mA_4to20 = 0;
                 aoIndex_V_0to10 = 1;

@@ -109,7 +109,7 @@ namespace WorkBench.UserControls.Configurator
             // container is added right after the plugin it belongs to, so it appears directly
             // under the selected WiFi, Modem or Ethernet row.
             panelsToShow.Add(pnlNoPlugin);
-            if(Statix.device.port1Type == PortType.WiFi)
+            if(Statix.device.port1Type == PortType.WIFI_GECKO)
             {
                 panelsToShow.Add(pnlWifi);
                 // On Zen family RTU devices WiFi and Ethernet never show cloud providers. Modem
@@ -127,7 +127,7 @@ namespace WorkBench.UserControls.Configurator
                     panelsToShow.Add(pnlCloudProviders_Container);
                 }
             }
-            if(Statix.device.port1Type == PortType.XPort_Pro)
+            if(Statix.device.port1Type == PortType.XPORT_PRO)
             {
                 panelsToShow.Add(pnlXPortPro);
                 if(!Statix.device.isZenFamilyRTU && baseMacro == BaseMacro.XPORT_PRO)
@@ -441,11 +441,11 @@ namespace WorkBench.UserControls.Configurator
             }
 
             // Get cmp info
-            ERRORS          error           = ERRORS.NOERROR;
-            // error is passed by ref and is still NOERROR here. It is reused for the OEM check
-            // below, and that check can be reached only when it is still NOERROR.
+            ERRORS          error           = ERRORS.NoError;
+            // error is passed by ref and is still NoError here. It is reused for the OEM check
+            // below, and that check can be reached only when it is still NoError.
             int             cmpType         = MacroWriter.GetCodegen(cmpPath, ref error);
-            if(error != ERRORS.NOERROR)
+            if(error != ERRORS.NoError)
             {
                 MyMessageBox.Show(MacroWriter.GetErrorMessage(error), MyMessageBox.Icons.CROSS);
                 return;
@@ -457,7 +457,7 @@ namespace WorkBench.UserControls.Configurator
                 return;
             }
             bool isOem              = MacroWriter.IsMacroAnOem(cmpPath, ref error);
-            if(error != ERRORS.NOERROR)
+            if(error != ERRORS.NoError)
             {
                 MyMessageBox.Show(MacroWriter.GetErrorMessage(error), MyMessageBox.Icons.CROSS);
                 return;
