@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using WorkBench.DataLogReader;
+using WorkBench.DataClasses;
 
 namespace WorkBench.UserControls.Configurator
 {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Define.MacroWriter;
-using Define.Resources;
+using Define.UICommon;
 using Define.ProductInfo;
 using WorkBench.DataClasses;
 using WorkBench.UI.ColorTheme;

@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using Define.ModbusMaster;
-using Define.DataClasses;
+using Define.UICommon;
 
 using WorkBench.ComClasses;
 

@@ -492,6 +492,8 @@ namespace WorkBench.UserControls.Configurator
 
             Define.Utilities.Helper.SetupNumControlForDP(numAO_InputZero, decimalPlaces, int.MinValue, int.MaxValue);
             Define.Utilities.Helper.SetupNumControlForDP(numAO_InputFull, decimalPlaces, int.MinValue, int.MaxValue);
+            numAO_InputZero.Value = zeroTemp;
+            numAO_InputFull.Value = fullTemp;
         }
 
         private int GetDPFromSelectedInputSource()
