@@ -8,7 +8,7 @@ namespace Define.ProductInfo
     /// </summary>
     public enum SoftwareType { TOOLBOX, WORKBENCH };
 
-    public enum OEM_Comp { NONE = 0, DEFINE, GALNETIX, IXTAVIA }
+    public enum OEM_Comp { NONE = 0, DEFINE, GALNETIX, IXTAVIA, Dranovia, valnelin }
 
     /// <summary>
     /// These values are turned into strings in stamped product codes, so renaming a member breaks
@@ -44,7 +44,13 @@ namespace Define.ProductInfo
         Helium_04,
         Helium_1_3,
         FLOW,
-        SOURCE_FLOW_COMBO
+        SOURCE_FLOW_COMBO,
+        // ToolBox types the channel screens and register editor name, with no counterpart above
+        GF, GF40, IM411, IM420, IM430, IM440, IM450, IM460, MerlinMAX, MerlinIQ, ORP, TrafficControl, GP2, WCS,
+        T3Ci, T3AiP, T3CiF_Flow, T3CiF_Temp, HART_SONIC_FLOW_METER, LV_EF_PD,
+        NIMBUS_IOT_SWITCH, NIMBUS_IOT_SWITCH_LATCHING_RELAY, NIMBUS_IOT_SWITCH_PLUS, NIMBUS_IOT_SWITCH_PLUS_LATCHING_RELAY,
+        CloudBlock_T, CloudBlock_L, CloudBlock_Flex, CloudBlock_T2, CloudBlock_L2, ZEN_LITE,
+        Display_G2, Loop, RemoteModem, FourWireRemote, Split, HighCurrentCouplers
     };
 
     public enum ModuleType { NULL = 0, IN_ISO, IN_NONISO, OUT_ISO, RELAY };

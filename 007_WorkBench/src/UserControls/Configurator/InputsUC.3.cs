@@ -394,7 +394,7 @@ namespace WorkBench.UserControls.Configurator
                 ToggleDivVis("decimal-places", pnlDP_IMs.Visible);
                 
                 // 420?
-                bool Show420 = (Statix.device.deviceType == Define.ProductInfo.DeviceType.MERLIN_2_PLUS || // is Merlin 2 Plus
+                bool Show420 = (Statix.device.isMerlinV2Plus || // is Merlin 2 Plus
                         (st == SensorType.mA && (sr == SensorRange.mA_4to20 || sr == SensorRange.mA_4to20_flowRate)));
 
                 ToggleDivVis("heading-420", Show420);

@@ -383,7 +383,7 @@ namespace WorkBench.UserControls.Configurator
             {
                 // Any exception not caught locally ends the input section early. The output
                 // section below still runs, because it is outside this try.
-                MyMessageBox.Show("The data in the file may be corrupt. We'll try our best to load it. You may need to double check all your data and save again.\n\nFor Programmers: Channel Page: " + imData.displayPageNb + 
+                MyMessageBox.Show("The data in the file may be corrupt. We'll try our best to load it. You may need to double check all your data and save again.\n\nFor Programmers: Channel Page: " + imData.channel + 
                                   "\nCurrent sensor selection: " + cmbInputMode.SelectedIndex.ToString() + " ---- " + Convert.ToString(cmbInputMode.SelectedItem) + 
                                   "\nCurrent sensor range selection: " + cmbInputRange.SelectedIndex.ToString() + " ---- " + Convert.ToString(cmbInputRange.SelectedItem) + "\n\n" + ex.Message, MyMessageBox.Icons.EXCLAMATION);
             }

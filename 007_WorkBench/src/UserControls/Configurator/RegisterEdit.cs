@@ -83,7 +83,7 @@ namespace WorkBench.UserControls.Configurator
                         fileType = FileType.TXT;
                         break;
                     }
-                    else if (Statix.device.deviceType == Define.ProductInfo.DeviceType.PointToPoint && s.Contains("P2P") && s.Contains(".a51"))
+                    else if (Statix.device.deviceType == Define.ProductInfo.DeviceType.P2P_INPUT && s.Contains("P2P") && s.Contains(".a51"))
                     {
                         filename = s;
                         break;
