@@ -4,12 +4,12 @@ using System.Windows.Forms;
 namespace Define.Utilities
 {
     /// <summary>
-    /// Layout helpers for panels and user controls shared by the screens.
+    /// Layout and image helpers for the panels of the configuration screens.
     /// </summary>
     public static class UIHelper
     {
         /// <summary>
-        /// Places the control at (x, y) and moves y below it plus the margin, so calls in a row stack
+        /// Puts the control at (x, y) and moves y below it plus margin, so calls in a row stack
         /// controls top to bottom.
         /// </summary>
         public static void AddPanelToUI_Vertical(Control control, int x, int margin, ref int y)
@@ -19,22 +19,22 @@ namespace Define.Utilities
         }
 
         /// <summary>
-        /// Loads the image into the panel's background unless the panel already shows that file.
-        /// The path may be written with backslashes; it is read with forward slashes, which
-        /// Windows takes as well. Image.FromFile throws when the file is missing.
+        /// Loads the image as the control's background only when the path differs from the last
+        /// one given (kept in Tag). sizeToImage makes the control the image's size. A missing file
+        /// throws and leaves the control as it was.
         /// </summary>
-        public static void AssignBGImageIfDifferent(Panel pnl, string path, bool refresh)
+        public static void AssignBGImageIfDifferent(Control control, string path, bool sizeToImage)
         {
+            // The callers build paths with backslashes; Image.FromFile reads forward slashes on
+            // Linux (Mono) and Windows alike.
             path = path.Replace('\\', '/');
-            if (pnl.BackgroundImage != null && (pnl.BackgroundImage.Tag as string) == path)
+            if ((control.Tag as string) == path)
                 return;
-
             Image img = Image.FromFile(path);
-            img.Tag = path;
-            pnl.BackgroundImage = img;
-
-            if (refresh)
-                Helper.InvalidateAndRefreshControl(pnl);
+            control.BackgroundImage = img;
+            if (sizeToImage)
+                control.Size = img.Size;
+            control.Tag = path;
         }
 
         public static void AssignPanelAsParentAndHideUC(Control uc, Control parent)
@@ -85,25 +85,20 @@ namespace Define.Utilities
         }
 
         /// <summary>
-        /// Lays the tiles out left to right in rows of the given number of columns from start,
-        /// with gapX between tiles and gapY between rows.
+        /// Lays the tiles out row by row in the given number of columns from start, with gapX
+        /// between columns and gapY between rows; each cell is the size of the largest tile.
         /// </summary>
         public static void PositionTileUCsAsGrid(Point start, int columns, int gapX, int gapY, Control[] tiles)
         {
-            int x = start.X, y = start.Y, rowHeight = 0;
+            int cellW = 0, cellH = 0;
+            foreach (Control tile in tiles)
+            {
+                if (tile.Width > cellW) cellW = tile.Width;
+                if (tile.Height > cellH) cellH = tile.Height;
+            }
             for (int i = 0; i < tiles.Length; i++)
             {
-                if (i > 0 && i % columns == 0)
-                {
-                    x = start.X;
-                    y += rowHeight + gapY;
-                    rowHeight = 0;
-                }
-
-                tiles[i].Location = new Point(x, y);
-                x += tiles[i].Width + gapX;
-                if (tiles[i].Height > rowHeight)
-                    rowHeight = tiles[i].Height;
+                tiles[i].Location = new Point(start.X + (i % columns) * (cellW + gapX), start.Y + (i / columns) * (cellH + gapY));
             }
         }
 

@@ -7,8 +7,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 using WorkBench.DataClasses;
-using WorkBench.UI.Common;
-using WorkBench.UIDialogs;
 
 namespace WorkBench.UI.Configurator.ModemWiFi
 {
@@ -120,7 +118,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi
 
                  try
                  {
-                    string[] splitCountry = dirs.Split('\\');
+                    string[] splitCountry = dirs.Split('\\', '/');
                     Countryname = splitCountry[splitCountry.Length - 1];
                  }
                  catch { continue; }
