@@ -8,9 +8,6 @@ using System.Windows.Forms.Design;
 using Define.ProductInfo;
 using Define.ModbusMaster;
 using Define.Utilities;
-using WorkBench.Define.Logging;
-using WorkBench.Define.WinForms;
-using WorkBench.DeviceCommunication;
 using WorkBench.DataClasses;
 using WorkBench.RegMaps;
 
@@ -277,7 +274,7 @@ namespace WorkBench
             {
                 // Serial-style connections search the baud rate, one rate per worker run. Other
                 // types open once.
-                if ((TcpRtuWrap.conType == ConType.TCP_RTU) || (TcpRtuWrap.conType == ConType.COM))
+                if ((TcpRtuWrap.conType == ConType.RTU) || (TcpRtuWrap.conType == ConType.PROG_PORT))
                 {
                     lastUsedBaud = TcpRtuWrap.baud;
                     testBaudIndex = -1;
@@ -310,7 +307,7 @@ namespace WorkBench
             int baudFound = -1;
 
             //Baud Test for TCP_RTU or COM...//only 1 test
-            if ((TcpRtuWrap.conType == ConType.TCP_RTU) || (TcpRtuWrap.conType == ConType.COM))
+            if ((TcpRtuWrap.conType == ConType.RTU) || (TcpRtuWrap.conType == ConType.PROG_PORT))
             {
                 int statID = 222;
                 bool isQuietMode = true;
@@ -349,7 +346,7 @@ namespace WorkBench
             }
 
             //ModbusRTU
-            if ((TcpRtuWrap.conType == ConType.TCP_MODBUS) || (TcpRtuWrap.conType == ConType.COM_MODBUS) || success)
+            if ((TcpRtuWrap.conType == ConType.TCP) || (TcpRtuWrap.conType == ConType.MODEM) || success)
             {
                 StampProductInfo stampProductInfo = new StampProductInfo();
                 //(1) communication check first...
@@ -366,7 +363,7 @@ namespace WorkBench
             }
 
             //(3) update LastBaud in DB
-            if ((TcpRtuWrap.conType == ConType.TCP_RTU) || (TcpRtuWrap.conType == ConType.COM))
+            if ((TcpRtuWrap.conType == ConType.RTU) || (TcpRtuWrap.conType == ConType.PROG_PORT))
             {
                 // The baud is stored only when the checks above did not return early.
                 if (success)
@@ -391,7 +388,7 @@ namespace WorkBench
                 bwGen.RunWorkerAsync();
             }
             //done TCP_RTU or COM search...
-            else if ((TcpRtuWrap.conType == ConType.TCP_MODBUS) || (TcpRtuWrap.conType == ConType.COM_MODBUS) || (this.testBaudIndex >= TcpRtuWrap.arrBauds.Length))
+            else if ((TcpRtuWrap.conType == ConType.TCP) || (TcpRtuWrap.conType == ConType.MODEM) || (this.testBaudIndex >= TcpRtuWrap.arrBauds.Length))
             {
                 TcpRtuWrap.CloseConnections();
                 this.Close();
@@ -420,7 +417,7 @@ namespace WorkBench
         {
             // The ToolBox scan always uses COM at 9600 baud with a timeout of 500, replacing any
             // earlier connection settings.
-            TcpRtuWrap.conType = ConType.COM;
+            TcpRtuWrap.conType = ConType.PROG_PORT;
             TcpRtuWrap.timeout = 500;
             TcpRtuWrap.baud = 9600;
             
@@ -546,7 +543,7 @@ namespace WorkBench
                     { return false; }
 
                     // Only P2PO devices take the delay write.
-                    if (statAlt.deviceType == DeviceType.P2PO)
+                    if (statAlt.deviceType == DeviceType.P2P_OUTPUT)
                     {
                         if (!ComClasses.Config_ReadWrites.WriteAlteredP2PO_Delay(stat, statAlt))
                         { return false; }
@@ -680,7 +677,7 @@ namespace WorkBench
                 #region "ZenHW16 Digital Logic"...
                 // ZenHW16 rewrites the bit on every write. ZenMini rewrites it only when the
                 // active-high choice changed.
-                if ((statAlt.deviceType == DeviceType.ZenHW16) || ((statAlt.isZenMini) && (stat.digitalInputsActiveHigh != statAlt.digitalInputsActiveHigh)))
+                if ((statAlt.deviceType == DeviceType.ZEN_16) || ((statAlt.isZenMini) && (stat.digitalInputsActiveHigh != statAlt.digitalInputsActiveHigh)))
                 {
                     ushort[] vals = null;
 
@@ -734,7 +731,7 @@ namespace WorkBench
                         { return false; }
                     }
 
-                    if ((Statix.device.deviceType == DeviceType.ZigbeeInPlant) || (Statix.device.deviceType == DeviceType.ZigbeeOutPlant))
+                    if ((Statix.device.deviceType == DeviceType.P2P_INPUT) || (Statix.device.deviceType == DeviceType.P2P_OUTPUT))
                     {
                         if (!ComClasses.Config_ReadWrites.WriteAlteredSP_Zigbee(stat, statAlt))
                         { return false; }

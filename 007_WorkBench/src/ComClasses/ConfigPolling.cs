@@ -4,14 +4,13 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Threading;
 
-using Define.DataStxLogger;
 using Define.ModbusMaster;
 using Define.ProductInfo;
 using Define.Utilities;
+using Define.UICommon;
 
 using WorkBench.DataClasses;
 using WorkBench.DataLogReader;
-using WorkBench.DiscoveryService;
 using WorkBench.RegMaps;
 
 namespace WorkBench.ComClasses
@@ -27,7 +26,7 @@ namespace WorkBench.ComClasses
 
         public bool success = true;
 
-        private DataLogHelper dataLogHelper = new DataLogHelper();
+        private WorkBench.DataLogReader.DataLogHelper dataLogHelper = new WorkBench.DataLogReader.DataLogHelper();
 
         private BackgroundWorker bwPoll = new BackgroundWorker();
         private bool abortBW = false;
@@ -290,7 +289,7 @@ namespace WorkBench.ComClasses
 
                 //check to see if we discovered a different device type with the same serial number, or a device with a new serial number
                 if (prevDeviceType != tempDevice.deviceType ||
-                    (Statix.device.deviceType == DeviceType.P2P && newDeviceSerial != Statix.device.meshIDString) ||
+                    (Statix.device.isP2P && newDeviceSerial != Statix.device.meshIDString) ||
                     (newDeviceSerial != Statix.device.serial))
                 {
                     newDeviceDiscovered = true;
@@ -339,8 +338,7 @@ namespace WorkBench.ComClasses
             {
                 if (!Polling_Transmitters(info)) return false;
             }
-            else if (Statix.device.deviceType == DeviceType.P2P ||
-                Statix.device.deviceType == DeviceType.P2P_BLUETOOTH)
+            else if (Statix.device.isP2P)
             {
                 if (!Polling_P2P(info)) return false;
             }

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Timers;
 using Define.Utilities;
-using WorkBench.DeviceCommunication;
 
 
 

@@ -9,7 +9,7 @@ namespace WorkBench.ComClasses
     /// Reads and writes of whole device settings that are not held in one DeviceProperty.
     /// Addresses are those of RegMap_Zen16.
     /// </summary>
-    public static class Config_ReadWrites
+    public static partial class Config_ReadWrites
     {
         private const int productCodeReg = 16802;   //text, the stamped product code (Device.StampProductCode)
 

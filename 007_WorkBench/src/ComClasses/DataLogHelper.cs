@@ -8,12 +8,12 @@ using System.Linq;
 using System.Text;
 using System.Data.SQLite;
 using System.Windows.Forms;
-using Modbus.Device;
 
 using WorkBench.DataClasses;
+using WorkBench.DataLogReader;
+using Define.UICommon;
 using WorkBench.Helpers;
 using Helper = Define.Utilities.Helper;
-using WorkBench.MetaViewClasses;
 using WorkBench.ComClasses;
 using System.Xml.Serialization;
 using System.Diagnostics;
@@ -971,7 +971,7 @@ namespace WorkBench.ComClasses
             bool success = Define.ModbusMaster.TcpRtuWrap.ReadRegistersAndReturnRawBytesIncludingHeaders(firstInfoAdrress, 1);
             if (success)
             {
-                if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.COM_WIFI || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.COM_USB)
+                if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.RTU || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.PROG_PORT)
                 {
                     numChInfo = Define.ModbusMaster.TcpRtuWrap.arrbyRTUdata[0];
                 }
@@ -999,7 +999,7 @@ namespace WorkBench.ComClasses
             if (Define.ModbusMaster.TcpRtuWrap.ReadRegistersAndReturnRawBytesIncludingHeaders(firstInfoAdrress, numRegToRead))
             {
                 byte[] data = null;
-                if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.COM_WIFI || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.COM_USB)
+                if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.RTU || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.PROG_PORT)
                     data = Define.ModbusMaster.TcpRtuWrap.arrbyRTUdata;
                 else
                     data = Define.ModbusMaster.TCPfunctions.GetLastReceivedData();
@@ -1424,7 +1424,7 @@ namespace WorkBench.ComClasses
 
             byte[] data = null;
 
-            if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.COM_WIFI || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.COM_USB)
+            if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.RTU || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.PROG_PORT)
             {
                 data = Define.ModbusMaster.TcpRtuWrap.arrbyRTUdata;
             }

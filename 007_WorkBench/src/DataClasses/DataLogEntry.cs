@@ -26,12 +26,25 @@ namespace WorkBench.DataClasses
             this.listLogEntries.Add(logEntry);
         }
 
+        /// <summary>
+        /// Keeps only samples the device logged for a supported trigger (23, 24 or 26).
+        /// </summary>
+        public void AddLogIfTriggerIsSupported(SingleDataLogEntry logEntry)
+        {
+            if (logEntry.trigger == 23 || logEntry.trigger == 24 || logEntry.trigger == 26)
+                this.listLogEntries.Add(logEntry);
+        }
+
     }
 
     public class SingleDataLogEntry
     {
         public DateTime timestamp;
         public int trigger;
+        /// <summary>
+        /// Log position the entry was read from.
+        /// </summary>
+        public int readPosition;
         /// <summary>
         /// Starts empty; each value carries its own type info, so entries may differ in which
         /// channels they hold.
@@ -40,6 +53,11 @@ namespace WorkBench.DataClasses
 
         public SingleDataLogEntry()
         {
+        }
+
+        public SingleDataLogEntry(int readPosition)
+        {
+            this.readPosition = readPosition;
         }
 
         public double GetTimestampAsXDate()

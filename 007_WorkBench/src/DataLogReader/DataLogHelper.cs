@@ -4,16 +4,11 @@ using System.Linq;
 using System.Text;
 using Define.Utilities;
 using Define.ModbusMaster;
-using Define.ComParams;
-using Define.ConstantsAndDefinitions;
-using Define.Threading;
-using UICommon.Controls;
 using WorkBench;
 using System.ComponentModel;
 using System.Collections;
 using WorkBench.ComClasses;
 using WorkBench.DataClasses;
-using WorkBench.Exceptions;
 using WorkBench.Helpers;
 using Define;
 
@@ -298,7 +293,7 @@ namespace WorkBench.DataLogReader
 
             int readPosition = readArgs.startReadPosition;
 
-            bool cond1 = readArgs.pollType == PollType.INITIAL_READ;
+            bool cond1 = readArgs.pollType == PollType.INIT;
             // The thinned initial display is used only when there are at least initRead +
             // initDisplayCount records, 110 with the defaults. Otherwise every record is read.
             bool cond2 = !(readArgs.readCount < (readArgs.initRead + readArgs.initDisplayCount));
@@ -592,7 +587,7 @@ namespace WorkBench.DataLogReader
             {
                 // RTU replies are taken from arrbyRTUdata and network replies from the TCP receive
                 // buffer.
-                if (TcpRtuWrap.conType == ConType.NONE_SELECTED || TcpRtuWrap.conType == ConType.NULL)
+                if (TcpRtuWrap.conType == ConType.RTU || TcpRtuWrap.conType == ConType.PROG_PORT)
                     infoRegSize = TcpRtuWrap.arrbyRTUdata[0];
                 else
                 {
@@ -615,7 +610,7 @@ namespace WorkBench.DataLogReader
             res = TcpRtuWrap.ReadRegistersAndReturnRawBytesIncludingHeaders(infoRegAdd, infoRegSize);
             if (res)
             {
-                if (TcpRtuWrap.conType == ConType.NONE_SELECTED || TcpRtuWrap.conType == ConType.NULL)
+                if (TcpRtuWrap.conType == ConType.RTU || TcpRtuWrap.conType == ConType.PROG_PORT)
                     infoData = TcpRtuWrap.arrbyRTUdata;
                 else
                     infoData = Define.ModbusMaster.TCPfunctions.GetLastReceivedData();
@@ -862,7 +857,7 @@ namespace WorkBench.DataLogReader
                 }
 
                 byte[] data;
-                if (TcpRtuWrap.conType == ConType.NONE_SELECTED || TcpRtuWrap.conType == ConType.NULL)
+                if (TcpRtuWrap.conType == ConType.RTU || TcpRtuWrap.conType == ConType.PROG_PORT)
                     data = TcpRtuWrap.arrbyRTUdata;
                 else
                     data = Define.ModbusMaster.TCPfunctions.GetLastReceivedData();
@@ -1066,7 +1061,7 @@ namespace WorkBench.DataLogReader
         {
             //reg 487 = logging enabled
             //reg 488 = write pointer
-            bool res = AssignPointerWithValue(PointerType.WRITE, 0);
+            bool res = AssignPointerWithValue(LogPollType.WP, 0);
             if (!res)
             {
                 return false;
@@ -1093,18 +1088,18 @@ namespace WorkBench.DataLogReader
             SD_GOOD
         }
         
-        private bool AssignPointerWithValue(PointerType pointerType, int value)
+        private bool AssignPointerWithValue(LogPollType pointerType, int value)
         {
             int reg = -1;
             switch (pointerType)
             {
-                case PointerType.REVERSE_READ:
+                case LogPollType.RRP:
                     reg = regAdd_RRP;
                     break;
-                case PointerType.WRITE:
+                case LogPollType.WP:
                     reg = regAdd_WP;
                     break;
-                case PointerType.READ:
+                case LogPollType.RP:
                     reg = regAdd_RP;
                     break;
             }
@@ -1189,17 +1184,17 @@ namespace WorkBench.DataLogReader
             // return false. Only INTERNAL_ONLY and SD_GOOD pass.
             if (!res || stStatus == SD_STATUS.NULL)
             {
-                UICommon.Controls.MyMessageBox.Show("Error reading from device", UICommon.Controls.MyMessageBox.Icons.CROSS);
+                Define.UICommon.MyMessageBox.Show("Error reading from device", Define.UICommon.MyMessageBox.Icons.CROSS);
                 return false;
             }
             else if (stStatus == SD_STATUS.SD_TRANSFERRING)
             {
-                UICommon.Controls.MyMessageBox.Show("Data is currently being transferred from internal storage onto the SD card.\nPlease try again later", UICommon.Controls.MyMessageBox.Icons.INFORMATION);
+                Define.UICommon.MyMessageBox.Show("Data is currently being transferred from internal storage onto the SD card.\nPlease try again later", Define.UICommon.MyMessageBox.Icons.INFORMATION);
                 return false;
             }
             else if (stStatus == SD_STATUS.SD_REMOVED)
             {
-                UICommon.Controls.MyMessageBox.Show("SD Card not found.\nPlease insert SD Card into device and try again.", UICommon.Controls.MyMessageBox.Icons.CROSS);
+                Define.UICommon.MyMessageBox.Show("SD Card not found.\nPlease insert SD Card into device and try again.", Define.UICommon.MyMessageBox.Icons.CROSS);
                 return false;
             }
 

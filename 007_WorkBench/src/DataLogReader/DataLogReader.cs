@@ -1,7 +1,6 @@
 using System;
 
 using Define;
-using Utilities;
 
 using WorkBench.DataClasses;
 

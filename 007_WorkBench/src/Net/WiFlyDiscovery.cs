@@ -19,7 +19,7 @@ namespace WorkBench.Net
         #region lp members
 
         ///<summary>Event fired when a WiFly has been discovered which provides the wifly's IP address, name and module type (EventArgs of string (ip), string (name), DeviceType)</summary>
-        public event EventHandler<EventArgs<string, string, ProductInfo.DeviceType>> WiFlyDiscovered;
+        public event EventHandler<EventArgs<string, string, Define.ProductInfo.DeviceType>> WiFlyDiscovered;
 
         /// <summary>
         /// Multi-cast port (fixed)
@@ -148,7 +148,7 @@ namespace WorkBench.Net
             if (str.Contains(matchStringZenMini))
             {
                 workStr = matchStringZenMini;
-                deviceType = Define.ProductInfo.DeviceType.ZEN5;
+                deviceType = Define.ProductInfo.DeviceType.ZEN_IOT;
             }
 
             foreach (string item in matchStringsZen16)
@@ -160,7 +160,7 @@ namespace WorkBench.Net
                     if (str.Contains(item))
                     {
                         workStr = item;
-                        deviceType = Define.ProductInfo.DeviceType.ZEN16;
+                        deviceType = Define.ProductInfo.DeviceType.ZEN_16;
                         break;
                     }
                 }
@@ -182,7 +182,7 @@ namespace WorkBench.Net
             System.Net.IPEndPoint reSender = (System.Net.IPEndPoint)senderRemote;
 
             if (WiFlyDiscovered != null)
-                WiFlyDiscovered(this, new Define.Utilities.EventArgs<string, string, ProductInfo.DeviceType>(reSender.Address.ToString(), name, deviceType));
+                WiFlyDiscovered(this, new Define.Utilities.EventArgs<string, string, Define.ProductInfo.DeviceType>(reSender.Address.ToString(), name, deviceType));
         }
     }
 }

@@ -20,6 +20,7 @@ namespace WorkBench.RegMaps
 		public static int sensorErr = 13;
 		public static int outputMaxMin = 10;
 		public static int cjcGain = 144;
+		public static int coldJunction = 146;     //cold junction temperature a P2P input's thermocouple is compensated with
 		public static int linTable1st = 255;
 		public static int scalingAux1st = 27;
         public static int rawValue = 9;

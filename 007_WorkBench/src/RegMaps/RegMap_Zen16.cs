@@ -16,6 +16,7 @@ namespace WorkBench.RegMaps
 		public static int calibrationLockTimer = 4110;   //seconds another PC keeps the configuration locked
 		public static int serialPortNumInUse = 8195;     //port (1-3) this connection comes in on
 		public static int powerControlFlags = 8196;
+		public static int aoSetup = 8194;                //octal byte, see Device.AOsetup
 		public static int bInd_PSUDetected = 0;
 
 		public static int lockReg = 16600;               //text "<number>-<password>", number 0 = unlocked
@@ -53,8 +54,22 @@ namespace WorkBench.RegMaps
 		public static int diCounts = 368;
 		public static int totValues = 288;
 
+		// Live values read by polling (Config_ReadWrites)
+		public static int inputRawValues = 16;           //signed 32-bit A/D value of each input before scaling (log source 17)
+		public static int diValues = 524;                //signed 32-bit processed value of each DI (log source 525)
+		public static int aoOutputs = 4200;              //output of each AO in µA, A first
+		public static int setpointStates = 4113;         //bit n-1 set = setpoint n active
+		public static int inputStates = 8440;            //one per input channel, see IMDataClass.SetInputsState
+		public static int diStatus = 8216;               //bits 0-3 DI 1-4 on, bits 4-7 relays 5-8 on
+
 		// Logging
 		public static int loggingCapacity = 492;         //samples, unsigned 32-bit, 0 = no data logging
-		public static int daylightSavingsStartMonth = 8244; //0 = daylight saving off
+		public static int loggingInterval = 482;         //seconds, unsigned 32-bit
+		public static int loggingSetup = 8199;           //bits 6-7: 0 = logging off
+
+		// Clock and daylight saving
+		public static int clock = 8237;                  //s, min, h, day of week, date, month, year - 2000
+		public static int daylightSavingsStartMonth = 8230; //0 = daylight saving off; then start day of week, start recurrence, end month, end day of week, end recurrence, offset in minutes
+		public static int daylightSavingsTimes = 4111;   //minute of the day of the switch in, then of the switch out
 	}
 }
