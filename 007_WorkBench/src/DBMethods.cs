@@ -65,7 +65,15 @@ namespace WorkBench
 
                 if (!File.Exists(p[1]))
                 {
-                    return false;
+                    // First run: the program creates its database with the settings tables and
+                    // their default rows.
+                    connectionAssigned = CreateDatabase(p[1]);
+                    if (!connectionAssigned || !CreateSettingsTables())
+                    {
+                        connectionAssigned = false;
+                        return false;
+                    }
+                    AddDefaultSettings();
                 }
 
                 connection.Open();
@@ -2765,7 +2773,7 @@ namespace WorkBench
 
         public static bool GetDeviceLockPassword(string devSerial, ref string pass)
         {
-            string stSel = "SELECT Password FROM tbDeviceLock WHERE DevSerial = '" + EscapeQuotes(devSerial) + "'";
+            string stSel = "SELECT Password FROM tbMeterLock WHERE DevSerial = '" + EscapeQuotes(devSerial) + "'";
             DataTable dt = ExecuteQuery(stSel, true);
             if (dt == null || dt.Rows.Count < 1)
                 return false;

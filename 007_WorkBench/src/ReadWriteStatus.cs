@@ -677,7 +677,7 @@ namespace WorkBench
                 #region "ZenHW16 Digital Logic"...
                 // ZenHW16 rewrites the bit on every write. ZenMini rewrites it only when the
                 // active-high choice changed.
-                if ((statAlt.deviceType == DeviceType.ZEN_16) || ((statAlt.isZenMini) && (stat.digitalInputsActiveHigh != statAlt.digitalInputsActiveHigh)))
+                if ((statAlt.deviceType == DeviceType.IOT_BRIDGE) || ((statAlt.isZenMini) && (stat.digitalInputsActiveHigh != statAlt.digitalInputsActiveHigh)))
                 {
                     ushort[] vals = null;
 

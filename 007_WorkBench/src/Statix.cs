@@ -54,7 +54,9 @@ namespace WorkBench {
     public static string filePath_HelpWiring = filePath_Help + "wiring\\";
     public static string filePath_ToolBox = appDir + "Img\\ToolBox\\";
     public static string filePath_WorkBench = appDir + "Img\\WorkBench\\";
-    public static string filePath_Gen = appDir + "Img\\Gen\\";
+    // Image.FromFile reads the general images from this path, so it takes forward slashes, which
+    // Windows reads too.
+    public static string filePath_Gen = appDir + "Img/Gen/";
     public static string filePath_Branding = appDir + "Img\\Branding\\";
     public static string filePath_P2P = filePath_ToolBox + "P2P\\";
     public static string filePath_RemoteIO = filePath_WorkBench + "RemIO\\";

@@ -3,11 +3,17 @@
 // FC03 (read), FC06 (write single), FC16 (write multiple) and FC23 (write then read); any other function, or an address
 // range past the bank, gets an exception reply. The MBAP transaction id and unit are echoed. Writes are kept while it
 // runs. Start: mono ModbusDevice.exe PORT [SEEDFILE]
-// Seed file: one register a line, "address value" (decimal), or "address "text"" (two characters a register, the first
-// in the high byte); "#" starts a comment.
+// Seed file: one register a line, "address value" (decimal; more values fill the registers after it), or
+// "address "text"" (two characters a register, the first in the high byte); "#" starts a comment.
+// Data log: each line "log yyyy-MM-dd HH:mm:ss TRIGGER VALUE..." adds the next record (position 0 first) in the layout a
+// Zen logs it: trigger, day, month, year - 2000, hundredths of a second since midnight (3 bytes), then each value as a
+// signed 32-bit number, most significant byte first. A read at 16552 returns the record at the read pointer (registers
+// 490-491, low word first), which a FC23 request writes before it reads.
 // Text registers: at addresses 16384-20478 (register numbers 16385-20479) a Zen keeps one string at each address
 // (WorkBench reads 15 registers at addresses two apart), so there a write stores the registers written as that
 // address's string and a read returns it padded with 0.
+// Like an XPort it answers the discovery query on UDP port 30718 (00 00 00 F6) with 00 00 00 F7 and its MAC at bytes
+// 24-29: 00-20-4A and the low three bytes of its serial number (registers 540-541), so stubs/arf finds it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +29,10 @@ namespace Stubs
         public readonly ushort[] registers = new ushort[65536];
         public const int TextStart = 16384, TextEnd = 20478;
         public readonly Dictionary<int, ushort[]> texts = new Dictionary<int, ushort[]>();
+        public const int LogRecordAddress = 16552, ReadPointer = 490;
+        public readonly List<ushort[]> log = new List<ushort[]>();
         TcpListener listener;
+        UdpClient discovery;
 
         public static int Main(string[] args)
         {
@@ -47,14 +56,26 @@ namespace Stubs
                 string line = raw.Split('#')[0].Trim();
                 if (line == "") continue;
                 int space = line.IndexOfAny(new[] { ' ', '\t' });
-                int address = int.Parse(line.Substring(0, space));
                 string value = line.Substring(space).Trim();
-                if (!value.StartsWith("\""))
+                if (line.StartsWith("log"))
                 {
-                    registers[address] = ushort.Parse(value);
+                    log.Add(LogRecord(value.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)));
                     continue;
                 }
-                byte[] text = Encoding.ASCII.GetBytes(value.Trim('"'));
+                int address = int.Parse(line.Substring(0, space));
+                byte[] text;
+                if (!value.StartsWith("\""))
+                {
+                    string[] numbers = value.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+                    text = new byte[numbers.Length * 2];
+                    for (int i = 0; i < numbers.Length; i++)
+                    {
+                        ushort number = ushort.Parse(numbers[i]);
+                        text[i * 2] = (byte)(number >> 8);
+                        text[i * 2 + 1] = (byte)number;
+                    }
+                }
+                else text = Encoding.ASCII.GetBytes(value.Trim('"'));
                 ushort[] words = new ushort[(text.Length + 1) / 2];
                 for (int i = 0; i < text.Length; i += 2)
                     words[i / 2] = (ushort)((text[i] << 8) | (i + 1 < text.Length ? text[i + 1] : 0));
@@ -63,18 +84,67 @@ namespace Stubs
             }
         }
 
+        /// <summary>date, time, trigger and values of a "log" seed line as the record's registers.</summary>
+        static ushort[] LogRecord(string[] fields)
+        {
+            DateTime time = DateTime.ParseExact(fields[0] + " " + fields[1], "yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            int hundredths = (int)time.TimeOfDay.TotalSeconds * 100;
+            List<byte> bytes = new List<byte> { byte.Parse(fields[2]), (byte)time.Day, (byte)time.Month, (byte)(time.Year - 2000),
+                (byte)(hundredths >> 16), (byte)(hundredths >> 8), (byte)hundredths };
+            for (int i = 3; i < fields.Length; i++)
+            {
+                int value = int.Parse(fields[i]);
+                bytes.AddRange(new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value });
+            }
+            if (bytes.Count % 2 != 0) bytes.Add(0);
+            ushort[] words = new ushort[bytes.Count / 2];
+            for (int i = 0; i < words.Length; i++)
+                words[i] = (ushort)((bytes[i * 2] << 8) | bytes[i * 2 + 1]);
+            return words;
+        }
+
         /// <summary>Listens on 127.0.0.1 (port 0 takes a free one) and returns the port.</summary>
         public int Start(int port)
         {
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
             new Thread(AcceptLoop) { IsBackground = true }.Start();
+            try
+            {
+                discovery = new UdpClient();
+                discovery.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                discovery.Client.Bind(new IPEndPoint(IPAddress.Any, 30718));
+                new Thread(AnswerDiscovery) { IsBackground = true }.Start();
+            }
+            catch (SocketException) { }   // another program holds the port: not discoverable
             return ((IPEndPoint)listener.LocalEndpoint).Port;
         }
 
         public void Stop()
         {
             listener.Stop();
+            if (discovery != null) discovery.Close();
+        }
+
+        void AnswerDiscovery()
+        {
+            try
+            {
+                while (true)
+                {
+                    IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
+                    byte[] query = discovery.Receive(ref from);
+                    if (query.Length < 4 || query[3] != 0xF6) continue;
+                    byte[] reply = new byte[30];
+                    reply[3] = 0xF7;
+                    uint serial;
+                    lock (registers) serial = registers[540] | ((uint)registers[541] << 16);
+                    byte[] mac = { 0x00, 0x20, 0x4A, (byte)(serial >> 16), (byte)(serial >> 8), (byte)serial };
+                    Array.Copy(mac, 0, reply, 24, 6);
+                    discovery.Send(reply, reply.Length, from);
+                }
+            }
+            catch (Exception) { }   // stopped
         }
 
         void AcceptLoop()
@@ -172,7 +242,9 @@ namespace Stubs
             reply[0] = function;
             reply[1] = (byte)(count * 2);
             ushort[] text = null;
-            if (IsText(address) && !texts.TryGetValue(address, out text)) text = new ushort[0];
+            int position = registers[ReadPointer] | (registers[ReadPointer + 1] << 16);
+            if (address == LogRecordAddress) text = position < log.Count ? log[position] : new ushort[0];
+            else if (IsText(address) && !texts.TryGetValue(address, out text)) text = new ushort[0];
             for (int i = 0; i < count; i++)
             {
                 ushort value = text == null ? registers[address + i] : (i < text.Length ? text[i] : (ushort)0);

@@ -14,7 +14,7 @@ namespace WorkBench.Tests
     [Collection("TcpRtuWrap")]
     public class DeviceTests
     {
-        static ModbusDevice StartZen16()
+        internal static ModbusDevice StartZen16()
         {
             ModbusDevice stand_in = new ModbusDevice();
             stand_in.Seed(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zen16.seed"));
@@ -27,7 +27,7 @@ namespace WorkBench.Tests
             return stand_in;
         }
 
-        static Device ReadZen16()
+        internal static Device ReadZen16()
         {
             StampProductInfo stamp = new StampProductInfo();
             Assert.True(Config_ReadWrites.TestForWorkBenchDevices(ref stamp));

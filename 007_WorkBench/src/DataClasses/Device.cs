@@ -2699,6 +2699,8 @@ namespace WorkBench.DataClasses
 
 				List<Database.DeviceErrorCode> resets = new List<Database.DeviceErrorCode>();
 
+				DBMethods.CheckDeviceErrorsTableExists();
+
 				DBMethods.GetDeviceErrorsAndResets(serial, ref deviceErrors, ref resets);
 
 				bool lastErrorLogIsReset = DBMethods.LastErrorsLogIsReset(serial, deviceErrors, resets);

@@ -62,7 +62,9 @@ namespace WorkBench.Net
                 //binds this socket to any local port
                 System.Net.IPEndPoint lep = new IPEndPoint(IPAddress.Any, port);
 
-                udpSocket.SetSocketOption(SocketOptionLevel.Udp, SocketOptionName.Debug, 1);
+                // Mono refuses this option; the socket is bound and listens without it.
+                try { udpSocket.SetSocketOption(SocketOptionLevel.Udp, SocketOptionName.Debug, 1); }
+                catch (SocketException) { }
 
                 // ReuseAddress has to be set before Bind so that other sockets can share the port.
                 udpSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);

@@ -2,6 +2,7 @@ using System;
 using System.Net.Sockets;
 using System.IO;
 using System.Diagnostics;
+using System.Configuration;
 
 namespace WorkBench.Net
 {
@@ -44,7 +45,8 @@ namespace WorkBench.Net
             ProcessStartInfo startInfo = new ProcessStartInfo();
             startInfo.CreateNoWindow = true;
             startInfo.UseShellExecute = false;
-            startInfo.FileName = "arf.exe";
+            // The setting ArfPath points at the tool; {AppDir} stands for the program's folder.
+            startInfo.FileName = (ConfigurationManager.AppSettings["ArfPath"] ?? "arf.exe").Replace("{AppDir}", AppDomain.CurrentDomain.BaseDirectory);
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
             // ipArgument is passed to the helper unchanged as its command line.
             startInfo.Arguments = ipArgument;
