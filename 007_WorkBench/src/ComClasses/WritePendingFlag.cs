@@ -1,8 +1,8 @@
 namespace WorkBench.ComClasses
 {
     /// <summary>
-    /// A write request the UI raises and the polling worker carries out and clears. A class, not a
-    /// bool, so the screen and the polling info share one flag.
+    /// A write the UI asks for and the poller carries out. Both hold the same instance, so the
+    /// poller sees the flag the UI sets and clears it once the write is done.
     /// </summary>
     public class WritePendingFlag
     {
