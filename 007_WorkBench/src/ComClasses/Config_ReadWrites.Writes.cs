@@ -16,7 +16,6 @@ namespace WorkBench.ComClasses
     public static partial class Config_ReadWrites
     {
         private const int regQueriedChannel = 8223;     //the channel the Zen's channel window (3082-3148) shows
-        private const int regChannelWindowFirst = 3082, regChannelWindowLast = 3148;
 
         #region Zen general settings
 
@@ -278,34 +277,29 @@ namespace WorkBench.ComClasses
 
             InputRegs r = GetInputRegs(device, imAlt);
             bool isMerlin = device.isMerlinSentry;
-            var blocks = new List<KeyValuePair<int, ushort[][]>>();
-            Action<int, ushort[], ushort[]> add = (regAdd, read, altered) =>
-            {
-                if (regAdd != -1)
-                    blocks.Add(new KeyValuePair<int, ushort[][]>(regAdd, new ushort[][] { read, altered }));
-            };
+            List<RegBlock> blocks = new List<RegBlock>();
 
-            add(r.scale, MyConvert.Float_to_TwoU16s(im.scalar), MyConvert.Float_to_TwoU16s(imAlt.scalar));
-            add(r.offset, InputOffset(im, isMerlin), InputOffset(imAlt, isMerlin));
-            add(r.dp, new ushort[] { (ushort)(im.decimalPlaces | ((isMerlin && im.enableRounding_Merlin) ? 0x80 : 0)) },
+            AddBlock(blocks, r.scale, MyConvert.Float_to_TwoU16s(im.scalar), MyConvert.Float_to_TwoU16s(imAlt.scalar));
+            AddBlock(blocks, r.offset, InputOffset(im, isMerlin), InputOffset(imAlt, isMerlin));
+            AddBlock(blocks, r.dp, new ushort[] { (ushort)(im.decimalPlaces | ((isMerlin && im.enableRounding_Merlin) ? 0x80 : 0)) },
                 new ushort[] { (ushort)(imAlt.decimalPlaces | ((isMerlin && imAlt.enableRounding_Merlin) ? 0x80 : 0)) });
-            add(r.mains, new ushort[] { im.mainsV }, new ushort[] { imAlt.mainsV });
-            add(r.offsetTrim, new ushort[] { MyConvert.S16_to_U16(im.offsetTrim) }, new ushort[] { MyConvert.S16_to_U16(imAlt.offsetTrim) });
-            add(r.filter, new ushort[] { im.scaledFilterTime }, new ushort[] { imAlt.scaledFilterTime });
-            add(r.sensorError, new ushort[] { MyConvert.S16_to_U16(im.sensorError) }, new ushort[] { MyConvert.S16_to_U16(imAlt.sensorError) });
-            add(r.limits, InputLimits(im), InputLimits(imAlt));
-            add(r.aux, InputScaling(im), InputScaling(imAlt));
+            AddBlock(blocks, r.mains, new ushort[] { im.mainsV }, new ushort[] { imAlt.mainsV });
+            AddBlock(blocks, r.offsetTrim, new ushort[] { MyConvert.S16_to_U16(im.offsetTrim) }, new ushort[] { MyConvert.S16_to_U16(imAlt.offsetTrim) });
+            AddBlock(blocks, r.filter, new ushort[] { im.scaledFilterTime }, new ushort[] { imAlt.scaledFilterTime });
+            AddBlock(blocks, r.sensorError, new ushort[] { MyConvert.S16_to_U16(im.sensorError) }, new ushort[] { MyConvert.S16_to_U16(imAlt.sensorError) });
+            AddBlock(blocks, r.limits, InputLimits(im), InputLimits(imAlt));
+            AddBlock(blocks, r.aux, InputScaling(im), InputScaling(imAlt));
             if (r.outputRange != -1)
             {
-                add(r.outputRange, MyConvert.Float_to_TwoU16s(im.output_zeroIn), MyConvert.Float_to_TwoU16s(imAlt.output_zeroIn));
-                add(r.outputRange + 4, MyConvert.Float_to_TwoU16s(im.output_fullIn), MyConvert.Float_to_TwoU16s(imAlt.output_fullIn));
+                AddBlock(blocks, r.outputRange, MyConvert.Float_to_TwoU16s(im.output_zeroIn), MyConvert.Float_to_TwoU16s(imAlt.output_zeroIn));
+                AddBlock(blocks, r.outputRange + 4, MyConvert.Float_to_TwoU16s(im.output_fullIn), MyConvert.Float_to_TwoU16s(imAlt.output_fullIn));
             }
             if (r.su1 != -1)
-                add(r.su1 + 1, new ushort[] { (ushort)im.sensorRange }, new ushort[] { (ushort)imAlt.sensorRange });
+                AddBlock(blocks, r.su1 + 1, new ushort[] { (ushort)im.sensorRange }, new ushort[] { (ushort)imAlt.sensorRange });
 
             bool typeAltered = (im.sensorType != imAlt.sensorType) || (im.sensorRange != imAlt.sensorRange) || (im.linTableActive != imAlt.linTableActive);
             bool celsiusAltered = (im.tempScaleIsCelcius != imAlt.tempScaleIsCelcius);
-            blocks.RemoveAll(b => !IsAltered(b.Value[0], b.Value[1]));
+            blocks.RemoveAll(b => !IsAltered(b.read, b.altered));
             if (blocks.Count == 0 && !typeAltered && !celsiusAltered)
                 return true;
 
@@ -323,12 +317,27 @@ namespace WorkBench.ComClasses
             if ((r.celsius != -1) && celsiusAltered && !WriteBits(r.celsius, 0x01, (ushort)(imAlt.tempScaleIsCelcius ? 1 : 0)))
                 return false;
 
-            foreach (var block in blocks)
+            foreach (RegBlock block in blocks)
             {
-                if (!TcpRtuWrap.WriteRegisterBlock(block.Key, block.Value[1].Length, block.Value[1]))
+                if (!TcpRtuWrap.WriteRegisterBlock(block.regAdd, block.altered.Length, block.altered))
                     return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// A block of registers as read and as edited.
+        /// </summary>
+        private class RegBlock
+        {
+            public int regAdd;
+            public ushort[] read, altered;
+        }
+
+        private static void AddBlock(List<RegBlock> blocks, int regAdd, ushort[] read, ushort[] altered)
+        {
+            if (regAdd != -1)
+                blocks.Add(new RegBlock { regAdd = regAdd, read = read, altered = altered });
         }
 
         private static ushort[] InputOffset(IMDataClass im, bool isMerlin)
