@@ -45,6 +45,88 @@ namespace WorkBench.Tests
         }
 
         [Fact]
+        public void DigitalInputsEditNameAndShowState()
+        {
+            DigitalInputsUC uc = Screen<DigitalInputsUC>();
+            Assert.True(uc.LoadChannel("B"));
+            Assert.Equal("DI_B", Get<TextBox>(uc, "txtName").Text);
+            Assert.False(applyEnabled);
+
+            Get<TextBox>(uc, "txtName").Text = "Door";
+            Assert.True(applyEnabled && uc.currentUIaltered);
+            Assert.Equal("Door", Statix.deviceAlt.GetDIData("B").name.value);
+            Assert.Equal("DI_B", Statix.device.GetDIData("B").name.value);
+
+            uc.ToggleCurrentState(true);
+            Assert.Equal("ON", Get<Label>(uc, "lblCurrentValue").Text);
+        }
+
+        [Fact]
+        public void TotalizersEditCutoffAndShowValue()
+        {
+            TotalizersUC uc = Screen<TotalizersUC>();
+            Assert.True(uc.LoadChannel("3"));
+            Assert.Equal("Tot_3", Get<TextBox>(uc, "txtName").Text);
+
+            Get<NumericUpDown>(uc, "numCutoff").Value = 25;
+            Assert.True(applyEnabled);
+            Assert.Equal(25, Statix.deviceAlt.GetTotData("3").cutoff);
+
+            uc.UpdateValueText("1234.5");
+            Assert.Equal("1234.5", Get<Label>(uc, "lblCurrentValue").Text);
+        }
+
+        [Fact]
+        public void SetpointsSwitchToControlMode()
+        {
+            SetpointsUC uc = Screen<SetpointsUC>();
+            Assert.True(uc.LoadChannel("1"));
+            Assert.Equal("Alarm", Get<ComboBox>(uc, "cmbMode").Text);
+            Assert.Equal(100m, Get<NumericUpDown>(uc, "numOnValue").Value);
+
+            Get<ComboBox>(uc, "cmbMode").Text = "Control";
+            Get<ComboBox>(uc, "cmbControlFunction").Text = "Heat/Cool";
+            Assert.True(applyEnabled);
+            SPDataClass spAlt = Statix.deviceAlt.listSPdata[Statix.deviceAlt.GetSPdataIndexUsingSPnum("1")];
+            Assert.Equal(SPmode.CONTROL, spAlt.spMode);
+            Assert.Equal(SPcontrolFunction.HEAT_COOL, spAlt.spControlFunc);
+            Assert.Equal(SPmode.ALARM, Statix.device.listSPdata[0].spMode);
+        }
+
+        [Fact]
+        public void RelayTakesAFreeSetpointMask()
+        {
+            RelaysUC uc = Screen<RelaysUC>();
+            Assert.True(uc.LoadChannel("A"));
+
+            Get<CheckedListBox>(uc, "clbSetpoints").SetItemChecked(2, true);
+            Assert.True(applyEnabled);
+            Relay relayAlt = Statix.deviceAlt.listRelayData[Statix.deviceAlt.GetRelayDataIndexUsingChannelString("A")];
+            int mask = Statix.deviceAlt.GetSetpointMaskIndexFromRegisterNumber(relayAlt.dataSourceReg.value);
+            Assert.NotEqual(-1, mask);
+            Assert.Equal(1 << 2, Statix.deviceAlt.arrusSetpointLogicalORs[mask]);
+            Assert.Equal(0, Statix.device.arrusSetpointLogicalORs[mask]);
+        }
+
+        [Fact]
+        public void ControlOutputRescalesAModule()
+        {
+            AODataClass ao = new AODataClass("1", Statix.device);
+            ao.AssignSimulationValues_AO_Relay();
+            Statix.device.listAOData.Add(ao);
+
+            OutputUC uc = Screen<OutputUC>();
+            Assert.True(uc.LoadChannel("1"));
+            Assert.Equal(4000m, Get<NumericUpDown>(uc, "numZero").Value);
+
+            Get<NumericUpDown>(uc, "numFull").Value = 16000;
+            AODataClass aoAlt = Statix.deviceAlt.listAOData[Statix.deviceAlt.GetAODataIndexUsingChannelString("1")];
+            Assert.True(applyEnabled);
+            Assert.Equal(16000f / 12000f, aoAlt.scalar_Modular.value, 4);
+            Assert.Equal(-1333, aoAlt.offset_Modular.value);
+        }
+
+        [Fact]
         public void LoggingEditIntervalAndShowPosition()
         {
             LoggingUC uc = Screen<LoggingUC>();
@@ -86,8 +168,14 @@ namespace WorkBench.Tests
         }
 
         [Fact]
-        public void RemoteIOStatus()
+        public void RemoteIOSetupAndStatus()
         {
+            RemoteIO_SetupUC setup = Screen<RemoteIO_SetupUC>();
+            Assert.True(setup.LoadRemoteIOData());
+            Get<ComboBox>(setup, "cmbLinkType").Text = "Wired (RS485)";
+            Assert.True(applyEnabled && Statix.deviceAlt.pluginAltered);
+            Assert.Equal(RemIO_LinkType.RS485, Statix.deviceAlt.remIOData.linkType);
+
             RemoteIO_StatusUC status = new RemoteIO_StatusUC();
             Statix.device.remIOData.arrbool_RemoteDI_16[1] = true;
             status.UpdateStatus(Statix.device.remIOData);
