@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 
+using Define.MacroWriter;
 using Define.Utilities;
 using Define.UICommon;
 
@@ -144,6 +145,7 @@ namespace WorkBench.UserControls
             relaysUC = new RelaysUC();
             loggingUC = new LoggingUC();
             managePlugins = new ManagePluginsUC();
+            managePlugins.WriteCustom += new EventHandler(managePlugins_WriteCustom);
             remoteIOSetup = new RemoteIO_SetupUC();
             remoteIOSetup.Disconnect += new EventHandler(RemoteIO_Setup_Disconnect);
             ioStatus = new RemoteIO_StatusUC();
@@ -410,9 +412,86 @@ namespace WorkBench.UserControls
             ApplyChanges(false);
         }
 
+        /// <summary>
+        /// Programs the plug-in picked on the plug-ins tab: the newest macro file of the plug-in
+        /// is written to the device (no plug-in erases the macro), which is then read again. A
+        /// simulated device takes the plug-in's macro names.
+        /// </summary>
         private void pnlSwitch_MouseClick(object sender, MouseEventArgs e)
         {
-            ApplyChanges(false);
+            BaseMacro baseMacro = managePlugins.selectedBaseMacro;
+            CustomMacro customMacro = managePlugins.selectedCustomMacro;
+            string macroString = "";
+            string macroPath = "";
+
+            if (baseMacro != BaseMacro.NONE && !PluginComms.GetLatestVersionOfBaseMacroFromDir(baseMacro, customMacro, ref macroString, ref macroPath))
+            {
+                MyMessageBox.Show("No macro file was found for the selected plugin", MyMessageBox.Icons.CROSS);
+                return;
+            }
+
+            if (Statix.isSimMode)
+            {
+                Statix.device.AssignMacroStringsFromPlugin(baseMacro, customMacro);
+                Statix.deviceAlt = new Device(Statix.device, false);
+                DisableApply();
+                SetupZen16Tabs();
+            }
+            else
+            {
+                WriteMacro(macroPath);
+            }
+        }
+
+        void managePlugins_WriteCustom(object sender, EventArgs e)
+        {
+            WriteMacro(managePlugins.customMacro);
+        }
+
+        /// <summary>
+        /// Writes a macro file over the open connection ("" erases the macro) while polling is
+        /// off, then has the next poll read the device again.
+        /// </summary>
+        void WriteMacro(string macroPath)
+        {
+            TogglePolling(false);
+            this.Cursor = Cursors.WaitCursor;
+
+            MacroWriter writer = new MacroWriter();
+            bool done = false;
+            bool ok = false;
+            ERRORS error = ERRORS.NULL;
+            writer.Completed += (s, args) => { ok = args.value; done = true; };
+            writer.ErrorEvent += (s, args) => { error = args.value; done = true; };
+
+            if (macroPath == "")
+            {
+                writer.EraseMacro();
+            }
+            else if (writer.ValidateCodegen(macroPath, ref error))
+            {
+                writer.WriteMacro(macroPath, true);
+            }
+            else
+            {
+                done = true;
+            }
+
+            while (!done)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            this.Cursor = Cursors.Default;
+
+            if (!ok)
+            {
+                MyMessageBox.Show(MacroWriter.GetErrorMessage(error), MyMessageBox.Icons.CROSS);
+            }
+
+            DisableApply();
+            Statix.device.forceCompleteReread = true;
+            TogglePolling(true);
         }
 
         void SwitchToRemoteIOTab()
