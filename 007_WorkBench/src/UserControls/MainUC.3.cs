@@ -271,7 +271,7 @@ namespace WorkBench.UserControls
          Device device = currTab == Tab.FIELD_INPUTS ? Statix.fieldDevice : Statix.device;
 
          // gets the data stored in the class
-         BaseChannelDataClass[] channelBaseArray = Statix.device.GetArrayOfChannelsBases(currTab);
+         BaseChannelDataClass[] channelBaseArray = device.GetArrayOfChannelsBases(tab);
 
          if (channelBaseArray != null) sideNavCh_WorkBenchUC.UpdateInfo(channelBaseArray);
       }
@@ -721,42 +721,42 @@ namespace WorkBench.UserControls
 
          if (tab == Tab.INPUTS || tab == Tab.FIELD_INPUTS)
          {
-            foreach (IMDataClass ch in Statix.device.listIMdata)
+            foreach (IMDataClass ch in device.listIMdata)
             {
                channels.Add(ch.channel);
             }
          }
          else if (tab == Tab.DI)
          {
-            foreach (DIDataClass ch in Statix.device.listDIdata)
+            foreach (DIDataClass ch in device.listDIdata)
             {
                channels.Add(ch.channel);
             }
          }
          else if (tab == Tab.TOT)
          {
-            foreach (TotDataClass ch in Statix.device.listTotData)
+            foreach (TotDataClass ch in device.listTotData)
             {
                channels.Add(ch.channel);
             }
          }
          else if (tab == Tab.RETRANS)
          {
-            foreach (AODataClass ch in Statix.device.listAOData)
+            foreach (AODataClass ch in device.listAOData)
             {
                channels.Add(ch.channel);
             }
          }
          else if (tab == Tab.SETPOINTS)
          {
-            foreach (SPDataClass ch in Statix.device.listSPdata)
+            foreach (SPDataClass ch in device.listSPdata)
             {
                channels.Add(ch.channel);
             }
          }
          else if (tab == Tab.RELAYS)
          {
-            foreach (Relay ch in Statix.device.listRelayData)
+            foreach (Relay ch in device.listRelayData)
             {
                channels.Add(ch.channel);
             }
