@@ -44,13 +44,13 @@ namespace WorkBench
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            MainUC.ThisClose -= new EventHandler(MainUC_ThisClose);
-            MainUC.ClickDrag -= new EventHandler(MainUC_ClickDrag);
-            MainUC.ToggleMaximize -= new EventHandler(MainUC_ToggleMaximize);
-
             if (Statix.appStateIsConnOrPausedConn)
             {
                 mainUC.Disconnect(true);
+            }
+            else
+            {
+                mainUC.TogglePolling(false);
             }
             TcpRtuWrap.CloseConnections();
         }
@@ -88,8 +88,17 @@ namespace WorkBench
             this.Location = new Point(dragStartLocation.X + cursor.X - dragStartCursor.X, dragStartLocation.Y + cursor.Y - dragStartCursor.Y);
         }
 
+        /// <summary>
+        /// MainUC's events are static: this window takes its handlers back.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                MainUC.ThisClose -= new EventHandler(MainUC_ThisClose);
+                MainUC.ClickDrag -= new EventHandler(MainUC_ClickDrag);
+                MainUC.ToggleMaximize -= new EventHandler(MainUC_ToggleMaximize);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
