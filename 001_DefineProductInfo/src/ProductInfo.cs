@@ -8,7 +8,7 @@ namespace Define.ProductInfo
     /// </summary>
     public enum SoftwareType { TOOLBOX, WORKBENCH };
 
-    public enum OEM_Comp { NONE = 0, DEFINE, GALNETIX, IXTAVIA }
+    public enum OEM_Comp { NONE = 0, DEFINE, GALNETIX, IXTAVIA, JALNENIA, OEM_2, M2M }
 
     /// <summary>
     /// These values are turned into strings in stamped product codes, so renaming a member breaks

@@ -97,10 +97,13 @@ namespace WorkBench
                 // Convert.ToInt32 rounds the fractional seconds, so 47107.6 becomes 47108.
                 int seconds = Convert.ToInt32(secondsCount.TotalSeconds);
 
-                string path = Statix.appDataDir + "config-cert\\config-cert" + seconds;
+                // Forward slashes serve Windows and the converter on Linux alike.
+                string folder = Statix.appDataDir.Replace('\\', '/') + "config-cert/";
+                string path = folder + "config-cert" + seconds;
                 string htmlPath = path + ".html";
                 string pdfPath = path + ".pdf";
 
+                Directory.CreateDirectory(folder);
                 File.WriteAllLines(htmlPath, htmlLines.ToArray());
 
                 ProcessStartInfo info = new ProcessStartInfo();
@@ -108,7 +111,10 @@ namespace WorkBench
                 // UseShellExecute must be false for RedirectStandardOutput to work, and
                 // CreateNoWindow only has an effect in that mode.
                 info.UseShellExecute = false;
-                info.FileName = Statix.appDir + @"conv\conv.exe";
+                // The converter is an outside program: the appSettings key PdfConverter names it
+                // ({AppDir} stands for the program's folder), else conv\conv.exe beside the program.
+                string converter = System.Configuration.ConfigurationManager.AppSettings["PdfConverter"];
+                info.FileName = String.IsNullOrEmpty(converter) ? Statix.appDir + @"conv\conv.exe" : converter.Replace("{AppDir}", Statix.appDir);
                 info.WindowStyle = ProcessWindowStyle.Hidden;
                 // Both paths are quoted because appDataDir may contain spaces.
                 info.Arguments = "\"" + htmlPath + "\"" + " " + "\"" + pdfPath + "\"";
@@ -235,7 +241,7 @@ namespace WorkBench
             }
 
             // Wiring
-            if (Statix.device.deviceType == Define.ProductInfo.DeviceType.MERLIN_SENTRY)
+            if (Statix.device.deviceType == Define.ProductInfo.DeviceType.MERLIN)
             {
                 // Merlin/Sentry wiring uses only the first input and the first wiring type, so
                 // both arrays must be non-empty here.
@@ -540,7 +546,7 @@ namespace WorkBench
             string mode = "4-20mA";
             string theUnits = "mA";
             if (Statix.device.deviceType == DeviceType.SENTRY ||
-                Statix.device.deviceType == DeviceType.TX_4_WIRE)
+                Statix.device.deviceType == DeviceType.XU4)
             {
                 switch (imData.outputMode)
                 {
@@ -690,21 +696,21 @@ namespace WorkBench
                         "<td colspan=\"2\" class=\"nopadding\">"
                 });
 
-                if (Statix.device.deviceType == DeviceType.TX_JAVELIN)
+                if (Statix.device.deviceType == DeviceType.JAVELIN)
                 {
                     lines.AddRange(new string[] {
                     "<div id=\"bg-jav\" class=\"\">",
                         "<div id=\"input-jav\" style=\"background-image:url('" + wiringDir + str_wiring_img + "');\"></div>",
                     "</div>"});
                 }
-                else if (Statix.device.deviceType == DeviceType.TX_2_WIRE)
+                else if (Statix.device.deviceType == DeviceType.XU2)
                 {
                     lines.AddRange(new string[] {
                     "<div id=\"bg-2wire\" class=\"\">",
                         "<div id=\"input-2wire\" style=\"background-image:url('" + wiringDir + str_wiring_img + "');\"></div>",
                     "</div>"});
                 }
-                else if (Statix.device.deviceType == DeviceType.TX_4_WIRE)
+                else if (Statix.device.deviceType == DeviceType.XU4)
                 {
                     // For 0-20 mA or any other mode not listed, outputWiring stays empty and the
                     // url points at the wiring folder itself.
@@ -728,28 +734,28 @@ namespace WorkBench
                         "<div id=\"output-4wire\" style=\"background-image:url('" + wiringDir + outputWiring + "');\"></div>",
                     "</div>"});
                 }
-                else if (Statix.device.deviceType == DeviceType.TX_HM_NONE && !Statix.device.isHeadMountNewCase)
+                else if (Statix.device.deviceType == DeviceType.HEADMOUNT && !Statix.device.isHeadMountNewCase)
                 {
                     lines.AddRange(new string[] {
                     "<div id=\"bg-hm-non\" class=\"\">",
                         "<div id=\"input-hm-non\" style=\"background-image:url('" + wiringDir + str_wiring_img + "');\"></div>",
                     "</div>"});
                 }
-                else if (Statix.device.deviceType == DeviceType.TX_HM_ISO && !Statix.device.isHeadMountNewCase)
+                else if (Statix.device.deviceType == DeviceType.HEADMOUNT_ISO && !Statix.device.isHeadMountNewCase)
                 {
                     lines.AddRange(new string[] {
                     "<div id=\"bg-hm-iso\" class=\"\">",
                         "<div id=\"input-hm-iso\" style=\"background-image:url('" + wiringDir + str_wiring_img + "');\"></div>",
                     "</div>"});
                 }
-                else if (Statix.device.deviceType == DeviceType.TX_HM_NONE && Statix.device.isHeadMountNewCase)
+                else if (Statix.device.deviceType == DeviceType.HEADMOUNT && Statix.device.isHeadMountNewCase)
                 {
                     lines.AddRange(new string[] {
                     "<div id=\"bg-hm-non-new\" class=\"\">",
                         "<div id=\"input-hm-non-new\" style=\"background-image:url('" + wiringDir + str_wiring_img + "');\"></div>",
                     "</div>"});
                 }
-                else if (Statix.device.deviceType == DeviceType.TX_HM_ISO && Statix.device.isHeadMountNewCase)
+                else if (Statix.device.deviceType == DeviceType.HEADMOUNT_ISO && Statix.device.isHeadMountNewCase)
                 {
                     lines.AddRange(new string[] {
                     "<div id=\"bg-hm-iso-new\" class=\"\">",

@@ -2100,6 +2100,58 @@ namespace WorkBench
             return ExecuteNonQuery(sqlStatement, true);
         }
 
+        /// <summary>
+        /// GenericNonQuery and GenericDBread with the statement's values passed as parameters (@name
+        /// in the SQL).
+        /// </summary>
+        public static bool GenericNonQuery(string sqlStatement, params SQLiteParameter[] parameters)
+        {
+            DataTable dt = null;
+            return ExecuteWithParameters(sqlStatement, parameters, false, ref dt);
+        }
+
+        public static bool GenericDBread(string sqlQuery, ref DataTable dt, params SQLiteParameter[] parameters)
+        {
+            return ExecuteWithParameters(sqlQuery, parameters, true, ref dt);
+        }
+
+        static private bool ExecuteWithParameters(string sql, SQLiteParameter[] parameters, bool isQuery, ref DataTable dt)
+        {
+            if (!connectionAssigned && !GetSqliteConnection())
+                return false;
+
+            try
+            {
+                if (connection.State != ConnectionState.Open)
+                    connection.Open();
+
+                using (SQLiteCommand cmd = new SQLiteCommand(sql, connection))
+                {
+                    cmd.Parameters.AddRange(parameters);
+                    if (isQuery)
+                    {
+                        dt = new DataTable();
+                        new SQLiteDataAdapter(cmd).Fill(dt);
+                    }
+                    else
+                    {
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Define.Logging.LogToFile("Error in ExecuteWithParameters, sql='" + sql + "'\r\nex: " + ex.ToString());
+                return false;
+            }
+            finally
+            {
+                if (connection.State == ConnectionState.Open)
+                    connection.Close();
+            }
+        }
+
         public static bool GetCounterAndTotResets(ref int[] counterTotResets)
         {
             string stSel = "SELECT CounterReset, TotReset FROM tbConfigSett;";

@@ -4,10 +4,9 @@ using System.Drawing;
 using System.Data;
 using ZedGraph;
 using System.Drawing.Drawing2D;
-using WorkBench.UserControls.Configurator.DataViewer;
 using WorkBench.Helpers;
 
-namespace WorkBench
+namespace WorkBench.UserControls.Configurator.DataViewer
 {
     //c This class represents a section within the Data Viewer conf tool. It currently can either be the Channels section,
     //c the DI/Totalization section or the Aux section. It stores all the associated data and references to controls.

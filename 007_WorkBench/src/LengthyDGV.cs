@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 
-using WorkBench.UserControls.Configurator;
+using DataViewer = WorkBench.UserControls.Configurator.DataViewer;
 
 namespace WorkBench
 {

@@ -4,7 +4,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Braletec.TreeView_v2;
+using Define.UICommon;
 using Define.ProductInfo;
 using WorkBench.DataClasses;
 
@@ -83,9 +83,9 @@ namespace WorkBench
                 // default size.
                 switch (Statix.device.deviceType)
                 {
-                    case DeviceType.MER_SENTRY: custPB.Size = merlinSentrySize; break;
-                    case DeviceType.MER_SENTRY_CELLULAR: custPB.Size = merlinSentrySize; break;
-                    case DeviceType.MER_BASIC_CELLULAR: custPB.Size = p2pSize; break;
+                    case DeviceType.MERLIN: custPB.Size = merlinSentrySize; break;
+                    case DeviceType.SENTRY: custPB.Size = merlinSentrySize; break;
+                    case DeviceType.P2P_INPUT: custPB.Size = p2pSize; break;
                 }    
                 custPB.BringToFront();
             }
@@ -127,7 +127,7 @@ namespace WorkBench
 
             // Only these device types show wiring diagrams. The label, combo and picture arrays
             // hold two entries, so the input list must not exceed two.
-            if (Statix.device.deviceType == DeviceType.MER_SENTRY || Statix.device.deviceType == DeviceType.MER_SENTRY_CELLULAR || Statix.device.deviceType == DeviceType.MER_BASIC_CELLULAR)
+            if (Statix.device.deviceType == DeviceType.MERLIN || Statix.device.deviceType == DeviceType.SENTRY || Statix.device.deviceType == DeviceType.P2P_INPUT)
             {
                 for (int i = 0; i < Statix.device.listIMdata.Count; i++)
                 {

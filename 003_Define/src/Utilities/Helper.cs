@@ -63,7 +63,7 @@ namespace Define.Utilities
             }
         }
 
-        public static void InvalidateAndRefreshControl(Control control)
+        public static void InvalidateAndRefreshControl(this Control control)
         {
             control.Invalidate(true);
             control.Refresh();

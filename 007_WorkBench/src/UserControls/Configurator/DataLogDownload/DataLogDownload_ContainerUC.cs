@@ -25,7 +25,7 @@ namespace WorkBench.UserControls.Configurator.DataLogDownload
         private DataLogDownloadingUC downloadingUC = new DataLogDownloadingUC();
         private DataLogDownload_SuccessUC successUC = new DataLogDownload_SuccessUC();
 
-        private DataLogHelper dataLogHelper = new DataLogHelper();
+        private WorkBench.DataLogReader.DataLogHelper dataLogHelper = new WorkBench.DataLogReader.DataLogHelper();
         private string serialNumber = "";
         
         public DataLogDownload_ContainerUC(string serialNumber, List<DataLogTypeInfo> listLogging)
@@ -129,8 +129,13 @@ namespace WorkBench.UserControls.Configurator.DataLogDownload
         {
             ReadCompleteData data = e.value;
 
-            // A cancelled read closes the dialog with Cancel and leaves the device log as it was.
-            if (data.readCancelled)
+            if (data.readFailed)
+            {
+                MyMessageBox.Show("Error reading from the device.", MyMessageBox.Icons.CROSS);
+            }
+            // A cancelled or failed read closes the dialog with Cancel and leaves the device log
+            // as it was.
+            if (data.readCancelled || data.readFailed)
             {
                 // The grandparent must be a FormContainer, or the cast throws
                 // InvalidCastException.

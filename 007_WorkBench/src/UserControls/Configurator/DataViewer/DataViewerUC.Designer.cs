@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Define.UICommon;
 
 namespace WorkBench.UserControls.Configurator.DataViewer
 {
@@ -394,7 +395,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
         /// True if backlog download is in progress
         /// </summary>
         public bool downloadInProgress {
-            get { return !(dvState != WorkBench.UserControls.Configurator.DataViewer.DVState.NONE && dvState != WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_INIT_PROCESSING) || dvState == WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_BACKLOG_DL; }
+            get { return !(dvState != WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_INIT_DL && dvState != WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_INIT_PROCESSING) || dvState == WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_BACKLOG_DL; }
         }
         /// <summary>
         /// Wrapper property for _sourceType.
@@ -523,12 +524,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                 toolsGraphs.Visible = true;
 
                 // set current directory to the executable's folder
-                string filePath = Application.ExecutablePath;
-                string[] fileArray = filePath.Split('\\');
-                string currentDir = "";
-                for (int i = 0; i < fileArray.Length - 1; i++)
-                    currentDir += fileArray[i] + "\\";
-                System.IO.Directory.SetCurrentDirectory(currentDir);
+                System.IO.Directory.SetCurrentDirectory(System.IO.Path.GetDirectoryName(Application.ExecutablePath));
 
                 foreach (WorkBench.UserControls.Configurator.DataViewer.DataViewerSection section in allDataViewerSections) {
                     section.masterGraphUC.zgcMaster.ContextMenuBuilder += new ZedGraph.ZedGraphControl.ContextMenuBuilderEventHandler(section.masterGraphUC.MyContextMenuBuilder);
@@ -1730,35 +1726,35 @@ namespace WorkBench.UserControls.Configurator.DataViewer
             this.Cursor = System.Windows.Forms.Cursors.Default;
         }
         
-        private void AppendGraphListsWithNewData(WorkBench.DataLogReader.DataLogCollection dataLogCollection) {
+        private void AppendGraphListsWithNewData(WorkBench.DataClasses.DataLogCollection dataLogCollection) {
             try {
                 foreach (WorkBench.UserControls.Configurator.DataViewer.DataViewerSection section in allDataViewerSections) {
                     section.UpdateLatestXDateInDisplayTable();
                 }
                 
-                foreach (WorkBench.DataLogReader.SingleDataLogEntry entry in dataLogCollection.listLogEntries) {
+                foreach (WorkBench.DataClasses.SingleDataLogEntry entry in dataLogCollection.listLogEntries) {
 
-                    foreach (WorkBench.DataLogReader.DataLogValue dataLogValue in entry.listLogValues) {
+                    foreach (WorkBench.DataClasses.DataLogValue dataLogValue in entry.listLogValues) {
 
                         ZedGraph.XDate timestamp = (ZedGraph.XDate)WorkBench.Helpers.DVHelper.DateTime_to_XDate(entry.timestamp);
 
                         WorkBench.UserControls.Configurator.DataViewer.DataViewerSection section = null;
                         int chIndex = dataLogValue.dataLogTypeInfo.channelNumber - 1;
                         switch (dataLogValue.dataLogTypeInfo.dataLogType) {
-                            case WorkBench.DataLogReader.DataLogType.INPUT:
+                            case WorkBench.DataClasses.DataLogType.INPUT:
                                 section = dvSection_Ch;
                                 break;
 
-                            case WorkBench.DataLogReader.DataLogType.DI:
+                            case WorkBench.DataClasses.DataLogType.DI:
                                 section = dvSection_DiTot;
                                 break;
 
-                            case WorkBench.DataLogReader.DataLogType.TOT:
+                            case WorkBench.DataClasses.DataLogType.TOT:
                                 section = dvSection_DiTot;
                                 chIndex += 4; //totalisers follow the 4 DI channels
                                 break;
 
-                            case WorkBench.DataLogReader.DataLogType.AUX:
+                            case WorkBench.DataClasses.DataLogType.AUX:
                                 section = dvSection_Aux;
                                 break;
                         }

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using Loader;
 using ZedGraph;
 using System.Drawing;
 using System;
@@ -20,7 +19,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
         private IContainer components = null;
 
         public Panel pnlGraphPane;
-        private Label lblBarWidth;
+        private System.Windows.Forms.Label lblBarWidth;
         private TrackBar trackBar1;
         private Panel pnlBarWidthControls;
         /// <summary>
