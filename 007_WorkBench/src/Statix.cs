@@ -64,7 +64,9 @@ namespace WorkBench {
     public static string filePath_Modem = filePath_WorkBench + "Modem\\";
     public static string filePath_WiFi = filePath_WorkBench + "WiFi\\";
     public static string filePath_ModemWiFiGen = filePath_WorkBench + "ModemWiFi\\";
-    public static string filePath_Dataviewer = filePath_WorkBench + "DV\\";
+    // Image.FromFile reads the data viewer's images from this path, so it takes forward slashes,
+    // which Windows reads too.
+    public static string filePath_Dataviewer = filePath_WorkBench.Replace('\\', '/') + "DV/";
     public static string filePath_MobileServProv = appDir + "\\GPRS_Service_Providers";
     public static string filePath_Reg = appDir + "Reg\\";
     public static string filePath_Cert = appDir + "cert\\";

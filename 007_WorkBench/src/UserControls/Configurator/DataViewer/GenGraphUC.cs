@@ -37,6 +37,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
         public GenGraphUC()
         {
             this.Size = new Size(826, 369);
+            this.Dock = DockStyle.Fill;
             // The fill container is added first so that the right-docked legend is laid out before
             // it.
             pnlGraphContainer.Dock = DockStyle.Fill;

@@ -38,6 +38,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
             dgv.BackgroundColor = System.Drawing.Color.White;
             this.Controls.Add(dgv);
             this.Size = new System.Drawing.Size(826, 369);
+            this.Dock = DockStyle.Fill;
         }
 
         /// <summary>

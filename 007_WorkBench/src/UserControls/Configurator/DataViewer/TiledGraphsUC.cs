@@ -58,9 +58,11 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                 ZedGraphControl zgc = new ZedGraphControl();
                 zgc.Name = tiledGraphNamePrefix + "_" + (i + 1);
                 zgc.IsShowHScrollBar = zgc.IsShowVScrollBar = false;
-                zgc.GraphPane.Title.FontSpec.Size = 18f;
-                zgc.GraphPane.XAxis.Scale.FontSpec.Size = zgc.GraphPane.YAxis.Scale.FontSpec.Size = 14f;
-                zgc.GraphPane.XAxis.Title.FontSpec.Size = zgc.GraphPane.YAxis.Title.FontSpec.Size = 14f;
+                // Fonts keep their size on a small tile instead of shrinking with it.
+                zgc.GraphPane.IsFontsScaled = false;
+                zgc.GraphPane.Title.FontSpec.Size = 9f;
+                zgc.GraphPane.XAxis.Scale.FontSpec.Size = zgc.GraphPane.YAxis.Scale.FontSpec.Size = 7f;
+                zgc.GraphPane.XAxis.Title.FontSpec.Size = zgc.GraphPane.YAxis.Title.FontSpec.Size = 8f;
                 InitTimeGraph(zgc);
                 zgc.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
                 zgc.MouseDown += new MouseEventHandler(zgc_MouseDown);
