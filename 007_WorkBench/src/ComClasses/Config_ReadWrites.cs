@@ -1,6 +1,9 @@
+using System.Collections.Generic;
 using Define.ModbusMaster;
 using Define.ProductInfo;
 using Define.Utilities;
+using WorkBench.DataClasses;
+using WorkBench.DataLogReader;
 using WorkBench.RegMaps;
 
 namespace WorkBench.ComClasses
@@ -75,6 +78,28 @@ namespace WorkBench.ComClasses
 
             enabled = (buffer[0] != 0);
             return true;
+        }
+
+
+        /// <summary>
+        /// Writes the logged sources: the source register of each entry, in order, into the 32
+        /// logging slots at 4274 that Device reads back; unused slots hold 0. A value is logged as
+        /// S32 when its entry says so, else as F32.
+        /// </summary>
+        public static bool WriteLoggingChannels(List<DataLogTypeInfo> listLogging)
+        {
+            ushort[] sources = new ushort[32];
+            for (int i = 0; i < listLogging.Count && i < sources.Length; i++)
+            {
+                RegType regType = (listLogging[i].regType == RegType.S32) ? RegType.S32 : RegType.F32;
+                int sourceRegister = 0;
+                if (DataLogHelper.GetDataLogSourceReg(regType, listLogging[i].dataLogType, listLogging[i].channelNumber, ref sourceRegister))
+                {
+                    sources[i] = (ushort)sourceRegister;
+                }
+            }
+
+            return TcpRtuWrap.WriteRegisterBlock(4274, 32, sources);
         }
 
         #endregion

@@ -777,56 +777,6 @@ namespace WorkBench.DataLogReader
             return true;
         }
 
-        /// <summary>
-        /// Only F32 and S32 have a register. S32 inputs map into the 645 "rules" range, not 17, and
-        /// DIs map into the 525 speed range, not 369. Example: INPUT channel 1 gives 1193 for F32
-        /// and 645 for S32.
-        /// </summary>
-        public static bool GetDataLogSourceReg(RegType regType, DataLogType type, int channelNumber, ref int sourceRegister)
-        {
-            sourceRegister = -1;
-            if (regType != RegType.F32 && regType != RegType.S32)
-            {
-                return false;
-            }
-
-            int floatOffset = 1280;
-
-            if (type == DataLogType.INPUT)
-            {
-                if (regType == RegType.F32)
-                {   //RTF.IN_BaseInput.T_Primary.T_S32Value
-                    sourceRegister = (channelNumber * 2) + 1191;
-                }
-                else if (regType == RegType.S32)
-                {   //RTI.IN_BaseInput.T_Primary.T_S32Value
-                    sourceRegister = (channelNumber * 2) + 643;
-                }
-            }
-            else if (type == DataLogType.DI)
-            {
-                sourceRegister = (channelNumber * 2) + 523;
-                if (regType == RegType.F32)
-                    sourceRegister += floatOffset;
-            }
-            else if (type == DataLogType.TOT)
-            {
-                sourceRegister = (channelNumber * 2) + 287;
-                if (regType == RegType.F32)
-                    sourceRegister += floatOffset;
-            }
-            else if (type == DataLogType.AUX)
-            {
-                sourceRegister = (channelNumber * 2) + 313;
-                if (regType == RegType.F32)
-                    sourceRegister += floatOffset;
-            }
-            else
-            {
-                return false;
-            }
-            return true;
-        }
 
         #region Methods
         private bool ReadLog(ref int readPosition, ref SingleDataLogEntry singleDataLogEntry)
