@@ -66,14 +66,10 @@ namespace WorkBench.UserControls.Configurator.DataViewer
         }
 
         /// <summary>
-        /// Sets up a time graph: date axis labelled by XScaleFormatEvent, no own legend, and its zoom,
-        /// pan, scroll and mouse events passed on with the graph as sender.
+        /// Passes on a time graph's zoom, pan, scroll and mouse events with the graph as sender.
         /// </summary>
-        protected void InitTimeGraph(ZedGraphControl zgc)
+        protected void HookGraphEvents(ZedGraphControl zgc)
         {
-            zgc.GraphPane.XAxis.Type = AxisType.Date;
-            zgc.GraphPane.XAxis.ScaleFormatEvent += new Axis.ScaleFormatHandler(XScaleFormatEvent);
-            zgc.GraphPane.Legend.IsVisible = false;
             zgc.ZoomEvent += delegate(ZedGraphControl sender, ZoomState oldState, ZoomState newState)
             {
                 if (ZGC_GenZoomPanEvent != null) ZGC_GenZoomPanEvent(sender, EventArgs.Empty);

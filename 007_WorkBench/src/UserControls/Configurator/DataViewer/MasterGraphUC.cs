@@ -48,7 +48,8 @@ namespace WorkBench.UserControls.Configurator.DataViewer
             zgcMaster.Name = masterGraphNamePrefix + "_" + dvSectionType;
             zgcMaster.Dock = DockStyle.Fill;
             zgcMaster.Parent = pnlGraphContainer;
-            InitTimeGraph(zgcMaster);
+            // The date axis and its labels are set by DataViewerSection.InitMasterAndDistGraphs.
+            HookGraphEvents(zgcMaster);
             zgcMaster.GraphPane.Legend.Position = LegendPos.Bottom;
             zgcMaster.GraphPane.Legend.FontSpec.Size = 8f;
 

@@ -63,7 +63,10 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                 zgc.GraphPane.Title.FontSpec.Size = 9f;
                 zgc.GraphPane.XAxis.Scale.FontSpec.Size = zgc.GraphPane.YAxis.Scale.FontSpec.Size = 7f;
                 zgc.GraphPane.XAxis.Title.FontSpec.Size = zgc.GraphPane.YAxis.Title.FontSpec.Size = 8f;
-                InitTimeGraph(zgc);
+                zgc.GraphPane.XAxis.Type = AxisType.Date;
+                zgc.GraphPane.XAxis.ScaleFormatEvent += new Axis.ScaleFormatHandler(XScaleFormatEvent);
+                zgc.GraphPane.Legend.IsVisible = false;
+                HookGraphEvents(zgc);
                 zgc.ContextMenuBuilder += new ZedGraphControl.ContextMenuBuilderEventHandler(MyContextMenuBuilder);
                 zgc.MouseDown += new MouseEventHandler(zgc_MouseDown);
                 zgc.DoubleClick += new EventHandler(zgc_DoubleClick);
