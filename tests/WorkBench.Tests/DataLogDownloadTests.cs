@@ -5,7 +5,6 @@ using Define.ModbusMaster;
 using Stubs;
 using WorkBench.ComClasses;
 using WorkBench.DataClasses;
-using WorkBench.DataLogReader;
 using Xunit;
 
 namespace WorkBench.Tests
@@ -38,7 +37,7 @@ namespace WorkBench.Tests
                 {
                     DataLogType type = DataLogType.NULL;
                     int channel = -1;
-                    bool used = DataLogHelper.GetDataLogTypeAndChannelNumberFromSourceReg(stand_in.registers[4274 + i], ref type, ref channel);
+                    bool used = WorkBench.DataLogReader.DataLogHelper.GetDataLogTypeAndChannelNumberFromSourceReg(stand_in.registers[4274 + i], ref type, ref channel);
                     Assert.Equal(i < logging.Count, used);
                     if (used)
                         Assert.Equal(logging[i].dataLogType + " " + logging[i].channelNumber, type + " " + channel);

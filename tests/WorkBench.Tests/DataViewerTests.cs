@@ -1,32 +1,33 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using Stubs;
 using WorkBench.DataClasses;
 using WorkBench.UserControls.Configurator.DataViewer;
 using Xunit;
 
 namespace WorkBench.Tests
 {
+    [Collection("TcpRtuWrap")]
     public class DataViewerTests
     {
         static readonly DateTime t0 = new DateTime(2024, 3, 1, 12, 0, 0);
+        static readonly DateTime noLimit = new DateTime(1900, 1, 1);
 
         /// <summary>
-        /// A fresh database with the program's settings tables and a data source whose table holds
-        /// five samples an hour apart: channel 1 = 1..5, DI 1 = 10..50.
+        /// A stored data source whose table holds five samples an hour apart: channel 1 = 1..5,
+        /// DI 1 = 10..50.
         /// </summary>
-        static DataSource NewDatabaseWithFiveSamples()
+        static DataSource SourceWithFiveSamples()
         {
-            string dbPath = AppDomain.CurrentDomain.BaseDirectory + "WorkBench.Tests.db";
-            File.Delete(dbPath);
-            Assert.True(DBMethods.CreateDatabase(dbPath));
-            Assert.True(DBMethods.CreateSettingsTables());
-            DBMethods.AddDefaultSettings();
-
-            DataSource dataSource = new DataSource(1, "Logger", false, "");
-            DBMethods.CreateNewDeviceDataTable(DBMethods.dataTablePrefix + dataSource.dataSourceID);
-            Assert.True(DBMethods.InsertDataLogCollectionIntoTable(DBMethods.dataTablePrefix + dataSource.dataSourceID, Samples(0, 5)));
+            DataSource dataSource = new DataSource(900, "Logger", false, "");
+            string table = DBMethods.dataTablePrefix + dataSource.dataSourceID;
+            if (DBMethods.DoesTableExist(table))
+                DBMethods.DropTable(table);
+            DBMethods.CreateNewDeviceDataTable(table);
+            Assert.True(DBMethods.InsertDataLogCollectionIntoTable(table, Samples(0, 5)));
             return dataSource;
         }
 
@@ -53,38 +54,34 @@ namespace WorkBench.Tests
         }
 
         [Fact]
-        public void AStoredSourceShowsTheSamplesOfItsRangeInTheListPageByPage()
+        public void AStoredSourceIsGraphedAndListedForTheChosenRange()
         {
-            DataSource dataSource = NewDatabaseWithFiveSamples();
+            DVSettClass settings = Range(t0.AddHours(1), t0.AddHours(3));
+            new GraphProcessing().InsertPastDBSamplesIntoSourceTable(DVSourceType.OFFLINE, SourceWithFiveSamples(), settings, null);
 
-            new GraphProcessing().InsertPastDBSamplesIntoSourceTable(DVSourceType.OFFLINE, dataSource, Range(t0.AddHours(1), t0.AddHours(3)), null);
+            DataViewerSection section = new DataViewerSection(DVSectionType.CHANNELS);
+            section.GraphMasterAndTiled(settings, true);
+            Assert.Equal(new[] { 2.0, 3.0, 4.0 }, section.arrPPL_AllChan_Master[0].Select(p => p.Y));
+            Assert.Equal(new[] { 2.0, 3.0, 4.0 }, section.arrPPL_AllChan_Tiled[0].Select(p => p.Y));
+            Assert.Equal(t0.AddHours(3), ((ZedGraph.XDate)section.arrPPL_AllChan_Master[0][2].X).DateTime);
 
-            ListViewUC list = new ListViewUC(DVSectionType.CHANNELS, 16);
-            list.samplesPerPage = 2;
-            list.LoadDGVpageFromDB(3, 2);
-            Assert.Equal(3, list.totalSamples);
-            Assert.Equal(2, list.totalPages);
-            Assert.Equal(2, list.currentPage);
-            Assert.True(list.prevEnabled);
-            Assert.False(list.nextEnabled);
-            DataTable page = (DataTable)((DataGridView)list.Controls[0]).DataSource;
-            Assert.Equal(1, page.Rows.Count);
-            Assert.Equal("4", page.Rows[0]["1"].ToString());
-
-            // Without limits the whole table is shown.
-            new GraphProcessing().InsertPastDBSamplesIntoSourceTable(DVSourceType.OFFLINE, dataSource, Range(new DateTime(1900, 1, 1), new DateTime(1900, 1, 1)), null);
-            Assert.Equal(5, DBMethods.GetNumRelevantSamplesInDataTable(Statix.tbSourceData_FilteredByRange, DVSectionType.DI_TOT));
+            section.listViewUC.samplesPerPage = 2;
+            section.listViewUC.LoadDGVpageFromDB(3, 2);
+            Assert.Equal(3, section.listViewUC.totalSamples);
+            Assert.Equal(new[] { 2, 2 }, new[] { section.listViewUC.currentPage, section.listViewUC.totalPages });
+            Assert.True(section.listViewUC.prevEnabled);
+            Assert.False(section.listViewUC.nextEnabled);
+            DataTable page = (DataTable)((DataGridView)section.listViewUC.Controls[0]).DataSource;
+            Assert.Equal(new[] { "4" }, page.Rows.Cast<DataRow>().Select(r => r["1"].ToString()));
         }
 
         [Fact]
         public void TheExportWritesOneQuotedRowPerSampleOfTheSection()
         {
-            DataSource dataSource = NewDatabaseWithFiveSamples();
-            new GraphProcessing().InsertPastDBSamplesIntoSourceTable(DVSourceType.OFFLINE, dataSource, Range(new DateTime(1900, 1, 1), new DateTime(1900, 1, 1)), null);
+            new GraphProcessing().InsertPastDBSamplesIntoSourceTable(DVSourceType.OFFLINE, SourceWithFiveSamples(), Range(noLimit, noLimit), null);
             string csvPath = Path.Combine(Path.GetTempPath(), "dv-export.csv");
 
-            LengthyDGV export = new LengthyDGV(csvPath, 5, 14, DVSectionType.DI_TOT);
-            export.ShowDialog();
+            new LengthyDGV(csvPath, 5, 14, DVSectionType.DI_TOT).ShowDialog();
 
             string[] lines = File.ReadAllLines(csvPath);
             Assert.Equal(5, lines.Length);
@@ -95,14 +92,12 @@ namespace WorkBench.Tests
         [Fact]
         public void OnlyACompleteReadIsStoredWithItsReadPosition()
         {
-            DataSource dataSource = NewDatabaseWithFiveSamples();
-            Statix.devSerial = "ZEN-TEST-1";
-            string[] names = new string[16], units = new string[16], diTotNames = new string[14], diTotUnits = new string[14];
-            foreach (string[] a in new string[][] { names, units, diTotNames, diTotUnits })
-                for (int i = 0; i < a.Length; i++) a[i] = "";
-            DBMethods.InsertNewDeviceIntoOnlineSettingsTable(Statix.devSerial, names, units, diTotNames, diTotUnits);
+            DataSource dataSource = SourceWithFiveSamples();
+            Statix.devSerial = "ZEN-TEST-" + DateTime.Now.Ticks;
+            string[] names = Enumerable.Repeat("", 16).ToArray(), diTotNames = Enumerable.Repeat("", 14).ToArray();
+            DBMethods.InsertNewDeviceIntoOnlineSettingsTable(Statix.devSerial, names, (string[])names.Clone(), diTotNames, (string[])diTotNames.Clone());
             GraphProcessing processing = new GraphProcessing();
-            processing.InsertPastDBSamplesIntoSourceTable(DVSourceType.OFFLINE, dataSource, Range(new DateTime(1900, 1, 1), new DateTime(1900, 1, 1)), null);
+            processing.InsertPastDBSamplesIntoSourceTable(DVSourceType.OFFLINE, dataSource, Range(noLimit, noLimit), null);
             int rp = -1;
 
             // A partial read is shown but not stored, and the read position stays.
@@ -116,6 +111,39 @@ namespace WorkBench.Tests
             Assert.Equal(7, DBMethods.GetNumRowsInTable(Statix.tbSourceData_Full));
             Assert.True(DBMethods.ReadRPFromDB(Statix.devSerial, ref rp));
             Assert.Equal(70, rp);
+        }
+
+        [Fact]
+        public void TheOnlineViewerGraphsAndStoresTheDevicesLog()
+        {
+            ModbusDevice stand_in = DeviceTests.StartZen16();
+            DataViewerUC viewer = null;
+            try
+            {
+                Statix.device = DeviceTests.ReadZen16();
+                Statix.deviceAlt = new Device(Statix.device, true);
+                Statix.appState = APPSTATE.CONNECTED;
+
+                viewer = new DataViewerUC(DVSourceType.ONLINE);
+                for (int i = 0; i < 200 && !viewer.isRealTimePolling; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                viewer.PausePoll();
+
+                Assert.Equal(DVState.ONLINE_DISPLAYING_UPTODATE, viewer.dvState);
+                Assert.Equal(new[] { 123.4, 123.9 }, viewer.dvSection_Ch.arrPPL_AllChan_Master[0].Select(p => p.Y));
+                Assert.Equal(2, DBMethods.GetNumRowsInTable(Statix.tbSourceData_Full));
+                int rp = -1;
+                Assert.True(DBMethods.ReadRPFromDB(Statix.devSerial, ref rp));
+                Assert.Equal(3, rp);
+            }
+            finally
+            {
+                Define.ModbusMaster.TcpRtuWrap.CloseConnections();
+                stand_in.Stop();
+            }
         }
     }
 }

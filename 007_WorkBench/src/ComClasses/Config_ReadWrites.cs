@@ -3,7 +3,6 @@ using Define.ModbusMaster;
 using Define.ProductInfo;
 using Define.Utilities;
 using WorkBench.DataClasses;
-using WorkBench.DataLogReader;
 using WorkBench.RegMaps;
 
 namespace WorkBench.ComClasses
@@ -12,7 +11,7 @@ namespace WorkBench.ComClasses
     /// Reads and writes of whole device settings that are not held in one DeviceProperty.
     /// Addresses are those of RegMap_Zen16.
     /// </summary>
-    public static class Config_ReadWrites
+    public static partial class Config_ReadWrites
     {
         private const int productCodeReg = 16802;   //text, the stamped product code (Device.StampProductCode)
 
@@ -93,7 +92,7 @@ namespace WorkBench.ComClasses
             {
                 RegType regType = (listLogging[i].regType == RegType.S32) ? RegType.S32 : RegType.F32;
                 int sourceRegister = 0;
-                if (DataLogHelper.GetDataLogSourceReg(regType, listLogging[i].dataLogType, listLogging[i].channelNumber, ref sourceRegister))
+                if (WorkBench.DataLogReader.DataLogHelper.GetDataLogSourceReg(regType, listLogging[i].dataLogType, listLogging[i].channelNumber, ref sourceRegister))
                 {
                     sources[i] = (ushort)sourceRegister;
                 }
