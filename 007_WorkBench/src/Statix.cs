@@ -34,10 +34,11 @@ namespace WorkBench {
     public static bool isInternalVersion = false;
 
     /// <summary>
-    /// Every install-relative path below is built from appDir at type initialisation. BaseDirectory
-    /// already ends with a separator, so the subfolders are appended directly.
+    /// Every install-relative path below is built from appDir at type initialisation. appDir ends
+    /// with a separator (a test host's BaseDirectory comes without one), so the subfolders are
+    /// appended directly.
     /// </summary>
-    public static string appDir = AppDomain.CurrentDomain.BaseDirectory;
+    public static string appDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd( '\\', '/' ) + "/";
 
     public static Define.ProductInfo.SoftwareType softwareType =
       Define.ProductInfo.SoftwareType.WORKBENCH;
