@@ -121,8 +121,13 @@ namespace WorkBench.UserControls.Configurator.DataLogDownload
             }
 
             // Started only after the data table exists, since the Complete handler inserts into
-            // it.
-            dataLogHelper.Start(PollType.FULL);
+            // it. A start that fails raises no Complete, so the start page comes back.
+            if (!dataLogHelper.Start(PollType.FULL))
+            {
+                MyMessageBox.Show("Error reading from the device.", MyMessageBox.Icons.CROSS);
+                startUC.Visible = true;
+                downloadingUC.Visible = false;
+            }
         }
 
         void DataLogReader_Complete(object sender, Define.Utilities.EventArgs<ReadCompleteData> e)

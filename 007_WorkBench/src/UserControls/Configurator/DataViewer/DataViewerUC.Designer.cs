@@ -1554,7 +1554,12 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                 toolsGraphs.ToggleAutoScroll(followCP);
             }
 
-            dataLogHelper.Start(WorkBench.DataLogReader.PollType.INIT, initRead, initDisplayCount);
+            if (!dataLogHelper.Start(WorkBench.DataLogReader.PollType.INIT, initRead, initDisplayCount)) {
+                // A start that fails raises no Complete: handled as a failed poll is.
+                if (Disconnect != null)
+                    Disconnect(this, EventArgs.Empty);
+                return;
+            }
 
             if (dataLogHelper.gReadCount < initRead + initDisplayCount) {
                 downloadNewSamplesUC.Visible = false;
@@ -2004,7 +2009,12 @@ namespace WorkBench.UserControls.Configurator.DataViewer
             PausePoll();
 
             dvState = WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_BACKLOG_DL;
-            dataLogHelper.Start(WorkBench.DataLogReader.PollType.FULL);
+            if (!dataLogHelper.Start(WorkBench.DataLogReader.PollType.FULL)) {
+                // A start that fails raises no Complete: the samples stay pending, as after a cancel.
+                dvState = WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_DISPLAYING_PENDING_BACKLOG;
+                ShowNewSamples(dataLogHelper.gReadCount);
+                ResumePoll();
+            }
         }
         #endregion
         #region -- Pause/Resume Poll --
