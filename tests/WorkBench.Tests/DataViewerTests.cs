@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Concurrent;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Stubs;
 using WorkBench.DataClasses;
@@ -123,13 +125,19 @@ namespace WorkBench.Tests
                 Statix.device = DeviceTests.ReadZen16();
                 Statix.deviceAlt = new Device(Statix.device, true);
                 Statix.appState = APPSTATE.CONNECTED;
+                // The device starts with nothing stored from an earlier run.
+                int dataSourceID = -1;
+                if (DBMethods.GetDataSourceIDForOnlineDevice(Statix.device.serial, ref dataSourceID) && DBMethods.DoesTableExist(DBMethods.dataTablePrefix + dataSourceID))
+                    DBMethods.DropTable(DBMethods.dataTablePrefix + dataSourceID);
+                DBMethods.WriteRPtoDatabaseWithXDate(Statix.device.serial, -1, 0);
 
+                // The viewer's workers report to this thread through the queue it runs, as they
+                // would to the program's window thread.
+                QueueContext context = new QueueContext();
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                SynchronizationContext.SetSynchronizationContext(context);
                 viewer = new DataViewerUC(DVSourceType.ONLINE);
-                for (int i = 0; i < 200 && !viewer.isRealTimePolling; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+                context.RunUntil(() => viewer.isRealTimePolling, 20000);
                 viewer.PausePoll();
 
                 Assert.Equal(DVState.ONLINE_DISPLAYING_UPTODATE, viewer.dvState);
@@ -141,8 +149,35 @@ namespace WorkBench.Tests
             }
             finally
             {
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                SynchronizationContext.SetSynchronizationContext(null);
                 Define.ModbusMaster.TcpRtuWrap.CloseConnections();
                 stand_in.Stop();
+            }
+        }
+
+        /// <summary>
+        /// A synchronization context whose posts wait in a queue until RunUntil runs them on the
+        /// calling thread.
+        /// </summary>
+        class QueueContext : SynchronizationContext
+        {
+            readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                queue.Add(() => d(state));
+            }
+
+            public void RunUntil(Func<bool> done, int timeoutMs)
+            {
+                DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);
+                Action action;
+                while (!done() && DateTime.Now < end)
+                {
+                    if (queue.TryTake(out action, 50))
+                        action();
+                }
             }
         }
     }
