@@ -9,7 +9,7 @@ namespace Define.ProductInfo
     /// </summary>
     public enum SoftwareType { TOOLBOX, WORKBENCH, ZENBENCH };
 
-    public enum OEM_Comp { NONE = 0, DEFINE, GALNETIX, IXTAVIA, Dranovia, valnelin }
+    public enum OEM_Comp { NONE = 0, DEFINE, GALNETIX, IXTAVIA, Dranovia, valnelin, JALNENIA, OEM_2, M2M }
 
     /// <summary>
     /// These values are turned into strings in stamped product codes, so renaming a member breaks
