@@ -355,8 +355,22 @@ namespace WorkBench.UserControls
         {
             TogglePolling(false);
 
-            bool ok = true;
-            if (!Statix.isSimMode)
+            // The screens that keep their edits in their controls hand them to Statix.deviceAlt
+            // first; one that refuses them (err) stops the apply.
+            string err = "";
+            bool ok = (!retransmissionUC.currentUIaltered || retransmissionUC.SaveAO_UItoDataClass(ref err))
+                && (!modemSetupUC.currentUIaltered || modemSetupUC.SaveUItoDataClass(ref err))
+                && (!wifiSetupUC.currentUIaltered || wifiSetupUC.SaveUItoDataClass(ref err))
+                && (!xportProSetupUC.currentUIaltered || xportProSetupUC.SaveUItoDataClass(ref err))
+                && (!modemWifi_AlarmsUC.currentUIaltered || modemWifi_AlarmsUC.SaveUItoDataClass(ref err))
+                && (!modemWifi_ContactsUC.currentUIaltered || modemWifi_ContactsUC.SaveUItoDataClass(ref err))
+                && (!modemWifi_ServerUpdatesUC.currentUIaltered || modemWifi_ServerUpdatesUC.SaveUItoDataClass(ref err))
+                && (!xivelyUC.currentUIaltered || xivelyUC.SaveUI(ref err));
+            if (!ok)
+            {
+                MyMessageBox.Show(err, MyMessageBox.Icons.CROSS);
+            }
+            else if (!Statix.isSimMode)
             {
                 ReadWriteStatus writeDevice = new ReadWriteStatus(Statix.device, Statix.deviceAlt);
                 writeDevice.ShowDialog();
@@ -369,7 +383,10 @@ namespace WorkBench.UserControls
 
             if (ok)
             {
-                Statix.device = new Device(Statix.deviceAlt, false);
+                // deviceAlt holds only the channels that were edited: those replace the device's
+                // own, and its ports are taken whole.
+                Statix.device.UpdateConfig(Statix.deviceAlt);
+                Statix.device.listPorts = Statix.deviceAlt.listPorts;
                 Statix.deviceAlt = new Device(Statix.device, false);
                 DisableApply();
 
