@@ -80,7 +80,7 @@ namespace WorkBench
 
         /// <summary>
         /// Writes the HTML with a per-second name, runs the converter to make the PDF, and then
-        /// opens the PDF with the shell's default viewer.
+        /// opens the PDF with the shell's default viewer. False when no PDF was made.
         /// </summary>
         public bool ViewPDF(CertificateDetails certDets, WiringTypes[] wiringTypes)
         {
@@ -144,8 +144,10 @@ namespace WorkBench
 
                 ProcessStartInfo viewPDFinfo = new ProcessStartInfo(pdfPath);
                 // Opening a .pdf path relies on UseShellExecute being true, which is the default
-                // for this constructor in .NET Framework.
-                Process.Start(viewPDFinfo);
+                // for this constructor in .NET Framework. Without a viewer the certificate is
+                // still made when the converter wrote the PDF.
+                try { Process.Start(viewPDFinfo); }
+                catch (Exception) { if (!File.Exists(pdfPath)) throw; }
             }
             catch (Exception)
             {

@@ -356,7 +356,14 @@ namespace WorkBench.UserControls
             TogglePolling(false);
 
             bool ok = true;
-            if (!Statix.isSimMode)
+            // New logged channels are written by the data log download wizard, which first offers
+            // to save the log they make void; cancelling it leaves all edits pending.
+            if (!Statix.isSimMode && Statix.deviceAlt.loggingChannelsAltered)
+            {
+                FormContainer fcDataLog = new FormContainer(new Configurator.DataLogDownload.DataLogDownload_ContainerUC(Statix.device.serial, Statix.deviceAlt.listLogging), false);
+                ok = (fcDataLog.ShowDialog() == DialogResult.OK);
+            }
+            if (!Statix.isSimMode && ok)
             {
                 ReadWriteStatus writeDevice = new ReadWriteStatus(Statix.device, Statix.deviceAlt);
                 writeDevice.ShowDialog();

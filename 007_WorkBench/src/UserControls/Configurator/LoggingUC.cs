@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using WorkBench.DataClasses;
@@ -7,8 +8,9 @@ namespace WorkBench.UserControls.Configurator
 {
     /// <summary>
     /// Logging tab: whether the device logs and how often, daylight saving of its clock, the
-    /// device's time and how far its log has been written. Edits go into Statix.deviceAlt, which
-    /// Apply writes.
+    /// device's time, how far its log has been written and which sources it logs. Edits go into
+    /// Statix.deviceAlt, which Apply writes; new logged sources go through the data log download
+    /// wizard.
     /// </summary>
     public class LoggingUC : BaseTabClassUC
     {
@@ -22,10 +24,18 @@ namespace WorkBench.UserControls.Configurator
         private System.Windows.Forms.Label lblDeviceTime;
         private System.Windows.Forms.Label lblLogPosition_Title;
         private System.Windows.Forms.Label lblLogPosition;
+        private System.Windows.Forms.Label lblLogChannels;
+        private System.Windows.Forms.CheckedListBox clbLogChannels;
+
+        /// <summary>
+        /// The loggable sources, in the order of clbLogChannels' items.
+        /// </summary>
+        private List<DataLogTypeInfo> logSources = new List<DataLogTypeInfo>();
 
         private const string id_enabled = "logging-enabled";
         private const string id_interval = "logging-interval";
         private const string id_daylightSavings = "daylight-savings";
+        private const string id_channels = "logging-channels";
 
         private System.ComponentModel.IContainer components = null;
 
@@ -53,7 +63,13 @@ namespace WorkBench.UserControls.Configurator
             chkLoggingEnabled.Checked = shown.loggingEnabled;
             numLogInterval.Value = shown.logInterval;
             chkDaylightSavings.Checked = Statix.deviceAlt.daylightSavingsEnabled;
-            chkLoggingEnabled.Enabled = numLogInterval.Enabled = device.hasDataLogging;
+            chkLoggingEnabled.Enabled = numLogInterval.Enabled = clbLogChannels.Enabled = device.hasDataLogging;
+
+            logSources.Clear();
+            clbLogChannels.Items.Clear();
+            foreach (IMDataClass im in device.listIMdata) AddLogSource(DataLogType.INPUT, im.channelAsInt, "Input " + im.channel);
+            foreach (DIDataClass di in device.listDIdata) AddLogSource(DataLogType.DI, di.channelAsInt, "Digital Input " + di.channel);
+            foreach (TotDataClass tot in device.listTotData) AddLogSource(DataLogType.TOT, tot.channelAsInt, "Totaliser " + tot.channel);
 
             UpdateTimeLabel();
             lblLogPosition.Text = "";
@@ -61,6 +77,12 @@ namespace WorkBench.UserControls.Configurator
             currentUIaltered = false;
             isLoading = false;
             return true;
+        }
+
+        private void AddLogSource(DataLogType type, int channelNumber, string text)
+        {
+            logSources.Add(new DataLogTypeInfo(type, channelNumber));
+            clbLogChannels.Items.Add(text, Statix.deviceAlt.listLogging.Exists(log => log.dataLogType == type && log.channelNumber == channelNumber));
         }
 
         /// <summary>
@@ -106,6 +128,21 @@ namespace WorkBench.UserControls.Configurator
             ValueChanged();
         }
 
+        /// <summary>
+        /// A checked source is logged after those already logged; an unchecked one leaves the list.
+        /// </summary>
+        private void clbLogChannels_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            if (isLoading) return;
+
+            DataLogTypeInfo source = logSources[e.Index];
+            Statix.deviceAlt.listLogging.RemoveAll(log => log.dataLogType == source.dataLogType && log.channelNumber == source.channelNumber);
+            if (e.NewValue == CheckState.Checked) Statix.deviceAlt.listLogging.Add(source);
+            Statix.deviceAlt.loggingChannelsAltered = true;
+
+            ValueChanged();
+        }
+
         private void Section_Click(object sender, EventArgs e)
         {
             ScrollToDivAndSelect((string)((Control)sender).Tag);
@@ -139,6 +176,8 @@ namespace WorkBench.UserControls.Configurator
             this.lblDeviceTime = new System.Windows.Forms.Label();
             this.lblLogPosition_Title = new System.Windows.Forms.Label();
             this.lblLogPosition = new System.Windows.Forms.Label();
+            this.lblLogChannels = new System.Windows.Forms.Label();
+            this.clbLogChannels = new System.Windows.Forms.CheckedListBox();
             ((System.ComponentModel.ISupportInitialize)(this.numLogInterval)).BeginInit();
             this.SuspendLayout();
             // 
@@ -243,6 +282,26 @@ namespace WorkBench.UserControls.Configurator
             this.lblLogPosition.Size = new System.Drawing.Size(0, 13);
             this.lblLogPosition.TabIndex = 9;
             // 
+            // lblLogChannels
+            // 
+            this.lblLogChannels.AutoSize = true;
+            this.lblLogChannels.Location = new System.Drawing.Point(34, 213);
+            this.lblLogChannels.Name = "lblLogChannels";
+            this.lblLogChannels.Size = new System.Drawing.Size(88, 13);
+            this.lblLogChannels.TabIndex = 10;
+            this.lblLogChannels.Tag = id_channels;
+            this.lblLogChannels.Text = "Logged Channels";
+            this.lblLogChannels.Click += new System.EventHandler(this.Section_Click);
+            // 
+            // clbLogChannels
+            // 
+            this.clbLogChannels.CheckOnClick = true;
+            this.clbLogChannels.Location = new System.Drawing.Point(190, 213);
+            this.clbLogChannels.Name = "clbLogChannels";
+            this.clbLogChannels.Size = new System.Drawing.Size(192, 184);
+            this.clbLogChannels.TabIndex = 11;
+            this.clbLogChannels.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.clbLogChannels_ItemCheck);
+            // 
             // LoggingUC
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -258,8 +317,10 @@ namespace WorkBench.UserControls.Configurator
             this.Controls.Add(this.lblDeviceTime);
             this.Controls.Add(this.lblLogPosition_Title);
             this.Controls.Add(this.lblLogPosition);
+            this.Controls.Add(this.lblLogChannels);
+            this.Controls.Add(this.clbLogChannels);
             this.Name = "LoggingUC";
-            this.Size = new System.Drawing.Size(476, 220);
+            this.Size = new System.Drawing.Size(476, 420);
             ((System.ComponentModel.ISupportInitialize)(this.numLogInterval)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -8,7 +8,8 @@ namespace WorkBench.UserControls.Configurator
     /// <summary>
     /// Overview tab of a Zen: the device's identity (model, product code, serial, firmware, name)
     /// and the channels its modules give. The name is editable; the edit goes into
-    /// Statix.deviceAlt, which Apply writes.
+    /// Statix.deviceAlt, which Apply writes. The certificate button opens SaveConfigCert for the
+    /// device shown.
     /// </summary>
     public class Overview_Zen16UC : BaseTabClassUC
     {
@@ -25,6 +26,7 @@ namespace WorkBench.UserControls.Configurator
         private System.Windows.Forms.TextBox txtDevName;
         private System.Windows.Forms.Label lblModules_Title;
         private System.Windows.Forms.Label lblModules;
+        private System.Windows.Forms.Button btnConfigCert;
 
         private const string id_devName = "device-name";
         private const string id_modules = "modules";
@@ -71,6 +73,11 @@ namespace WorkBench.UserControls.Configurator
             ValueChanged();
         }
 
+        private void btnConfigCert_Click(object sender, EventArgs e)
+        {
+            new SaveConfigCert().ShowDialog();
+        }
+
         private void Section_Click(object sender, EventArgs e)
         {
             ScrollToDivAndSelect((string)((Control)sender).Tag);
@@ -107,6 +114,7 @@ namespace WorkBench.UserControls.Configurator
             this.txtDevName = new System.Windows.Forms.TextBox();
             this.lblModules_Title = new System.Windows.Forms.Label();
             this.lblModules = new System.Windows.Forms.Label();
+            this.btnConfigCert = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // lblTitle
@@ -226,6 +234,15 @@ namespace WorkBench.UserControls.Configurator
             this.lblModules.Size = new System.Drawing.Size(0, 13);
             this.lblModules.TabIndex = 12;
             // 
+            // btnConfigCert
+            // 
+            this.btnConfigCert.Location = new System.Drawing.Point(37, 290);
+            this.btnConfigCert.Name = "btnConfigCert";
+            this.btnConfigCert.Size = new System.Drawing.Size(160, 23);
+            this.btnConfigCert.TabIndex = 13;
+            this.btnConfigCert.Text = "Configuration Certificate";
+            this.btnConfigCert.Click += new System.EventHandler(this.btnConfigCert_Click);
+            // 
             // Overview_Zen16UC
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -244,8 +261,9 @@ namespace WorkBench.UserControls.Configurator
             this.Controls.Add(this.txtDevName);
             this.Controls.Add(this.lblModules_Title);
             this.Controls.Add(this.lblModules);
+            this.Controls.Add(this.btnConfigCert);
             this.Name = "Overview_Zen16UC";
-            this.Size = new System.Drawing.Size(476, 300);
+            this.Size = new System.Drawing.Size(476, 330);
             this.ResumeLayout(false);
             this.PerformLayout();
 
