@@ -1483,16 +1483,16 @@ namespace WorkBench
             string [] chanNames, string [] chanUnits, string [] diTotNames, string [] diTotUnits)
         {
             //strip all the strings for the names and units from "'" and replace with "''" as the 
-            //database does not insert correctly otherwise
+            //database does not insert correctly otherwise; a channel the device lacks has no name (null)
             for (int j = 0; j < 16; j++)
             {
-                chanNames[j] = chanNames[j].Replace("'", "''");
-                chanUnits[j] = chanUnits[j].Replace("'", "''");
+                chanNames[j] = (chanNames[j] ?? "").Replace("'", "''");
+                chanUnits[j] = (chanUnits[j] ?? "").Replace("'", "''");
             }
             for (int j = 0; j < 14; j++)
             {
-                diTotNames[j] = diTotNames[j].Replace("'", "''");
-                diTotUnits[j] = diTotUnits[j].Replace("'", "''");
+                diTotNames[j] = (diTotNames[j] ?? "").Replace("'", "''");
+                diTotUnits[j] = (diTotUnits[j] ?? "").Replace("'", "''");
             }
 
             //insert a new column for the new device
@@ -1928,16 +1928,16 @@ namespace WorkBench
             string[] chanNames, string[] chanUnits, string[] diTotNames, string[] diTotUnits)
         {
             //strip all the strings for the names and units from "'" and replace with "''" as the 
-            //database does not insert correctly otherwise
+            //database does not insert correctly otherwise; a channel the device lacks has no name (null)
             for (int i = 0; i < 16; i++)
             {
-                chanNames[i] = chanNames[i].Replace("'", "''");
-                chanUnits[i] = chanUnits[i].Replace("'", "''");
+                chanNames[i] = (chanNames[i] ?? "").Replace("'", "''");
+                chanUnits[i] = (chanUnits[i] ?? "").Replace("'", "''");
             }
             for (int i = 0; i < 14; i++)
             {
-                diTotNames[i] = diTotNames[i].Replace("'", "''");
-                diTotUnits[i] = diTotUnits[i].Replace("'", "''");
+                diTotNames[i] = (diTotNames[i] ?? "").Replace("'", "''");
+                diTotUnits[i] = (diTotUnits[i] ?? "").Replace("'", "''");
             }
 
             string stUpd = "UPDATE tbZenOnlineSett SET ";

@@ -18,8 +18,8 @@ namespace WorkBench.Tests
             if (Directory.Exists(folder))
                 Directory.Delete(folder, true);
 
-            // The PDF is opened with the desktop's viewer at the end, which a test machine may lack.
-            new ConfigCert().ViewPDF(new CertificateDetails(), null);
+            // The PDF is opened with the desktop's viewer at the end; a machine without one still makes the certificate.
+            Assert.True(new ConfigCert().ViewPDF(new CertificateDetails(), null));
 
             string htmlPath = Directory.GetFiles(folder, "*.html").Single();
             string html = File.ReadAllText(htmlPath);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Define.ProductInfo;
 using WorkBench.DataClasses;
@@ -165,6 +166,25 @@ namespace WorkBench.Tests
             Assert.True(applyEnabled);
             Assert.Equal("Tank 2", Statix.deviceAlt.devName);
             Assert.Equal("Demo Device", Statix.device.devName);
+        }
+
+        [Fact]
+        public void OverviewOpensTheConfigurationCertificate()
+        {
+            Overview_Zen16UC uc = Screen<Overview_Zen16UC>();
+            uc.SetupUI(Statix.device);
+            SaveConfigCert opened = null;
+            Timer close = new Timer { Interval = 200 };
+            close.Tick += (s, e) => { opened = Application.OpenForms.OfType<SaveConfigCert>().FirstOrDefault(); if (opened != null) opened.Close(); };
+            using (Form host = new Form())
+            {
+                uc.Parent = host;
+                host.Show();
+                close.Start();
+                Get<Button>(uc, "btnConfigCert").PerformClick();
+                close.Stop();
+            }
+            Assert.NotNull(opened);
         }
 
         [Fact]
