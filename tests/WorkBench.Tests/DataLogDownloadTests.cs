@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Define.ModbusMaster;
 using Define.UICommon;
@@ -13,6 +14,7 @@ using WorkBench.DataClasses;
 using WorkBench.UserControls;
 using WorkBench.UserControls.Configurator;
 using WorkBench.UserControls.Configurator.DataLogDownload;
+using WorkBench.UserControls.Configurator.DataViewer;
 using Xunit;
 
 namespace WorkBench.Tests
@@ -62,6 +64,10 @@ namespace WorkBench.Tests
         [Fact]
         public void AChannelPickedOnTheLoggingScreenIsAppliedThroughTheDownloadWizard()
         {
+            // The workers' completions run on this thread, from the user's timer, as the program's message loop runs them.
+            DataViewerTests.QueueContext context = new DataViewerTests.QueueContext();
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(context);
             MainUC main = new MainUC();
             ModbusDevice stand_in = DeviceTests.StartZen16();
             Statix.tbSourceData_Full = null;
@@ -72,6 +78,9 @@ namespace WorkBench.Tests
                 Assert.True(Statix.device.FullRead_Zen(ref err), err);
                 Statix.deviceAlt = new Device(Statix.device, false);
                 Statix.appState = APPSTATE.CONNECTED;
+                int sourceID = -1;
+                if (DBMethods.GetDataSourceIDForOnlineDevice(Statix.device.serial, ref sourceID) && DBMethods.DoesTableExist(DBMethods.dataTablePrefix + sourceID))
+                    DBMethods.DropTable(DBMethods.dataTablePrefix + sourceID);
                 LoggingUC logging = (LoggingUC)typeof(MainUC).GetField("loggingUC", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
                 bool applyEnabled = false;
                 logging.EnableApply += (s, e) => applyEnabled = true;
@@ -85,9 +94,10 @@ namespace WorkBench.Tests
                 Assert.Equal(2, Statix.device.listLogging.Count);
 
                 // The wizard as the user takes it: Download, then Finish once the log is stored and the channels written.
-                Timer user = new Timer { Interval = 100 };
+                System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 100 };
                 user.Tick += (s, e) =>
                 {
+                    context.RunUntil(() => false, 50);
                     FormContainer wizard = Application.OpenForms.OfType<FormContainer>().FirstOrDefault();
                     if (wizard == null) return;
                     Control pages = wizard.Controls.Find("DataLogDownload_Container", true).Single();
@@ -115,10 +125,25 @@ namespace WorkBench.Tests
             finally
             {
                 main.TogglePolling(false);
-                main.Dispose();
+                Unhook(main);
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                SynchronizationContext.SetSynchronizationContext(null);
                 if (Statix.tbSourceData_Full != null) DBMethods.DropTable(Statix.tbSourceData_Full);
                 TcpRtuWrap.CloseConnections();
                 stand_in.Stop();
+            }
+        }
+
+        /// <summary>
+        /// MainUC and its screens listen to static events of DataViewerUC and ScalingOffsetUC: they are taken back, so
+        /// that other tests' screens don't reach this MainUC.
+        /// </summary>
+        static void Unhook(MainUC main)
+        {
+            foreach (FieldInfo f in new[] { typeof(DataViewerUC), typeof(ScalingOffsetUC) }.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic)).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
+            {
+                Delegate d = (Delegate)f.GetValue(null);
+                if (d != null) f.SetValue(null, Delegate.Combine(d.GetInvocationList().Where(h => !(h.Target is Control c && (c == main || main.Contains(c)))).ToArray()));
             }
         }
     }

@@ -160,7 +160,7 @@ namespace WorkBench.Tests
         /// A synchronization context whose posts wait in a queue until RunUntil runs them on the
         /// calling thread.
         /// </summary>
-        class QueueContext : SynchronizationContext
+        internal class QueueContext : SynchronizationContext
         {
             readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
 
