@@ -370,7 +370,14 @@ namespace WorkBench.UserControls
             {
                 MyMessageBox.Show(err, MyMessageBox.Icons.CROSS);
             }
-            else if (!Statix.isSimMode)
+            // New logged channels are written by the data log download wizard, which first offers
+            // to save the log they make void; cancelling it leaves all edits pending.
+            else if (!Statix.isSimMode && Statix.deviceAlt.loggingChannelsAltered)
+            {
+                FormContainer fcDataLog = new FormContainer(new Configurator.DataLogDownload.DataLogDownload_ContainerUC(Statix.device.serial, Statix.deviceAlt.listLogging), false);
+                ok = (fcDataLog.ShowDialog() == DialogResult.OK);
+            }
+            if (!Statix.isSimMode && ok)
             {
                 ReadWriteStatus writeDevice = new ReadWriteStatus(Statix.device, Statix.deviceAlt);
                 writeDevice.ShowDialog();
@@ -384,9 +391,10 @@ namespace WorkBench.UserControls
             if (ok)
             {
                 // deviceAlt holds only the channels that were edited: those replace the device's
-                // own, and its ports are taken whole.
+                // own, and its ports and logged channels are taken whole.
                 Statix.device.UpdateConfig(Statix.deviceAlt);
                 Statix.device.listPorts = Statix.deviceAlt.listPorts;
+                Statix.device.listLogging = Statix.deviceAlt.listLogging;
                 Statix.deviceAlt = new Device(Statix.device, false);
                 DisableApply();
 
