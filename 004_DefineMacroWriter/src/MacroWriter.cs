@@ -454,8 +454,8 @@ namespace Define.MacroWriter
             {
                 try
                 {
-                    // Splits on backslash only, so the name is the part after the last backslash.
-                    string[] dirSegments = filePath.Split(@"\".ToCharArray());
+                    // The name is the part after the last backslash or slash.
+                    string[] dirSegments = filePath.Split(@"\/".ToCharArray());
                     string fileName = dirSegments[dirSegments.Length - 1];
 
                     if (fileName.Contains(matchString) && fileName.Contains(".cmp"))

@@ -28,16 +28,21 @@ namespace WorkBench.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
-        /// <summary>Presses OK on the first form of type T shown, and keeps the texts it showed.</summary>
-        static List<string> PressOkWhenShown<T>(string okKey) where T : Form
+        /// <summary>Presses OK on the first form of type T shown within 30 s, and keeps the texts it showed.</summary>
+        internal static List<string> PressOkWhenShown<T>(string okKey) where T : Form
         {
             var texts = new List<string>();
             Timer timer = new Timer { Interval = 50 };
+            int ticks = 0;
             timer.Tick += (s, e) =>
             {
                 Form f = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible);
                 if (f == null)
+                {
+                    if (++ticks > 600)
+                        timer.Dispose();
                     return;
+                }
                 timer.Dispose();
                 Control[] all = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
                 texts.AddRange(all.Select(c => c.Text));
