@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Threading;
 using Define.ModbusMaster;
 using Define.UICommon;
 using Stubs;
@@ -31,6 +32,9 @@ namespace WorkBench.Tests
                     plugins.LoadUI(BaseMacro.WIFI, CustomMacro.AWS);
 
                     var shown = ModemWiFiTests.PressOkWhenShown<MyMessageBoxInstance>("pnlOkay");
+                    // Mono's WinForms context posts to the thread that first made one, which on a test thread may be
+                    // another test's: the macro writer reports on the thread pool instead.
+                    SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                     typeof(MainUC).GetMethod("pnlSwitch_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
                     Assert.Empty(shown);
                 }
