@@ -125,25 +125,12 @@ namespace WorkBench.Tests
             finally
             {
                 main.TogglePolling(false);
-                Unhook(main);
+                ModemWiFiTests.EndWindowTest(main);
                 WindowsFormsSynchronizationContext.AutoInstall = true;
                 SynchronizationContext.SetSynchronizationContext(null);
                 if (Statix.tbSourceData_Full != null) DBMethods.DropTable(Statix.tbSourceData_Full);
                 TcpRtuWrap.CloseConnections();
                 stand_in.Stop();
-            }
-        }
-
-        /// <summary>
-        /// MainUC and its screens listen to static events of DataViewerUC and ScalingOffsetUC: they are taken back, so
-        /// that other tests' screens don't reach this MainUC.
-        /// </summary>
-        static void Unhook(MainUC main)
-        {
-            foreach (FieldInfo f in new[] { typeof(DataViewerUC), typeof(ScalingOffsetUC) }.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic)).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType)))
-            {
-                Delegate d = (Delegate)f.GetValue(null);
-                if (d != null) f.SetValue(null, Delegate.Combine(d.GetInvocationList().Where(h => !(h.Target is Control c && (c == main || main.Contains(c)))).ToArray()));
             }
         }
     }

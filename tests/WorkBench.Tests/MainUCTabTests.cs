@@ -34,6 +34,7 @@ namespace WorkBench.Tests
         {
             Call("DisableApply");
             form.Close();
+            ModemWiFiTests.EndWindowTest(main);
             form.Dispose();
             Statix.device = new Device();
             Statix.deviceAlt = new Device();

@@ -28,16 +28,22 @@ namespace WorkBench.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
-        /// <summary>Presses OK on the first form of type T shown, and keeps the texts it showed.</summary>
-        static List<string> PressOkWhenShown<T>(string okKey) where T : Form
+        /// <summary>Presses OK on the first form of type T shown within 30 s, and keeps the texts it showed.</summary>
+        internal static List<string> PressOkWhenShown<T>(string okKey) where T : Form
         {
             var texts = new List<string>();
             Timer timer = new Timer { Interval = 50 };
+            pressing.Add(timer);
+            int ticks = 0;
             timer.Tick += (s, e) =>
             {
                 Form f = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible);
                 if (f == null)
+                {
+                    if (++ticks > 600)
+                        timer.Dispose();
                     return;
+                }
                 timer.Dispose();
                 Control[] all = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
                 texts.AddRange(all.Select(c => c.Text));
@@ -45,6 +51,24 @@ namespace WorkBench.Tests
             };
             timer.Start();
             return texts;
+        }
+
+        static readonly List<Timer> pressing = new List<Timer>();
+
+        /// <summary>
+        /// After a test that opened the main window: its box-pressing timers stop, and the static events of the
+        /// program's classes (DataViewerUC, ScalingOffsetUC...) let go of the window's screens, so that other tests'
+        /// boxes and screens don't reach them.
+        /// </summary>
+        internal static void EndWindowTest(Control main)
+        {
+            foreach (Timer t in pressing) t.Dispose();
+            pressing.Clear();
+            foreach (FieldInfo f in typeof(Statix).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)).Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType) && !f.FieldType.ContainsGenericParameters && !f.DeclaringType.ContainsGenericParameters))
+            {
+                Delegate d = (Delegate)f.GetValue(null);
+                if (d != null) f.SetValue(null, Delegate.Combine(d.GetInvocationList().Where(h => !(h.Target is Control c && (c == main || main.Contains(c) || c.IsDisposed))).ToArray()));
+            }
         }
 
         /// <summary>A simulated Zen 16 with the WiFi plug-in and the Xively macro, its copy in deviceAlt.</summary>

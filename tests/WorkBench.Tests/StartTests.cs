@@ -33,6 +33,7 @@ namespace WorkBench.Tests
                 // The help pane shows the connect page of the connection type in use.
                 Assert.StartsWith("connect_", System.IO.Path.GetFileName(main.browser.Url.LocalPath));
                 Assert.NotNull(main.browser.Document.GetElementById("top"));
+                ModemWiFiTests.EndWindowTest(main);
             }
         }
     }
