@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using Define.UICommon;
@@ -28,6 +29,9 @@ namespace WorkBench.Tests
             try
             {
                 UpdatesCheck upCheck;
+                // The check's worker reports on the thread pool (under Mono the window context posts to the first
+                // window thread of the process, which may be another test's).
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
                 using (MainForm form = new MainForm(false))
                 {
                     var shown = ModemWiFiTests.PressOkWhenShown<MyMessageBoxInstance>("pnlNo");
@@ -51,6 +55,7 @@ namespace WorkBench.Tests
             }
             finally
             {
+                SynchronizationContext.SetSynchronizationContext(null);
                 site.Stop();
                 Directory.Delete(dwnDir, true);
             }
