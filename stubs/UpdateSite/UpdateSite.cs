@@ -1,7 +1,8 @@
 // Stand-in for the update site the program checks for new versions (UpdatesCheck), which can't be had: not part of
 // WorkBench. An HTTP server on 127.0.0.1 at the given port serving the files of a folder by GET (404 for a missing
 // file, 405 for other methods). site/config-data/updates/ holds the updates.xml UpdatesCheck reads and the files it
-// names (placeholders). Point the appSettings UpdateSite at http://127.0.0.1:PORT/config-data/updates/.
+// names: the installer (a placeholder) and the updater (stubs/UpdateUtility, which the build adds to the output's
+// site/). Point the appSettings UpdateSite at http://127.0.0.1:PORT/config-data/updates/.
 // Start: mono UpdateSite.exe PORT FOLDER
 using System;
 using System.IO;

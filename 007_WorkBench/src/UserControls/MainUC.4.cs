@@ -43,13 +43,13 @@ namespace WorkBench.UserControls
                         string dwnDir = tempDir + @"tempUpdateDir";
 
                         string exeLoc = System.Windows.Forms.Application.ExecutablePath;
-                        string[] exePath = exeLoc.Split('\\');
+                        string[] exePath = exeLoc.Split(Path.DirectorySeparatorChar);
                         string currEXE = exePath[exePath.Length - 1];
                         string workDir = "";
 
                         for (int i = 0; i < exePath.Length - 2; i++)
                         {
-                            workDir += exePath[i] + "\\";
+                            workDir += exePath[i] + Path.DirectorySeparatorChar;
                         }
 
                         workDir += exePath[exePath.Length - 2];
@@ -128,7 +128,7 @@ namespace WorkBench.UserControls
                                     updateInfo.Add("<Type>" + (Statix.softwareType).ToString() + "</Type>");
                                     updateInfo.Add("<GUID>" + guid + "</GUID>");
                                     updateInfo.Add("<ExeName>" + currEXE + "</ExeName>");
-                                    updateInfo.Add("<WorkingDir>" + workDir + "\\</WorkingDir>");
+                                    updateInfo.Add("<WorkingDir>" + workDir + Path.DirectorySeparatorChar + "</WorkingDir>");
                                     updateInfo.Add("<DBLoc>" + dbLoc + "</DBLoc>");
                                     updateInfo.Add("<InstallTime>" + Define.Utilities.Helper.GetInstallTimeFromAppConfig() + "</InstallTime>");
                                     updateInfo.Add("</UpdateInfo>");
