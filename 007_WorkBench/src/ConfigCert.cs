@@ -111,10 +111,7 @@ namespace WorkBench
                 // UseShellExecute must be false for RedirectStandardOutput to work, and
                 // CreateNoWindow only has an effect in that mode.
                 info.UseShellExecute = false;
-                // The converter is an outside program: the appSettings key PdfConverter names it
-                // ({AppDir} stands for the program's folder), else conv/conv.exe beside the program.
-                string converter = System.Configuration.ConfigurationManager.AppSettings["PdfConverter"];
-                info.FileName = String.IsNullOrEmpty(converter) ? Statix.appDir + "conv/conv.exe" : converter.Replace("{AppDir}", Statix.appDir);
+                info.FileName = Statix.appDir + "conv/conv.exe";
                 info.WindowStyle = ProcessWindowStyle.Hidden;
                 // Both paths are quoted because appDataDir may contain spaces.
                 info.Arguments = "\"" + htmlPath + "\"" + " " + "\"" + pdfPath + "\"";

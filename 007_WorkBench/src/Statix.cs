@@ -35,8 +35,7 @@ namespace WorkBench {
 
     /// <summary>
     /// Every install-relative path below is built from appDir at type initialisation. appDir ends
-    /// with a separator (a test host's BaseDirectory comes without one), so the subfolders are
-    /// appended directly.
+    /// with a separator, so the subfolders are appended directly.
     /// </summary>
     public static string appDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd( '\\', '/' ) + "/";
 

@@ -132,11 +132,13 @@ namespace WorkBench.Tests
         {
             LoggingUC uc = Screen<LoggingUC>();
             Assert.True(uc.LoadData(Statix.device));
-            Assert.Equal(1200m, Get<NumericUpDown>(uc, "numLogInterval").Value);
+            // The device's interval is in tenths of a second: 1200 is shown as 120 seconds.
+            Assert.Equal(1200u, Statix.device.logInterval);
+            Assert.Equal(120m, Get<NumericUpDown>(uc, "numLogInterval").Value);
 
             Get<NumericUpDown>(uc, "numLogInterval").Value = 60;
             Assert.True(applyEnabled && Statix.deviceAlt.loggingSettingsAltered);
-            Assert.Equal(60u, Statix.deviceAlt.logInterval);
+            Assert.Equal(600u, Statix.deviceAlt.logInterval);
 
             uc.UpdateLogPosition(5000);
             Assert.Equal("5000 of 7858811 samples", Get<Label>(uc, "lblLogPosition").Text);

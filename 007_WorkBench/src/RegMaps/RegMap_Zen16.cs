@@ -4,7 +4,7 @@ namespace WorkBench.RegMaps
 	/// Register addresses and bit positions of the Zen family that the code names, laid out in the
 	/// Zen's register classes: up to 1023 32-bit pairs, 3073-4095 the queried channel window,
 	/// 4097-8191 16-bit, 8193-16383 8-bit, 16384-20478 text (one string at every other address,
-	/// read as 15 registers). The device stand-in's seed follows this table.
+	/// read as 15 registers).
 	/// </summary>
 	public static class RegMap_Zen16
 	{
@@ -64,7 +64,7 @@ namespace WorkBench.RegMaps
 
 		// Logging
 		public static int loggingCapacity = 492;         //samples, unsigned 32-bit, 0 = no data logging
-		public static int loggingInterval = 482;         //seconds, unsigned 32-bit
+		public static int loggingInterval = 482;         //tenths of a second, unsigned 32-bit
 		public static int loggingSetup = 8199;           //bits 6-7: 0 = logging off
 
 		// Clock and daylight saving

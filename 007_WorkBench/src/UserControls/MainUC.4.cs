@@ -302,7 +302,7 @@ namespace WorkBench.UserControls
         
         bool WorkBench_AttemptConection(ref string err)
         {
-            connectWorkBenchUC.SaveConSett();
+            if (!connectWorkBenchUC.SaveConSett()) return false;
 
             ReadWriteStatus readDevice = new ReadWriteStatus(ConTask.CONFIG_READ_WORKBENCH);
                                          

@@ -388,8 +388,6 @@ namespace WorkBench.UI.UserControls_Gen
                     TcpRtuWrap.stationID = 1;
                     TcpRtuWrap.timeout = 500;
 
-                    // Returns false when ProgPort or RTU has no port selected, which leaves the
-                    // earlier TcpRtuWrap values in place.
                     TcpRtuWrap.comPort = this.prog.cmbCOM.SelectedItem.ToString();
 
                     break;

@@ -61,7 +61,7 @@ namespace WorkBench.UserControls.Configurator
             isLoading = true;
             Device shown = Statix.deviceAlt.loggingSettingsAltered ? Statix.deviceAlt : device;
             chkLoggingEnabled.Checked = shown.loggingEnabled;
-            numLogInterval.Value = shown.logInterval;
+            numLogInterval.Value = shown.logInterval / 10m;
             chkDaylightSavings.Checked = Statix.deviceAlt.daylightSavingsEnabled;
             chkLoggingEnabled.Enabled = numLogInterval.Enabled = clbLogChannels.Enabled = device.hasDataLogging;
 
@@ -113,7 +113,7 @@ namespace WorkBench.UserControls.Configurator
             if (isLoading) return;
 
             Statix.deviceAlt.loggingEnabled = chkLoggingEnabled.Checked;
-            Statix.deviceAlt.logInterval = (uint)numLogInterval.Value;
+            Statix.deviceAlt.logInterval = (uint)(numLogInterval.Value * 10);
             Statix.deviceAlt.loggingSettingsAltered = true;
 
             ValueChanged();
@@ -216,12 +216,13 @@ namespace WorkBench.UserControls.Configurator
             // 
             // numLogInterval
             // 
+            this.numLogInterval.DecimalPlaces = 1;
             this.numLogInterval.Location = new System.Drawing.Point(190, 90);
             this.numLogInterval.Maximum = new decimal(new int[] {
             -1,
             0,
             0,
-            0});
+            65536});
             this.numLogInterval.Name = "numLogInterval";
             this.numLogInterval.Size = new System.Drawing.Size(100, 20);
             this.numLogInterval.TabIndex = 3;
