@@ -358,7 +358,8 @@ namespace WorkBench.UserControls
             // The screens that keep their edits in their controls hand them to Statix.deviceAlt
             // first; one that refuses them (err) stops the apply.
             string err = "";
-            bool ok = (!retransmissionUC.currentUIaltered || retransmissionUC.SaveAO_UItoDataClass(ref err))
+            bool ok = (!inputsUC.currentUIaltered || inputsUC.SaveUItoDataClass(ref err))
+                && (!retransmissionUC.currentUIaltered || retransmissionUC.SaveAO_UItoDataClass(ref err))
                 && (!modemSetupUC.currentUIaltered || modemSetupUC.SaveUItoDataClass(ref err))
                 && (!wifiSetupUC.currentUIaltered || wifiSetupUC.SaveUItoDataClass(ref err))
                 && (!xportProSetupUC.currentUIaltered || xportProSetupUC.SaveUItoDataClass(ref err))

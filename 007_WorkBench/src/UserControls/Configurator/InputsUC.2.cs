@@ -10,7 +10,7 @@ namespace WorkBench.UserControls.Configurator
 
     public partial class InputsUC : BaseChannelClassUC
     {
-        //DEPRECATED. DON'T USE ANYMORE
+        // Hands the selected channel's edits to Statix.deviceAlt: Apply calls it, as do the mode, type and range changes.
         public bool SaveUItoDataClass(ref string err)
         {
             try
