@@ -4769,6 +4769,11 @@ namespace WorkBench.DataClasses
 					return CustomMacro.CUSTOM_CLOUD;
 				}
 
+				if (this.customMacroRawString.Contains(Statix.stMacroMatch_RemIOControl))
+				{
+					return CustomMacro.REMOTEIO_CONTROL;
+				}
+
 				// Cloud-provider custom types are found in the base macro string, not the custom
 				// one.
 				foreach (var item in Statix.cloudProviders)

@@ -362,7 +362,7 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
             StampProductInfo productInfo = new StampProductInfo();
 
             //Check to make sure connection to ZEN16 is established
-            if (!RTUfunctions.CheckBaud(TcpRtuWrap.baud, 222, true, false) || !WorkBench.ComClasses.Config_ReadWrites.TestForWorkBenchDevices(ref productInfo) || !Define.ProductInfo.ProductInfo.IsZen(productInfo.deviceType))
+            if (!((TcpRtuWrap.conType == ConType.RTU || TcpRtuWrap.conType == ConType.PROG_PORT) ? RTUfunctions.CheckBaud(TcpRtuWrap.baud, 222, true, false) : TcpRtuWrap.OpenConnections(false)) || !WorkBench.ComClasses.Config_ReadWrites.TestForWorkBenchDevices(ref productInfo) || !Define.ProductInfo.ProductInfo.IsZen(productInfo.deviceType))
             {
                 MyMessageBox.Show("Error: Unsuccessful connection to the " + name, MyMessageBox.Icons.CROSS);
                 return false;
