@@ -169,6 +169,14 @@ namespace WorkBench.Tests
                 queue.Add(() => d(state));
             }
 
+            /// <summary>Runs the posts waiting now, without waiting for more.</summary>
+            public void RunWaiting()
+            {
+                Action action;
+                while (queue.TryTake(out action))
+                    action();
+            }
+
             public void RunUntil(Func<bool> done, int timeoutMs)
             {
                 DateTime end = DateTime.Now.AddMilliseconds(timeoutMs);

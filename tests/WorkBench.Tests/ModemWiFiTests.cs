@@ -6,9 +6,12 @@ using System.Windows.Forms;
 using Define.ModbusMaster;
 using Define.ProductInfo;
 using Define.UICommon;
+using Define.Utilities;
 using Stubs;
 using WorkBench.DataClasses;
+using WorkBench.RegMaps;
 using WorkBench.UI.Configurator.ModemWiFi;
+using WorkBench.UserControls;
 using Xunit;
 
 namespace WorkBench.Tests
@@ -28,8 +31,8 @@ namespace WorkBench.Tests
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         }
 
-        /// <summary>Presses OK on the first form of type T shown within 30 s, and keeps the texts it showed.</summary>
-        internal static List<string> PressOkWhenShown<T>(string okKey) where T : Form
+        /// <summary>Presses OK on the first form of type T shown within 30 s (after edit, if given), and keeps the texts it showed.</summary>
+        internal static List<string> PressOkWhenShown<T>(string okKey, Action<T> edit = null) where T : Form
         {
             var texts = new List<string>();
             Timer timer = new Timer { Interval = 50 };
@@ -45,6 +48,7 @@ namespace WorkBench.Tests
                     return;
                 }
                 timer.Dispose();
+                if (edit != null) edit((T)f);
                 Control[] all = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).ToArray();
                 texts.AddRange(all.Select(c => c.Text));
                 Click(all.First(c => c.Name == okKey || c.Text == okKey));
@@ -157,6 +161,123 @@ namespace WorkBench.Tests
                 Assert.Empty(cloud.templates);
             }
             finally { cloud.Stop(); }
+        }
+
+        /// <summary>
+        /// MainForm's MainUC connected to the device stand-in, a Zen 16 with the plug-in of the base and custom macros
+        /// given, as the connect leaves it, on the plug-in's tab. The workers' completions run on this thread from a
+        /// timer of the window's message loop, as they would on the program's window thread.
+        /// </summary>
+        static MainUC ConnectPluginZen16(MainForm form, string baseMacro, string customMacro, Tab tab, DataViewerTests.QueueContext context)
+        {
+            Assert.True(TcpRtuWrap.WriteTextRegisters(baseMacro, RegMap_Zen16.baseMacro));
+            Assert.True(TcpRtuWrap.WriteTextRegisters(customMacro, RegMap_Zen16.customMacro));
+            Timer completions = new Timer { Interval = 50 };
+            pressing.Add(completions);
+            completions.Tick += (s, e) => context.RunWaiting();
+            completions.Start();
+            Statix.isSimMode = false;
+            Statix.device = DeviceTests.ReadZen16();
+            form.Show();
+            MainUC main = form.mainUC;
+            typeof(MainUC).GetMethod("PerformConnection", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { false });
+            typeof(MainUC).GetMethod("TabClicked_WorkBench", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { tab });
+            Assert.Equal(tab, main.currTab);
+            return main;
+        }
+
+        /// <summary>Handles the window's messages and the workers' completions until done, for 30 s at most.</summary>
+        static void RunUntil(DataViewerTests.QueueContext context, Func<bool> done)
+        {
+            context.RunUntil(() => { Application.DoEvents(); return done(); }, 30000);
+        }
+
+        [Fact]
+        public void XivelyWritesAnEditedSiteNameToTheDeviceAndAddsTheDeviceWithIt()
+        {
+            XivelyServer cloud = new XivelyServer();
+            cloud.AddAccount("acc-7", "tech@example.com", "s3cret");
+            cloud.Start(xivelyPort);
+            DataViewerTests.QueueContext context = new DataViewerTests.QueueContext();
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            MainForm form = new MainForm(false);
+            ModbusDevice zen = DeviceTests.StartZen16();
+            MainUC main = null;
+            try
+            {
+                main = ConnectPluginZen16(form, Statix.stMacroMatch_WifiBootLoader + " V1_0", Statix.stMacroMatch_WifiXively + " V1_0", Tab.WIFI, context);
+                typeof(MainUC).GetMethod("modemWiFi_TopNavUC_Tab_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, new EventArgs<ModemWiFiXPortTab>(ModemWiFiXPortTab.XIVELY) });
+                Xively ui = main.xivelyUC;
+                Assert.True(ui.Visible);
+                Field<TextBox>(ui, "txtAccountId").Text = "acc-7";
+                Field<TextBox>(ui, "txtEmail").Text = "tech@example.com";
+                Field<TextBox>(ui, "txtPass").Text = "s3cret";
+                Click(Field<Panel>(ui, "pnlLogin"));
+
+                PressOkWhenShown<XivelyCustomFields>("OK", dialog => Field<TextBox>(dialog, "txtSiteName").Text = "Harbour Pump 2");
+                Click(Field<Panel>(ui, "pnlAddDevice"));
+
+                var device = cloud.devices.Single();
+                Assert.Equal("Harbour Pump 2", (string)device["Site Name"]);
+                Assert.Equal((string)device["id"], Statix.device.pluginBase.deviceId.value);
+                main.TogglePolling(false);
+                DeviceProperty<string> siteName = new DeviceProperty<string>(16658);
+                Assert.True(siteName.ReadValue());
+                Assert.Equal("Harbour Pump 2", siteName.value);
+            }
+            finally
+            {
+                if (main != null) main.TogglePolling(false);
+                EndWindowTest(form.mainUC);
+                form.Dispose();
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+                TcpRtuWrap.CloseConnections();
+                zen.Stop();
+                cloud.Stop();
+            }
+        }
+
+        [Fact]
+        public void DnsRetryResetsTheDevicesDynamicDnsOnTheNextPoll()
+        {
+            DataViewerTests.QueueContext context = new DataViewerTests.QueueContext();
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            MainForm form = new MainForm(false);
+            ModbusDevice zen = DeviceTests.StartZen16();
+            MainUC main = null;
+            try
+            {
+                // A modem set up for remote access, whose dynamic DNS failed (state 5) after 4 retries.
+                zen.registers[RegMap_Zen16.macroAux_16bit] = (ushort)ModemWiFiApp.REMOTE_ACCESS;
+                zen.registers[12273] = 5;
+                zen.registers[12275] = 4;
+                main = ConnectPluginZen16(form, Statix.stMacroMatch_TelitBootLoader + " V1_0", Statix.stMacroMatch_TelitCustom + " V1_0", Tab.MODEM, context);
+                Modem_SetupUC modem = Field<Modem_SetupUC>(main, "modemSetupUC");
+                PictureBox retry = Field<PictureBox>(Field<ApplicationBox>(modem, "applicationBox"), "pbDNSRetry");
+                RunUntil(context, () => retry.Visible);
+                Assert.True(retry.Visible);
+
+                Click(retry);
+                Assert.True(modem.dynDNSResetPending.flag);
+                RunUntil(context, () => !retry.Visible);
+
+                Assert.False(modem.dynDNSResetPending.flag);
+                Assert.Equal(1, zen.registers[12273]);
+                Assert.Equal(0, zen.registers[12275]);
+            }
+            finally
+            {
+                if (main != null) main.TogglePolling(false);
+                EndWindowTest(form.mainUC);
+                form.Dispose();
+                WindowsFormsSynchronizationContext.AutoInstall = true;
+                System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+                TcpRtuWrap.CloseConnections();
+                zen.Stop();
+            }
         }
 
         [Fact]

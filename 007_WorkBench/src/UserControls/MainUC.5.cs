@@ -70,7 +70,8 @@ namespace WorkBench.UserControls
 
         /// <summary>
         /// These values tell the worker which tab and channel are shown and whether the two-point
-        /// scaling panel is open, so it only reads what the UI will display.
+        /// scaling panel is open, so it only reads what the UI will display. The shown modem or WiFi
+        /// setup screen's DNS retry flag is handed on as it is, so the poll that resets the DNS clears it.
         /// </summary>
         private ConfigPollingInfo PackPollingInfo()
         {
@@ -79,7 +80,8 @@ namespace WorkBench.UserControls
                 pcID = pcID,
                 currTab = currTab,
                 pnlScalingOffsetsVisible = inputsUC.pnlScalingOffset_Content.Visible,
-                inputsChannel = inputsUC.selChannel
+                inputsChannel = inputsUC.selChannel,
+                modemWiFiDynDNSResetPending = (currTab == Tab.MODEM) ? modemSetupUC.dynDNSResetPending : (currTab == Tab.WIFI) ? wifiSetupUC.dynDNSResetPending : new WritePendingFlag()
             };
         }
 

@@ -158,6 +158,7 @@ namespace WorkBench.UserControls
             modemWifi_DataLogUC = new ModemWiFi_DataLogUC();
             modemWifi_ServerUpdatesUC = new ModemWiFi_ServerUpdatesUC();
             xivelyUC = new Xively();
+            xivelyUC.WriteCustomFields += new EventHandler(xivelyUC_WriteCustomFields);
 
             remoteIO_TopNavUC = new RemoteIO_TopNavUC();
             remoteIO_TopNavUC.IOSetup_Click += new EventHandler(RemoteIO_TopNav_IOSetup_Click);
@@ -349,9 +350,9 @@ namespace WorkBench.UserControls
         /// <summary>
         /// Writes what was edited (Statix.deviceAlt) to the device; a simulated device just takes
         /// the edits. Unless the tab is being left, the tab's screen is loaded again from the
-        /// device as it now is.
+        /// device as it now is. Returns whether the edits were taken.
         /// </summary>
-        void ApplyChanges(bool isTabChange)
+        bool ApplyChanges(bool isTabChange)
         {
             TogglePolling(false);
 
@@ -407,6 +408,7 @@ namespace WorkBench.UserControls
             }
 
             TogglePolling(true);
+            return ok;
         }
 
         /// <summary>
@@ -471,6 +473,16 @@ namespace WorkBench.UserControls
         void managePlugins_WriteCustom(object sender, EventArgs e)
         {
             WriteMacro(managePlugins.customMacro);
+        }
+
+        /// <summary>
+        /// The device details edited in Xively's dialog (in Statix.deviceAlt) are written to the
+        /// device, staying on the Xively screen; once they are, the device is added to the cloud.
+        /// </summary>
+        void xivelyUC_WriteCustomFields(object sender, EventArgs e)
+        {
+            if (ApplyChanges(true))
+                xivelyUC.PostValidate_AddDevice();
         }
 
         /// <summary>
