@@ -38,11 +38,11 @@ namespace Stubs
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("usage: ModbusDevice.exe PORT [SEEDFILE]");
+                Console.Error.WriteLine("usage: ModbusDevice.exe PORT [SEEDFILE...]");
                 return 2;
             }
             ModbusDevice device = new ModbusDevice();
-            if (args.Length > 1) device.Seed(args[1]);
+            for (int i = 1; i < args.Length; i++) device.Seed(args[i]);
             int port = device.Start(int.Parse(args[0]));
             Console.WriteLine("ModbusDevice listening on 127.0.0.1:" + port);
             Thread.Sleep(Timeout.Infinite);

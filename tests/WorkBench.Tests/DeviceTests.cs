@@ -14,10 +14,11 @@ namespace WorkBench.Tests
     [Collection("TcpRtuWrap")]
     public class DeviceTests
     {
-        internal static ModbusDevice StartZen16(string seed = "zen16.seed")
+        internal static ModbusDevice StartZen16(params string[] overlays)
         {
             ModbusDevice stand_in = new ModbusDevice();
-            stand_in.Seed(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, seed));
+            foreach (string seed in new[] { "zen16.seed" }.Concat(overlays))
+                stand_in.Seed(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, seed));
             TcpRtuWrap.conType = ConType.TCP;
             TcpRtuWrap.ipAdd = "127.0.0.1";
             TcpRtuWrap.TCPport = stand_in.Start(0);

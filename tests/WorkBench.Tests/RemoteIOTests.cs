@@ -64,6 +64,7 @@ namespace WorkBench.Tests
             int controlPort = TcpRtuWrap.TCPport;
             // The field unit: the same kind of unit with another serial number, at the other end of the cable.
             ModbusDevice field = new ModbusDevice();
+            field.Seed(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zen16.seed"));
             field.Seed(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zen16_remoteio.seed"));
             field.registers[540]++;
             int fieldPort = field.Start(0);
