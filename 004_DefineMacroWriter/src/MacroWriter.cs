@@ -284,8 +284,8 @@ namespace Define.MacroWriter
 
         public ERRORS SetCodegenIs320(string macro)
         {
-            // Leaves error unchanged on success, so a stale value from an earlier call can be
-            // returned.
+            // Clears error first, so only a failure of this call is returned.
+            error = ERRORS.NULL;
             is320 = GetCodegen(macro, ref error) == codegen320;
             return error;
         }
@@ -1059,12 +1059,11 @@ namespace Define.MacroWriter
                     }
                 }
 
-                int totalRegs = macroWrites.Count + configWrites.Count;
+                int totalRegs = macroWrites.Count + configWrites.Count + configWrites_320Text.Count;
                 // Worked example: with startWritePerc 10, overallWriteIndex 5 and 20 macro plus
                 // config writes, 5/20 × 90 + 10 = 32.5, rounded up to 33. The index is read before
                 // it is incremented, so the first write reports exactly startWritePerc. The total
-                // counts only macroWrites and configWrites, so the 320 text writes keep adding to
-                // the index beyond it. The clamp below then holds the value at 100.
+                // also counts the 320 text writes. The clamp below holds the value at 100.
                 decimal overallPerc = (decimal)overallWriteIndex++ / (decimal)totalRegs;
                 overallPerc *= (100 - startWritePerc);
                 overallPerc += startWritePerc;
@@ -1091,6 +1090,10 @@ namespace Define.MacroWriter
         }
         private void bgwWrite_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null && error == ERRORS.NULL)
+            {
+                error = ERRORS.PARSING_FILE;
+            }
             if (error != ERRORS.NULL)
             {
                 EmitError(error);

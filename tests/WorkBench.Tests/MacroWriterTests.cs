@@ -78,5 +78,33 @@ namespace WorkBench.Tests
             }
             finally { File.Delete(path); }
         }
+
+        [Fact]
+        public void AValueThatIsNoNumberEndsTheWriteWithAParsingError()
+        {
+            string path = WriteCmp("Codegen: 5\n// Macro Code\n32769: 1,x,3\n");
+            ModbusDevice device = new ModbusDevice();
+            device.texts[16564] = new ushort[] { ('Z' << 8) | 'e', ('n' << 8) | '1', ('6' << 8), 0 };
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+            try
+            {
+                MacroWriter writer = new MacroWriter();
+                ManualResetEvent done = new ManualResetEvent(false);
+                ERRORS raised = ERRORS.NULL;
+                writer.Completed += (s, e) => done.Set();
+                writer.ErrorEvent += (s, e) => { raised = e.value; done.Set(); };
+
+                Assert.True(writer.OpenConnection_TCP("127.0.0.1", device.Start(0), 1, 1000));
+                writer.WriteMacro(path, true);
+                Assert.True(done.WaitOne(20000));
+                writer.CloseConnection();
+                Assert.Equal(ERRORS.PARSING_FILE, raised);
+            }
+            finally
+            {
+                device.Stop();
+                File.Delete(path);
+            }
+        }
     }
 }
