@@ -650,8 +650,8 @@ namespace Define.ModbusMaster
 
         /// <summary>
         /// Writes one register per request and waits until responseCounter rises before sending the
-        /// next. Each follow-up gets a new transaction ID so its reply matches. There is no timeout
-        /// inside the loop; it spins until every reply arrives.
+        /// next. Each follow-up gets a new transaction ID so its reply matches. The loop gives up
+        /// when an error reply arrives or a reply takes longer than the timeout.
         /// </summary>
         static void MBaction_WRITE_MULT_BY(int startAdd, int regCount, byte[][] arrbyVals)
 
@@ -667,15 +667,17 @@ namespace Define.ModbusMaster
 
             int tempResponseCounter = 0;
 
+            int waitCount = 0;
+
             do
 
             {
 
-                if (responseCounter == 0 || responseCounter > tempResponseCounter)
+                if (i == 0 || responseCounter > tempResponseCounter)
 
                 {
 
-                    if (responseCounter != 0)
+                    if (i != 0)
 
                     {
 
@@ -688,6 +690,8 @@ namespace Define.ModbusMaster
 
 
                     tempResponseCounter = responseCounter;
+
+                    waitCount = 0;
 
                     
 
@@ -703,7 +707,13 @@ namespace Define.ModbusMaster
 
                 else
 
+                {
+
+                    if (errorCounter > 0 || ++waitCount >= myTimeout) break;
+
                     Thread.Sleep(10);
+
+                }
 
 
 
