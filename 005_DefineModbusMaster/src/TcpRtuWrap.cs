@@ -261,8 +261,7 @@ namespace Define.ModbusMaster
 
 
         /// <summary>
-        /// Returns true without testing when opening fails; only a failed read of register 222 on a
-        /// live link gives false.
+        /// Returns false when opening fails or when a read of register 222 on the link fails.
         /// </summary>
         public static bool AttemptConnection()
 
@@ -282,6 +281,10 @@ namespace Define.ModbusMaster
 
 
 
+            }
+            else
+            {
+                return false;
             }
 
             return true;
