@@ -899,13 +899,17 @@ namespace WorkBench.ComClasses
             {
                 // Read data based on db
                 int pointer = RP_DB - 1;
+                // The slot before slot 0 is the last slot of the circular log.
+                if (pointer < 0)
+                    pointer = samplesMax - 1;
                 AssignPointerWithValue(LogPollType.RP, pointer);
 
                 currentRP = pointer;
 
                 SingleDataLogEntry newDataLogLine = new SingleDataLogEntry();
 
-                ReadSingleLogData(currentRP, 0x40A8, ref newDataLogLine);
+                if (!ReadSingleLogData(currentRP, 0x40A8, ref newDataLogLine))
+                    continue;
 
                 DateTime dateDB = DateTime.Parse(newDataLogLine.timestamp.ToString());
 
