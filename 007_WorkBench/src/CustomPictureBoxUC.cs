@@ -173,7 +173,8 @@ namespace WorkBench
         // through everything.
         for(int i = imageList.Count - 1; i > -1; i--)
         { // x is between the shape x and shape x + shape width
-          if(x > imageList[i].x && x < imageList[i].x + imageList[i].width)
+          if(x > imageList[i].x && x < imageList[i].x + imageList[i].width &&
+             y > imageList[i].y && y < imageList[i].y + imageList[i].height)
           {
              return (i);
           }
