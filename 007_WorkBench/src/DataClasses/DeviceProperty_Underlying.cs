@@ -79,9 +79,8 @@ namespace WorkBench.DataClasses
 
                 if (typeof(T) == typeof(byte))          //1Byte unsigned
                 {
-                    // Keeps only the low byte of the register, and ChangeType throws if the
-                    // register holds more than 255.
-                    SetValue(regVal[0]);
+                    // Keeps only the low byte of the register.
+                    SetValue((byte)regVal[0]);
                 }
                 else if (typeof(T) == typeof(sbyte))    //1Byte   signed
                 {
