@@ -263,6 +263,7 @@ namespace WorkBench.DataClasses
             bool isAlarmMode = digit[0] == "0";
 
             bool isAbove_HeatCool = false; bool isBetween = false;
+            this.isBetween = this.isOutside = false;
             // Bit 4 takes precedence over bit 5, so a register with both set reads as hysteresis,
             // not between.
             if (Helper.IsBitSet(4, (uint)usModeVal[0]))
