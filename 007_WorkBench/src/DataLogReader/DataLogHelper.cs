@@ -183,7 +183,8 @@ namespace WorkBench.DataLogReader
                 }
                 else
                 {
-                    GenInit();
+                    if (!GenInit())
+                        return false;
 
                     //read last display update rp from database (set in previous poll)
                     DBMethods.ReadRPFromDB(Statix.devSerial, ref gDbRp);
@@ -300,15 +301,23 @@ namespace WorkBench.DataLogReader
             bool isInitialRead = cond1 && cond2;
             bool res = false; //false = bad poll
             
-            if (isInitialRead)
+            try
             {
-                res = PollInitialDisplay(readArgs, ref readPosition, ref dataLogCollection);
+                if (isInitialRead)
+                {
+                    res = PollInitialDisplay(readArgs, ref readPosition, ref dataLogCollection);
+                }
+                else
+                {
+                    res = PollEveryNewSample(readArgs.readCount, ref readPosition, ref dataLogCollection);
+                    if (res && readArgs.pollType != PollType.UPDATE && !_cancelRead)
+                        _hasCaughtUp = true;
+                }
             }
-            else
+            catch (Exception ex)
             {
-                res = PollEveryNewSample(readArgs.readCount, ref readPosition, ref dataLogCollection);
-                if (res && readArgs.pollType != PollType.UPDATE && !_cancelRead)
-                    _hasCaughtUp = true;
+                Logging.LogToFile("Error in bwRead_DoWork: " + ex);
+                res = false;
             }
 
             if (res)
@@ -381,9 +390,10 @@ namespace WorkBench.DataLogReader
         /// </summary>
         private void bwRead_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            _isReading = false;
+
             ReadCompleteData readCompleteData = (ReadCompleteData)e.Result;
             
-            _isReading = false;
 
             if (Complete != null)
                 Complete(null, new EventArgs<ReadCompleteData>(readCompleteData));
