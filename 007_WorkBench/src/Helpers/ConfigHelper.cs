@@ -234,8 +234,10 @@ namespace WorkBench.Helpers
         {
             // 0 is the result for every case not matched below.
             sourceReg = 0;
+            int chanNum;
+            Int32.TryParse(channel, out chanNum);
             if (chanType == CHANNEL_TYPE.INPUT)
-                switch (Convert.ToInt32(channel))
+                switch (chanNum)
                 {
                     case 1:
                         sourceReg = 645;
@@ -314,7 +316,7 @@ namespace WorkBench.Helpers
             else
                 if (chanType == CHANNEL_TYPE.TOTALIZER)
             {
-                switch (Convert.ToInt32(channel))
+                switch (chanNum)
                 {
                     case 1:
                         sourceReg = 289;
@@ -351,7 +353,7 @@ namespace WorkBench.Helpers
             else
                 if (chanType == CHANNEL_TYPE.AUX)
             {
-                switch (Convert.ToInt32(channel))
+                switch (chanNum)
                 {
                     case 1:
                         sourceReg = 315;
