@@ -129,12 +129,27 @@ namespace WorkBench.Net
             StateObject so = (StateObject)ar.AsyncState;
             System.Net.Sockets.Socket s = so.workSocket;
 
-            int read = s.EndReceiveFrom(ar, ref senderRemote);
+            int read;
+            try
+            {
+                read = s.EndReceiveFrom(ar, ref senderRemote);
+            }
+            catch (SocketException)
+            {
+                if (running)
+                    s.BeginReceiveFrom(so.buffer, 0, so.BufferSize, 0,
+                        ref senderRemote, new AsyncCallback(ReceiveCallback), so);
+                return;
+            }
 
             //Start listening again
             if(running)
-                s.BeginReceiveFrom(so.buffer, 0, so.BufferSize, 0,
-                    ref senderRemote, new AsyncCallback(ReceiveCallback), so);
+            {
+                StateObject next = new StateObject();
+                next.workSocket = s;
+                s.BeginReceiveFrom(next.buffer, 0, next.BufferSize, 0,
+                    ref senderRemote, new AsyncCallback(ReceiveCallback), next);
+            }
 
             
             // The whole buffer is decoded whatever the value of read, and the name below is cut at
