@@ -349,6 +349,7 @@ namespace WorkBench
             if ((TcpRtuWrap.conType == ConType.TCP) || (TcpRtuWrap.conType == ConType.MODEM) || success)
             {
                 StampProductInfo stampProductInfo = new StampProductInfo();
+                success = false;
                 //(1) communication check first...
                 if (!TcpRtuWrap.OpenConnections(false))
                 { return; }
@@ -869,6 +870,7 @@ namespace WorkBench
         private void bwGeneric_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             //success is set in bwGen_DoWork...
+            if (e.Error != null) { success = false; }
             this.Close();
         }
         #endregion
