@@ -164,6 +164,7 @@ namespace WorkBench {
     public static CloudProvider[] cloudProviders = {
       cloudProvider_DeviceWise,
       cloudProvider_AWS,
+      cloudProvider_IoTStream,
       cloudProvider_Watson,
       cloudProvider_Xively,
       cloudProvider_Azure,
