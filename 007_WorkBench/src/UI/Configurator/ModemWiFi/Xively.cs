@@ -145,8 +145,9 @@ namespace WorkBench.UI.Configurator.ModemWiFi
             DateTime dt0 = new DateTime(dt.Year, dt.Month, dt.Day);
             // MinDate and MaxDate are set before Value. Assigning a Value outside the current
             // range throws, and a stored time from an earlier day would be outside it.
-            dtpUpdateTime.MinDate = dt0;
+            dtpUpdateTime.MinDate = DateTimePicker.MinimumDateTime;
             dtpUpdateTime.MaxDate = dt0 + new TimeSpan(23, 59, 59);
+            dtpUpdateTime.MinDate = dt0;
             dtpUpdateTime.Value = dt0 + ts;
 
             txtEmail.Text = pb.maintEmail.value;
