@@ -112,7 +112,7 @@ namespace WorkBench
                 e.Cancel = true;
             }
 
-            if (isOnline && !e.Cancel)
+            if (isOnline && !e.Cancel && !bwUpdatesCheck.CancellationPending)
             {
                 string contribsXml = "";
                 try
@@ -178,7 +178,11 @@ namespace WorkBench
         }
         private void bwUpdatesCheck_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (success)
+            if (userCancelled)
+            {
+                DialogResult = DialogResult.Cancel;
+            }
+            else if (success)
             {
                 DialogResult = DialogResult.Yes;
             }
