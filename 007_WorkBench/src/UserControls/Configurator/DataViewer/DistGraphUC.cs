@@ -316,9 +316,11 @@ namespace WorkBench.UserControls.Configurator.DataViewer
 
                     //calc min diff
                     double diff = x - prevVal;
-                    // Every gap is measured from the first tally entry, because prevVal is set
-                    // only there.
+                    // Each gap is measured to the nearest earlier tally entry, so the smallest
+                    // gap between any two entries is found.
                     if (diff < 0) diff = diff * -1.0;
+                    for (int j = 1; j < i; j++)
+                        diff = Math.Min(diff, Math.Abs(x - distTallyPPL[j].X));
                     
                     if (!foundMinDiffAlready)
                     {
@@ -343,7 +345,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
             }
             else
             {
-                // Example: values first seen as 2.0, 2.5, 3.5 give gaps 0.5 and 1.5. The smallest
+                // Example: values first seen as 2.0, 2.5, 3.5 give gaps 0.5 and 1.0. The smallest
                 // is 0.5, so the width is 0.9.
                 clusterWidth = minDiffFound * 1.8;
             }
