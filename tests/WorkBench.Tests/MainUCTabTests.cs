@@ -99,6 +99,21 @@ namespace WorkBench.Tests
         }
 
         [Fact]
+        public void AVoltageFlowRateChannelKeepsItsFlowRateTickAndUnits()
+        {
+            InputsUC uc = Open<InputsUC>(Tab.INPUTS);
+            Get<ComboBox>(uc, "cmbInputMode").Text = "VDC";
+            Get<ComboBox>(uc, "cmbInputRange").Text = "0-10V";
+            Get<CheckBox>(uc, "chkFlowRateInput").Checked = true;
+            Apply();
+            // The screen is loaded again from the applied channel.
+            Assert.Equal(SensorRange.V_0to10_flowRate, Statix.device.listIMdata[0].sensorRange);
+            Assert.True(Get<Panel>(uc, "pnlFlowRateInput").Visible);
+            Assert.True(Get<CheckBox>(uc, "chkFlowRateInput").Checked);
+            Assert.True(Get<Panel>(uc, "pnlEngUnits_FlowRate").Visible);
+        }
+
+        [Fact]
         public void RetransmissionKeepsTheRescaledOutputOfAModule()
         {
             // An analogue output module in slot 16, as the initial read lists a module of type 64.

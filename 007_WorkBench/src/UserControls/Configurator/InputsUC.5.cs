@@ -195,7 +195,7 @@ namespace WorkBench.UserControls.Configurator
                     chkFlowRateInput.Text = "mA Input is Representing Flow Rate";
                     thisControlPnlList_selectedPnls_Input.Add(pnlFlowRateInput);
                 }
-                else if (sensorRange == SensorRange.V_0to10)
+                else if (sensorRange == SensorRange.V_0to10 || sensorRange == SensorRange.V_0to10_flowRate)
                 {
                     hasBeenAdded_InputForFlowRate = true;
                     chkFlowRateInput.Text = "V Input is Representing Flow Rate";
