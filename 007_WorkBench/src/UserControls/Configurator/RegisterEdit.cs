@@ -421,8 +421,8 @@ namespace WorkBench.UserControls.Configurator
         }
 
         /// <summary>
-        /// Treats the grid row index as an index into listRegInfo, matching the order
-        /// PopulateDataTable added rows.
+        /// Maps the grid row to its bound table row, whose index matches the order
+        /// PopulateDataTable added rows to listRegInfo.
         /// </summary>
         private void CellClick(int rowIndex, int colIndex)
         {
@@ -437,7 +437,9 @@ namespace WorkBench.UserControls.Configurator
                 return;
             }
 
-            RegInfo regInfo = listRegInfo[rowIndex];
+            DataRow dataRow = ((DataRowView)dgvPopMain.Rows[rowIndex].DataBoundItem).Row;
+            int listIndex = dataRow.Table.Rows.IndexOf(dataRow);
+            RegInfo regInfo = listRegInfo[listIndex];
 
             RegMod regMod = new RegMod(regInfo);
             DialogResult dr = regMod.ShowDialog();
@@ -479,7 +481,11 @@ namespace WorkBench.UserControls.Configurator
             }
 
             // The word count is 1 or 2, matching the read length for the type.
-            if (!TcpRtuWrap.WriteRegisterBlock(regInfo.regAddress, data.Length, data))
+            if (data == null)
+            {
+                MyMessageBox.Show("Error writing value", MyMessageBox.Icons.CROSS);
+            }
+            else if (!TcpRtuWrap.WriteRegisterBlock(regInfo.regAddress, data.Length, data))
             {
                 MyMessageBox.Show("Error writing value", MyMessageBox.Icons.CROSS);
             }
@@ -494,7 +500,7 @@ namespace WorkBench.UserControls.Configurator
                 Helper.InvalidateAndRefreshControl(dgvPopMain);
                 dgvPopMain.RefreshEdit();
                 // Keeps the cached value in step with the grid.
-                listRegInfo[rowIndex].value = strVal;
+                listRegInfo[listIndex].value = strVal;
             }
 
             this.Cursor = Cursors.Default;
