@@ -391,6 +391,11 @@ namespace WorkBench.UserControls.Configurator
 
             if (aoData.isModule)
             {
+                if (fullTemp == zeroTemp)
+                {
+                    err = "The 4 mA and 20 mA input values must be different";
+                    return false;
+                }
                 aoData.scalar_Modular.value = (float)(16000 / (fullTemp - zeroTemp));
                 aoData.offset_Modular.value = (int)Math.Ceiling(20000 - fullTemp * (decimal)aoData.scalar_Modular.value);
             }
