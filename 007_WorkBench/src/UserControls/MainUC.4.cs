@@ -868,7 +868,11 @@ namespace WorkBench.UserControls
 
             ctdFont.AddMemoryFont(fntPtr, arrLength);
 
-            System.Runtime.InteropServices.Marshal.FreeCoTaskMem(fntPtr);
+            this.Disposed += (s, e) =>
+            {
+                ctdFont.Dispose();
+                System.Runtime.InteropServices.Marshal.FreeCoTaskMem(fntPtr);
+            };
 
             FontFamily ff = ctdFont.Families[0];
 
