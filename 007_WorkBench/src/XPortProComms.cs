@@ -150,6 +150,8 @@ namespace WorkBench
 
                     ExitIp();
 
+                    success1 = true;
+
                     break;
                 }
             }
