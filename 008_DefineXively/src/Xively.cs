@@ -57,9 +57,8 @@ namespace Define.Xively
 				&& restRequest.parameters!=null && restRequest.parameters.Count>0)
 				{
 					var postData = restRequest.GetPostData();
-					// Bytes are encoded as ISO-8859-1 although the content type is JSON, so
-					// characters outside Latin-1 become '?' in the body.
-					var data = Encoding.GetEncoding("iso-8859-1").GetBytes(postData);
+					// Bytes are encoded as UTF-8 to match the JSON content type.
+					var data = Encoding.UTF8.GetBytes(postData);
 					// ContentLength must equal the encoded byte count and be set before the
 					// request stream is opened.
 					http.ContentLength = data.Length;
@@ -189,9 +188,8 @@ namespace Define.Xively
 
 			for (int i=0; i<parameters.Count; i++)
 			{
-				// Quotes from the JSON form are stripped, but the value is not URL-encoded, so
-				// '&', '=' or spaces in it reach the URL as is.
-				url += parameters[i].key + "=" + parameters[i].value.Replace("\"","");
+				// Quotes from the JSON form are stripped and the value is URL-encoded.
+				url += parameters[i].key + "=" + Uri.EscapeDataString(parameters[i].value.Replace("\"",""));
 
 				if (i<parameters.Count-1)
 				{

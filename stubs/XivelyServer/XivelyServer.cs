@@ -84,8 +84,8 @@ namespace Stubs
             JObject body = new JObject();
             if (req.HasEntityBody)
             {
-                // XivelyAPI sends its JSON encoded as ISO-8859-1.
-                using (StreamReader sr = new StreamReader(req.InputStream, Encoding.GetEncoding("iso-8859-1")))
+                // XivelyAPI sends its JSON encoded as UTF-8.
+                using (StreamReader sr = new StreamReader(req.InputStream, Encoding.UTF8))
                     body = JObject.Parse(sr.ReadToEnd());
             }
 
