@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Security.Authentication;
+using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -270,7 +271,7 @@ namespace Define.Xively
                 // Same conversion as in GetTimeSeries: the stored creation time is taken as UTC
                 // and converted to local time for display. Parse throws on an unreadable date,
                 // which aborts the whole listing.
-                DateTime temp = DateTime.SpecifyKind(DateTime.Parse(created), DateTimeKind.Utc);
+                DateTime temp = DateTime.SpecifyKind(DateTime.Parse(created, CultureInfo.CurrentCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal), DateTimeKind.Utc);
                 DateTime convertedDate = temp.ToLocalTime();
 
                 //grab the version
@@ -1075,10 +1076,10 @@ namespace Define.Xively
             foreach (var val in tsArray)
             {
                 var time = val["time"].ToString();
-                // The timestamp is treated as UTC whatever offset the text carries and is then
+                // The timestamp is read as UTC, honouring any offset the text carries, and is then
                 // shown in local time. Parse follows the current culture and throws on text it
                 // cannot read.
-                DateTime temp = DateTime.SpecifyKind(DateTime.Parse(time), DateTimeKind.Utc);
+                DateTime temp = DateTime.SpecifyKind(DateTime.Parse(time, CultureInfo.CurrentCulture, DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal), DateTimeKind.Utc);
                 DateTime convertedDate = temp.ToLocalTime();
 
                 var selector = val["category"].ToString();
@@ -1091,10 +1092,9 @@ namespace Define.Xively
                 var category_name = splitSelectors[splitSelectors.Length-1].Remove(0, category.Length);
 
                 var value = val["numericValue"].ToString();
-                // decimal.Parse follows the current culture, so a machine that uses a comma as its
-                // decimal separator can misread or reject a value such as "1.5". A missing
-                // numericValue makes the indexer return null and ToString throw.
-                decimal number = decimal.Parse(value);
+                // The value is converted from the JSON token directly, independent of the current
+                // culture. A missing numericValue makes the indexer return null and ToString throw.
+                decimal number = val["numericValue"].Value<decimal>();
 
                 //Store the results
                 tsResults.Add(new TimeSeries(convertedDate, category_name, number)); 
