@@ -146,9 +146,9 @@ namespace Define.Xively
 
 			// Each value is stored as its JSON form, so strings keep their quotes and GetPostData
 			// can splice values in unchanged.
-			var valueSerilaised = JsonConvert.SerializeObject(value);
+			var valueSerialised = JsonConvert.SerializeObject(value);
 
-			parameters.Add(new KeyValuePair(key,valueSerilaised));
+			parameters.Add(new KeyValuePair(key,valueSerialised));
 		}
 
 		public void AddHeader(string key, string value)

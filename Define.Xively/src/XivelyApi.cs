@@ -39,15 +39,15 @@ namespace Define.Xively
         private const String deviceCustomFieldEndpoint = "devices/custom-fields";
         private const String deviceTemplatesEndpoint = "devices/templates";
         private const String deviceTemplatesCustomFieldEndpoint = "devices/templates/custom-fields";
-        private const String deviceTemplatesChannelsEndpint = "channels/templates";
+        private const String deviceTemplatesChannelsEndpoint = "channels/templates";
         private const String orgEndpoint = "organizations";
-        private const String orgTempaltesEndpoint = "organizations/templates";
+        private const String orgTemplatesEndpoint = "organizations/templates";
         private const String associationEndpoint = "association";
         private const String createAssociationCodeEndpoint = "association/create-association-code";
         private const String associateUsingCodeEndpoint = "association/start-association-with-code";
         private const String endUsersEndpoint = "end-users";
         private const String endUsersTemplatesEndpoint = "end-users/templates";
-        private const String mqttCredetialsEndpoint = "access/mqtt-credentials";
+        private const String mqttCredentialsEndpoint = "access/mqtt-credentials";
 
         //Constant endpoints for each api
         private static readonly String timeSeriesPath = Setting("XivelyTimeSeriesPath", "https://timeseries.xively.com:443/api/v4/");
@@ -393,7 +393,7 @@ namespace Define.Xively
             RestClient client = new RestClient(blueprintPath);
 
             //Create a RESTful request to obtain a listing of all devices in account of the provided template
-            RestRequest request = new RestRequest(mqttCredetialsEndpoint, Method.POST);
+            RestRequest request = new RestRequest(mqttCredentialsEndpoint, Method.POST);
             request.AddParameter("accountId", accountId);
             request.AddParameter("entityId", deviceId);
             request.AddParameter("entityType", "device");
@@ -561,7 +561,7 @@ namespace Define.Xively
             RestClient client = new RestClient(blueprintPath);
 
             //Create a RESTful request to obtain a listing of all devices in account of the provided template
-            RestRequest request = new RestRequest(deviceTemplatesChannelsEndpint, Method.POST);
+            RestRequest request = new RestRequest(deviceTemplatesChannelsEndpoint, Method.POST);
             request.AddParameter("accountId", accountId);
             request.AddParameter("entityId", templateId);
             request.AddParameter("entityType", "deviceTemplate");
@@ -602,7 +602,7 @@ namespace Define.Xively
             RestClient client = new RestClient(blueprintPath);
 
             //Create the JSon object for the POST request
-            var request = new RestRequest(orgTempaltesEndpoint, Method.POST);
+            var request = new RestRequest(orgTemplatesEndpoint, Method.POST);
             request.AddParameter("accountId", accountId);
 
             //add the name

@@ -2062,8 +2062,8 @@ namespace WorkBench
 
         public static void WriteShowCursorToDB(int val)
         {
-            string stUpde = "UPDATE tbDVSett SET ShowCursor = '" + val.ToString() + "'";
-            ExecuteNonQuery(stUpde, true);
+            string stUpd = "UPDATE tbDVSett SET ShowCursor = '" + val.ToString() + "'";
+            ExecuteNonQuery(stUpd, true);
         }
 
         /// <summary>
@@ -2796,7 +2796,7 @@ namespace WorkBench
             string stSel = "SELECT ID as 'Index', DateTime(TimeStamp) as 'Time Stamp'";            
             for (int i = 0; i < numChannels; i++)
             {
-                string stInitialText = Helpers.DVHelper.GetChannelInitalTextInDatabase(dvSectionType, i + 1);
+                string stInitialText = Helpers.DVHelper.GetChannelInitialTextInDatabase(dvSectionType, i + 1);
                 int chanIndTextTemp = i + 1;
                 if (dvSectionType == UserControls.Configurator.DataViewer.DVSectionType.DI_TOT)
                 {

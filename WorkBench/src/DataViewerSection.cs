@@ -431,7 +431,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
 
                     for (int w = 0; w < numChannels; w++)
                     {
-                        string prefix = Helpers.DVHelper.GetChannelInitalTextInDatabase(sectionType, w + 1);
+                        string prefix = Helpers.DVHelper.GetChannelInitialTextInDatabase(sectionType, w + 1);
                         int channelWhereNameEnd = w + 1;
                         //c Logic for getting around the fact that DI1 = Value1, DI2 = Value 2 ... T1 = Value5 ...
                         if (sectionType == DVSectionType.DI_TOT && w >= 4)
@@ -443,7 +443,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                 }
                 else
                 {
-                    string prefix = Helpers.DVHelper.GetChannelInitalTextInDatabase(sectionType, graphNum);
+                    string prefix = Helpers.DVHelper.GetChannelInitialTextInDatabase(sectionType, graphNum);
                     int channelWhereNameEnd = graphNum;
                     //c Logic for getting around the fact that DI1 = Value1, DI2 = Value 2 ... T1 = Value5 ...
                     if (sectionType == DVSectionType.DI_TOT && graphNum >= 5)
@@ -671,7 +671,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
             string sqlLatest = "SELECT DateTime(MAX(TimeStamp)) FROM " + Statix.tbSourceData_FilteredByRange + " WHERE ";
             string sqlLatest1 = sqlLatest + "(" + DBMethods.GetDVSectionFilteringWhereClause(this.sectionType) + ")";
 
-            UpdateLastestXDateGen(sqlLatest1, ref latestXDateInDisplayTable_Master);
+            UpdateLatestXDateGen(sqlLatest1, ref latestXDateInDisplayTable_Master);
 
             // With no visible points, latestVisibleTimeStamp_Master is meaningless, so the
             // previous flag is kept.
@@ -690,9 +690,9 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                     if (sectionType == DVSectionType.DI_TOT && i >= 4)
                         channelWhereNameEnd = (i - 4) + 1;
 
-                    string strChan = WorkBench.Helpers.DVHelper.GetChannelInitalTextInDatabase(sectionType, i + 1);
+                    string strChan = WorkBench.Helpers.DVHelper.GetChannelInitialTextInDatabase(sectionType, i + 1);
                     string sqltmp = sqlLatest + strChan + channelWhereNameEnd + " IS NOT NULL";
-                    UpdateLastestXDateGen(sqltmp, ref latestXDateInDisplayTable_Tiled[i]);
+                    UpdateLatestXDateGen(sqltmp, ref latestXDateInDisplayTable_Tiled[i]);
 
                     // An empty tile keeps its previous isDisplayingLatest state.
                     if (arrPPL_AllChan_Tiled[i].Count > 0)
@@ -707,7 +707,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
         }
 
         //c Run SQL to try to update the last timestamp in the secified graph.
-        private void UpdateLastestXDateGen(string sqlQuery, ref XDate xd)
+        private void UpdateLatestXDateGen(string sqlQuery, ref XDate xd)
         {
             System.Data.DataTable pDT = null;
 

@@ -227,9 +227,9 @@ namespace WorkBench
                     updater_dlSize = e.TotalBytesToReceive;
                 }
 
-                long byterecieved = e.BytesReceived;
+                long bytesReceived = e.BytesReceived;
                 long totalbytes = e.TotalBytesToReceive;
-                decimal bytesMB = ((decimal)byterecieved) / 1000000;
+                decimal bytesMB = ((decimal)bytesReceived) / 1000000;
                 decimal totalMB = ((decimal)totalbytes) / 1000000;
                 string bytesMBString = bytesMB.ToString("0.00");
                 string totalMBString = totalMB.ToString("0.00");
@@ -309,9 +309,9 @@ namespace WorkBench
                     msi_dlSize = e.TotalBytesToReceive;
                 }
 
-                long byterecieved = e.BytesReceived;
+                long bytesReceived = e.BytesReceived;
                 long totalbytes = e.TotalBytesToReceive;
-                decimal bytesMB = ((decimal)byterecieved) / 1000000;
+                decimal bytesMB = ((decimal)bytesReceived) / 1000000;
                 decimal totalMB = ((decimal)totalbytes) / 1000000;
                 string bytesMBString = bytesMB.ToString("0.00");
                 string totalMBString = totalMB.ToString("0.00");

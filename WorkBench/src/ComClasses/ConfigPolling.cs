@@ -49,7 +49,7 @@ namespace WorkBench.ComClasses
         public string stRawVal_IM = "";
         public bool noLoopPower = false;
         public bool[] newDP = new bool[4];
-        public bool[] curAsignedDP = new bool[4];
+        public bool[] curAssignedDP = new bool[4];
         public string[] arrstNewChars = new string[4];
         public string[] arrstAssignedChars = new string[4];
         public bool[] spActive_MerlinSentry = new bool[2];
@@ -93,7 +93,7 @@ namespace WorkBench.ComClasses
             stRawVal_IM = "";
             noLoopPower = false;
             newDP = new bool[4];
-            curAsignedDP = new bool[4];
+            curAssignedDP = new bool[4];
             arrstNewChars = new string[4];
             arrstAssignedChars = new string[4];
         }
@@ -672,7 +672,7 @@ namespace WorkBench.ComClasses
                 // into the main device.
                 Device deviceSource = (info.currTab == Tab.FIELD_INPUTS) ? Statix.fieldDevice : Statix.device;
 
-                if (!Config_ReadWrites.ReadCurrentDisplyForAllIM(ref deviceSource.listIMdata))
+                if (!Config_ReadWrites.ReadCurrentDisplayForAllIM(ref deviceSource.listIMdata))
                     return false;
 
                 if (abortBW) { cancel = true; return true; }

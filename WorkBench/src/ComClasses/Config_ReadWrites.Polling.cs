@@ -16,7 +16,7 @@ namespace WorkBench.ComClasses
         /// <summary>
         /// Each input's value (signed 32-bit, shown with the channel's decimal places) and state.
         /// </summary>
-        public static bool ReadCurrentDisplyForAllIM(ref List<IMDataClass> listIMdata)
+        public static bool ReadCurrentDisplayForAllIM(ref List<IMDataClass> listIMdata)
         {
             ushort[] values = null;
             ushort[] states = null;

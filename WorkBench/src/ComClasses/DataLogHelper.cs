@@ -967,12 +967,12 @@ namespace WorkBench.ComClasses
         public bool ReadInfoRegister()
         {
             Define.Logging.LogToFile("ReadInfoRegister() entry");
-            int firstInfoAdrress = 0x40A6;
+            int firstInfoAddress = 0x40A6;
 
             ///////////////////////////////////////////
             // Read first register
             byte numChInfo = 0;
-            bool success = Define.ModbusMaster.TcpRtuWrap.ReadRegistersAndReturnRawBytesIncludingHeaders(firstInfoAdrress, 1);
+            bool success = Define.ModbusMaster.TcpRtuWrap.ReadRegistersAndReturnRawBytesIncludingHeaders(firstInfoAddress, 1);
             if (success)
             {
                 if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.RTU || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.PROG_PORT)
@@ -1000,7 +1000,7 @@ namespace WorkBench.ComClasses
             if (numRegToRead % 2 != 0) numRegToRead++;
             numRegToRead /= 2;
 
-            if (Define.ModbusMaster.TcpRtuWrap.ReadRegistersAndReturnRawBytesIncludingHeaders(firstInfoAdrress, numRegToRead))
+            if (Define.ModbusMaster.TcpRtuWrap.ReadRegistersAndReturnRawBytesIncludingHeaders(firstInfoAddress, numRegToRead))
             {
                 byte[] data = null;
                 if (Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.RTU || Define.ModbusMaster.TcpRtuWrap.conType == Define.ModbusMaster.ConType.PROG_PORT)

@@ -13,8 +13,8 @@ namespace WorkBench.DataClasses
         const int ao_Relay_ModuleSourceStart = 4631;
 
         const int aoOnboardSource_Start = 4319;
-        const int relayOnboadSource_ABStart = 4656;
-        const int relayOnboadSource_CDStart = 4674;
+        const int relayOnboardSource_ABStart = 4656;
+        const int relayOnboardSource_CDStart = 4674;
 
         #endregion
 
@@ -56,9 +56,9 @@ namespace WorkBench.DataClasses
                 else if(tab == Tab.RELAYS)
                 {
                     if(channelAsInt < 3) //A & B
-                        dataSourceReg = new DeviceProperty<UInt16>(relayOnboadSource_ABStart + channelAsInt - 1);
+                        dataSourceReg = new DeviceProperty<UInt16>(relayOnboardSource_ABStart + channelAsInt - 1);
                     else //C and D
-                        dataSourceReg = new DeviceProperty<UInt16>(relayOnboadSource_CDStart + channelAsInt - 3);
+                        dataSourceReg = new DeviceProperty<UInt16>(relayOnboardSource_CDStart + channelAsInt - 3);
                 }
             }
         }

@@ -100,12 +100,12 @@ namespace WorkBench.DataClasses
 		/// The fields hasBeenRead, application and linkType are copied by hand because
 		/// CopyConfigData only covers allProperties.
 		/// </summary>
-		public static void CopyConfigData_RemIO(RemIOData remoIOData_Source, ref RemIOData remIOData_Dest)
+		public static void CopyConfigData_RemIO(RemIOData remIOData_Source, ref RemIOData remIOData_Dest)
 		{
-			remIOData_Dest.hasBeenRead = remoIOData_Source.hasBeenRead;
-			remIOData_Dest.application = remoIOData_Source.application;
-			remIOData_Dest.linkType = remoIOData_Source.linkType;
-			remIOData_Dest.CopyConfigData(remoIOData_Source.allProperties);
+			remIOData_Dest.hasBeenRead = remIOData_Source.hasBeenRead;
+			remIOData_Dest.application = remIOData_Source.application;
+			remIOData_Dest.linkType = remIOData_Source.linkType;
+			remIOData_Dest.CopyConfigData(remIOData_Source.allProperties);
 		}
 
 		public static void CopyConfigData_Modem(ModemData modemData_Source, ref ModemData modemData_Dest)

@@ -99,7 +99,7 @@ namespace WorkBench.DataClasses
 			// Reg_Tots_DecPl_0 thru Reg_Tots_DecPl_7
 			ushort[] totDecPl = null;
 			// Reg_Tots_TimeRoll_Enable_0 thru Reg_Tots_TimeRoll_Enable_7
-			ushort[] totTimeRolleEnable = null;
+			ushort[] totTimeRolloverEnable = null;
 			// Reg_Tots_FlowConv_0 thru Reg_Tots_FlowConv_7
 			ushort[] totFlowConv = null;
 
@@ -116,7 +116,7 @@ namespace WorkBench.DataClasses
 			// Read totalizer decimal place value
 			if (!Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(ref totDecPl, totDecPlaceOffset, 1)) { return false; }
 			// Read totalizer time rollover enable value
-			if (!Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(ref totTimeRolleEnable, totTimeRolloverOffset, 1)) { return false; }
+			if (!Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(ref totTimeRolloverEnable, totTimeRolloverOffset, 1)) { return false; }
 			// Read totalizer flow rate conversion value
 			if (!Define.ModbusMaster.TcpRtuWrap.ReadRegisterBlock(ref totFlowConv, totFlowConvOffset, 1)) { return false; }
 

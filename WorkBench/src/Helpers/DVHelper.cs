@@ -23,7 +23,7 @@ namespace WorkBench.Helpers
         /// <summary>
         /// In the DI/Tot section channels 1-4 are the DIs and 5 on the totalisers.
         /// </summary>
-        public static string GetChannelInitalTextInDatabase(DVSectionType dvSectionType, int chan1Based)
+        public static string GetChannelInitialTextInDatabase(DVSectionType dvSectionType, int chan1Based)
         {
             switch (dvSectionType)
             {

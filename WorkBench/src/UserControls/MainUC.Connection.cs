@@ -77,10 +77,10 @@ namespace WorkBench.UserControls
                             {
                                 using (Microsoft.Win32.RegistryKey subkey = key.OpenSubKey(subKeyName))
                                 {
-                                    Object desplayName     = subkey.GetValue("DisplayName");
+                                    Object displayName     = subkey.GetValue("DisplayName");
                                     Object uninstallString = subkey.GetValue("UninstallString");
 
-                                    if (Statix.softwareName == (string)desplayName)
+                                    if (Statix.softwareName == (string)displayName)
                                     {
                                         string[] splStrArr = ((string)uninstallString).Split('{');
 
@@ -201,7 +201,7 @@ namespace WorkBench.UserControls
             this.preConnectTab     = Tab.CONNECT;
             string errMsg            = "";
 
-            if (!WorkBench_AttemptConection(ref errMsg))
+            if (!WorkBench_AttemptConnection(ref errMsg))
             {
                 if (errMsg == "")
                 {
@@ -300,7 +300,7 @@ namespace WorkBench.UserControls
             PerformConnection(false);     //Swap out the UserControls
         }
         
-        bool WorkBench_AttemptConection(ref string err)
+        bool WorkBench_AttemptConnection(ref string err)
         {
             if (!connectWorkBenchUC.SaveConSett()) return false;
 

@@ -150,7 +150,7 @@ namespace WorkBench.UserControls
 		{
             //clear new digit position
 			polling.newDP = new bool[4];
-            polling.curAsignedDP = new bool[4];
+            polling.curAssignedDP = new bool[4];
 
             //set new values equal to current
             //so this method is the only one that blanks the merlin sentry
@@ -175,7 +175,7 @@ namespace WorkBench.UserControls
             for(int i = 0; i < 4; i++)
             {
                 //dec. pt.
-                if(polling.newDP[i] != polling.curAsignedDP[i])
+                if(polling.newDP[i] != polling.curAssignedDP[i])
                 {
                     ExecuteScript(browserTopDisplay, "ToggleDivVis", "dec-" + (i + 1), polling.newDP[i]);
                 }
@@ -196,7 +196,7 @@ namespace WorkBench.UserControls
             }
 
             //save current vals
-            polling.curAsignedDP = polling.newDP;
+            polling.curAssignedDP = polling.newDP;
             polling.arrstAssignedChars = polling.arrstNewChars;
 
             //setpoint

@@ -745,7 +745,7 @@ namespace WorkBench.UserControls
             Debug.WriteLine("Entered AutoConnectViewMode");
             // When connecting fails, the retry, repair and alternate source panel is shown instead
             // of the data viewer.
-            if (!WorkBench_AttemptConection(ref message))
+            if (!WorkBench_AttemptConnection(ref message))
             {
                 ShowUCinPanel(pnlContent, autoConnectFailed, false);
             }

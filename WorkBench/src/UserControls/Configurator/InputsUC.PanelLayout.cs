@@ -77,15 +77,15 @@ namespace WorkBench.UserControls.Configurator
             // analogue, 2 pulse counting, 3 other pulse ranges, 4 current. It stays -1 for any
             // other type, or for PULSE on a device that is neither Zen/ZigBee nor Merlin/Sentry,
             // and then no mode-specific panels are added.
-            int inputModesMustExlude = -1;
+            int inputModesMustExclude = -1;
             if (sensorType == SensorType.TC || sensorType == SensorType.RTD ||
                 (sensorType == SensorType.NTC))
             {
-                inputModesMustExlude = 0;
+                inputModesMustExclude = 0;
             }
             else if (sensorType == SensorType.mA || sensorType == SensorType.V)
             {
-                inputModesMustExlude = 1;
+                inputModesMustExclude = 1;
             }
             else if (sensorType == SensorType.PULSE)
             {
@@ -95,29 +95,29 @@ namespace WorkBench.UserControls.Configurator
                         sensorRange == SensorRange.CountDebounced || 
                         sensorRange == SensorRange.FlowCount)
                     {
-                        inputModesMustExlude = 2;
+                        inputModesMustExclude = 2;
                     }
                     else
                     {
-                        inputModesMustExlude = 3;
+                        inputModesMustExclude = 3;
                     }
                 }
                 else if (Statix.device.isMerlinSentry)
                 {
-                    inputModesMustExlude = 3;
+                    inputModesMustExclude = 3;
                 }
             }
             else if (sensorType == SensorType.POT)
             {
-                inputModesMustExlude = 1;
+                inputModesMustExclude = 1;
             }
             else if (sensorType == SensorType.Current)
             {
-                inputModesMustExlude = 4;
+                inputModesMustExclude = 4;
             }
             else if (sensorType == SensorType.Atten)
             {
-                inputModesMustExlude = 1;
+                inputModesMustExclude = 1;
             }
 
             // Arguments to FormatScalingPanel: mA, V, FreqGen on Zen/ZigBee, and Atten on
@@ -177,7 +177,7 @@ namespace WorkBench.UserControls.Configurator
             {
                 thisControlPnlList_selectedPnls_Input.Add(pnlInputMode);
 
-                if (inputModesMustExlude == 0)
+                if (inputModesMustExclude == 0)
                 {
                     thisControlPnlList_selectedPnls_Input.Add(pnlInputType);
                 }
@@ -206,7 +206,7 @@ namespace WorkBench.UserControls.Configurator
 
             // 
             // Mode specific controls
-            switch (inputModesMustExlude)
+            switch (inputModesMustExclude)
             {
                 case 0:
                     // Temp Scale
@@ -377,7 +377,7 @@ namespace WorkBench.UserControls.Configurator
                 // 0), a NONE scale/offset type, POT on transmitters, and Current sensors.
                 if (Statix.device.deviceType != DeviceType.T3CiF_Flow &&
                     Statix.device.deviceType != DeviceType.T3CiF_Temp &&
-                    inputModesMustExlude != 0 &&
+                    inputModesMustExclude != 0 &&
                     imData.scaleOffsetType != ScaleOffsetType.NONE &&
                     !(Statix.device.isTransmitter && imData.sensorType == SensorType.POT) &&
                     (imData.sensorType != SensorType.Current)) 

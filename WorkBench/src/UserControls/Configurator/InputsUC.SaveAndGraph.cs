@@ -484,7 +484,7 @@ namespace WorkBench.UserControls.Configurator
                     }
 
                     pane.CurveList.Clear();
-                    Color col = (pane == iPane ? clrInputGraphLine : clrOutpuGraphLine);
+                    Color col = (pane == iPane ? clrInputGraphLine : clrOutputGraphLine);
                     ZedGraph.LineItem curve = pane.AddCurve(null, plot, col, ZedGraph.SymbolType.Default);
 
                     int grayInterval = 245;

@@ -187,7 +187,7 @@ namespace WorkBench.UserControls.Configurator
         private ZedGraph.ZedGraphControl zgcOutput;
 
         private Color clrInputGraphLine = Color.FromArgb(0, 150, 255); //aqua - color from HTML
-        private Color clrOutpuGraphLine = Color.Red;
+        private Color clrOutputGraphLine = Color.Red;
 
         private int contentColumnWidth = 0;
         private int doubleColumnWidth = 0;

@@ -238,12 +238,12 @@ namespace WorkBench.UI.Configurator.ModemWiFi
                 ValueChanged();
             }
 
-            private void GenServiceProvicers_Click(object sender, EventArgs e)
+            private void GenServiceProviders_Click(object sender, EventArgs e)
             {
-                if (ServiceProvicers_Click != null) { ServiceProvicers_Click(this, EventArgs.Empty); }
+                if (ServiceProviders_Click != null) { ServiceProviders_Click(this, EventArgs.Empty); }
             }
 
-            public event EventHandler ServiceProvicers_Click;
+            public event EventHandler ServiceProviders_Click;
 
             public event EventHandler MaintPhNum_Click;
 
@@ -297,7 +297,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi
                 this.cmbCountry.Size = new System.Drawing.Size(161, 21);
                 this.cmbCountry.TabIndex = 61;
                 this.cmbCountry.SelectedIndexChanged += new System.EventHandler(this.cmbCountry_SelectedIndexChanged);
-                this.cmbCountry.Click += new System.EventHandler(this.GenServiceProvicers_Click);
+                this.cmbCountry.Click += new System.EventHandler(this.GenServiceProviders_Click);
                 // 
                 // cmbServiceProviders
                 // 
@@ -308,7 +308,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi
                 this.cmbServiceProviders.Size = new System.Drawing.Size(161, 21);
                 this.cmbServiceProviders.TabIndex = 48;
                 this.cmbServiceProviders.SelectedIndexChanged += new System.EventHandler(this.cmbServiceProviders_SelectedIndexChanged);
-                this.cmbServiceProviders.Click += new System.EventHandler(this.GenServiceProvicers_Click);
+                this.cmbServiceProviders.Click += new System.EventHandler(this.GenServiceProviders_Click);
                 // 
                 // label1
                 // 

@@ -87,7 +87,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi {
 			this.apnAndTechPh.Location = new Point(0, pnlContainer_ModemSetup.Height);
 			this.apnAndTechPh.Parent = pnlContainer_ModemSetup;
 			this.apnAndTechPh.EnableApply += GenEvent;
-			this.apnAndTechPh.ServiceProvicers_Click += ServiceProvider_Click;
+			this.apnAndTechPh.ServiceProviders_Click += ServiceProvider_Click;
 			this.apnAndTechPh.MaintPhNum_Click += MaintenancePh_Click;
 			this.pnlContainer_ModemSetup.Height += this.apnAndTechPh.Height;
 

@@ -70,7 +70,7 @@ namespace WorkBench.UI.UserControls_Gen.Connection
             this.txtIPAdd.Name = "txtIPAdd";
             this.txtIPAdd.Size = new System.Drawing.Size(286, 20);
             this.txtIPAdd.TabIndex = 94;
-            this.txtIPAdd.Click += new System.EventHandler(this.txtIPAdd_CLick);
+            this.txtIPAdd.Click += new System.EventHandler(this.txtIPAdd_Click);
             // 
             // pnlScan
             // 
@@ -540,7 +540,7 @@ namespace WorkBench.UI.UserControls_Gen.Connection
             }
         }
 
-        private void txtIPAdd_CLick(object sender, EventArgs e)
+        private void txtIPAdd_Click(object sender, EventArgs e)
         {
             // Check the IP radio if it is not already checked
             if (!this.radIP.Checked)

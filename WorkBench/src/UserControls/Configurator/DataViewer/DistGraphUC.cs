@@ -255,7 +255,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
             // result keeps the previous ranges.
             distTallyPPL.Clear();
 
-            string initialText = DVHelper.GetChannelInitalTextInDatabase(this.dvSectionType, this.selectedChannel);
+            string initialText = DVHelper.GetChannelInitialTextInDatabase(this.dvSectionType, this.selectedChannel);
 
             int chanNum = this.selectedChannel;
 

@@ -25,7 +25,7 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
         ConnectFieldPrompt connectFieldPrompt = new ConnectFieldPrompt();
         ConnectFieldYesNo connectFieldYesNo = new ConnectFieldYesNo();
         ModbusSetup modbusSetup = new ModbusSetup();
-        CloudLANSettings cloudLANSetings = new CloudLANSettings();
+        CloudLANSettings cloudLANSettings = new CloudLANSettings();
 
         XPortDataClass xportData_Control = new XPortDataClass(), xportData_Field = new XPortDataClass();
         byte portSett = 0;
@@ -103,7 +103,7 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
             if (linkType == RemIO_LinkType.RS485)
                 UIHelper.GenLoadUCWithUC(modbusSetup, false, this);
             else
-                UIHelper.GenLoadUCWithUC(cloudLANSetings, false, this);
+                UIHelper.GenLoadUCWithUC(cloudLANSettings, false, this);
         }
 
         void CancelClicked_Close(object sender, EventArgs e)
@@ -131,7 +131,7 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
             // NULL or any unlisted link type leaves every title image unchanged.
             if (titlePicName == "")
                 return;
-            Panel pnlTop1 = cloudLANSetings.pnlTitle, pnlTop3 = connectFieldPrompt.pnlTitle, pnlTop4 = connectFieldYesNo.pnlTitle;
+            Panel pnlTop1 = cloudLANSettings.pnlTitle, pnlTop3 = connectFieldPrompt.pnlTitle, pnlTop4 = connectFieldYesNo.pnlTitle;
             // One Image instance is shared by all four panels. The modbusSetup title is not set
             // here.
             readingWriting.pnlTitle.BackgroundImage = pnlTop1.BackgroundImage = pnlTop3.BackgroundImage = pnlTop4.BackgroundImage = System.Drawing.Image.FromFile(Statix.filePath_RemoteIO + titlePicName);
@@ -201,9 +201,9 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
         void bgwReadControl_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             //LoadUI
-            cloudLANSetings.LoadUIFromDataClass(xportData_Control);
+            cloudLANSettings.LoadUIFromDataClass(xportData_Control);
 
-            UIHelper.GenLoadUCWithUC(cloudLANSetings, false, this);
+            UIHelper.GenLoadUCWithUC(cloudLANSettings, false, this);
         }
 
         void CloudLANSettings_NextClicked(object sender, EventArgs e)
@@ -213,7 +213,7 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
             if (Validate())
             {
                 //Save UI
-                cloudLANSetings.SaveUIToDataClass(ref xportData_Control);
+                cloudLANSettings.SaveUIToDataClass(ref xportData_Control);
 
                 connectFieldYesNo.radUpdateField_No.Checked = true;
                 // slaveIP is the address the field unit is later given as its own IP.
