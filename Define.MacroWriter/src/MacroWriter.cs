@@ -636,10 +636,10 @@ namespace Define.MacroWriter
                     // use the ini file to convert ascii to modbus
                     // generic 320s use 4 digit addresses that start with 2049
 
-                    UInt16 dummy;
-                    if (UInt16.TryParse(addressStr, out dummy))
+                    UInt16 addressNum;
+                    if (UInt16.TryParse(addressStr, out addressNum))
                     {
-                        if (dummy >= macroRange320.min && dummy <= macroRange320.max)
+                        if (addressNum >= macroRange320.min && addressNum <= macroRange320.max)
                         {
                             type = RegType.MACRO;
                         }
@@ -665,41 +665,41 @@ namespace Define.MacroWriter
                 else
                 {
                     // for all the other meters, determine the RegType from the register number
-                    UInt16 dummy;
+                    UInt16 addressNum;
                     // A non-numeric address stops the sort. The error set here is raised when the
                     // sort completes, and no write starts.
-                    if (!UInt16.TryParse(addressStr, out dummy)) // if we can't parse the address to a number, there's something wrong
+                    if (!UInt16.TryParse(addressStr, out addressNum)) // if we can't parse the address to a number, there's something wrong
                     {
                         error = ERRORS.PARSING_FILE;
                         break;
                     }
                     // The ranges leave gaps at 1024, 2048, 4096, 20480–32768 and others. An
                     // address in a gap keeps type NULL and fails parsing below.
-                    if (dummy >= int8Range.min && dummy <= int8Range.max)
+                    if (addressNum >= int8Range.min && addressNum <= int8Range.max)
                     {
                         type = RegType.INT8;
                     }
-                    else if (dummy >= int16Range.min && dummy <= int16Range.max)
+                    else if (addressNum >= int16Range.min && addressNum <= int16Range.max)
                     {
                         type = RegType.INT16;
                     }
-                    else if (dummy >= int24Range.min && dummy <= int24Range.max)
+                    else if (addressNum >= int24Range.min && addressNum <= int24Range.max)
                     {
                         type = RegType.INT24;
                     }
-                    else if (dummy >= int32Range.min && dummy <= int32Range.max)
+                    else if (addressNum >= int32Range.min && addressNum <= int32Range.max)
                     {
                         type = RegType.INT32;
                     }
-                    else if (dummy >= f32Range.min && dummy <= f32Range.max)
+                    else if (addressNum >= f32Range.min && addressNum <= f32Range.max)
                     {
                         type = RegType.F32;
                     }
-                    else if (dummy >= txtRange.min && dummy <= txtRange.max)
+                    else if (addressNum >= txtRange.min && addressNum <= txtRange.max)
                     {
                         type = RegType.TXT;
                     }
-                    else if (dummy >= macroRange.min && dummy <= macroRange.max)
+                    else if (addressNum >= macroRange.min && addressNum <= macroRange.max)
                     {
                         type = RegType.MACRO;
                     }

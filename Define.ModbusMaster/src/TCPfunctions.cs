@@ -56,7 +56,7 @@ namespace Define.ModbusMaster
         /// <summary>
         /// Wait per attempt in 10 ms ticks, from TcpRtuWrap.timeout (ms).
         /// </summary>
-        static int myTimeout { get { return Math.Max(1, TcpRtuWrap.timeout / 10); } }
+        static int timeoutTicks { get { return Math.Max(1, TcpRtuWrap.timeout / 10); } }
 
         public static ushort[] usData;
 
@@ -523,9 +523,9 @@ namespace Define.ModbusMaster
 
                     int count = 0;
 
-                    // Polls every 10 ms, up to myTimeout ticks: about TcpRtuWrap.timeout per attempt,
+                    // Polls every 10 ms, up to timeoutTicks times: about TcpRtuWrap.timeout per attempt,
                     // plus time spent sleeping.
-                    while (responseCounter + errorCounter < requestCount && count < myTimeout)
+                    while (responseCounter + errorCounter < requestCount && count < timeoutTicks)
 
                     {
 
@@ -539,7 +539,7 @@ namespace Define.ModbusMaster
 
                     // A reply counts only if no error came back and the loop ended before running
                     // out of time.
-                    if (errorCounter == 0 && count < myTimeout)
+                    if (errorCounter == 0 && count < timeoutTicks)
 
                     {
 
@@ -709,7 +709,7 @@ namespace Define.ModbusMaster
 
                 {
 
-                    if (errorCounter > 0 || ++waitCount >= myTimeout) break;
+                    if (errorCounter > 0 || ++waitCount >= timeoutTicks) break;
 
                     Thread.Sleep(10);
 
@@ -756,15 +756,15 @@ namespace Define.ModbusMaster
 
         {
 
-            List<ushort> lustest = MyConvert.Text_to_Int(stText);
+            List<ushort> textRegs = MyConvert.Text_to_Int(stText);
 
-            ushort[] arrusData = new ushort[lustest.Count];
+            ushort[] arrusData = new ushort[textRegs.Count];
 
-            for (int i = 0; i < lustest.Count; i++)
+            for (int i = 0; i < textRegs.Count; i++)
 
             {
 
-                arrusData[i] = lustest[i];
+                arrusData[i] = textRegs[i];
 
             }
 

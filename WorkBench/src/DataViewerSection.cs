@@ -464,12 +464,12 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                     double highRange = sender.GraphPane.XAxis.Scale.Max;
                     DateTime timerange2 = DVHelper.XDate_to_DateTime(highRange);
                     double julEnd = DBMethods.ConvertToJulian(timerange2);
-                    double difdif = julEnd - julStart;
+                    double span = julEnd - julStart;
                     // Widens the queried window by 10% of its span on each side, so panning a
                     // little past the edge still has data. Example: a span of 1.0 Julian day
                     // queries from start - 0.1 to end + 0.1.
-                    julStart -= (difdif * 0.10);
-                    julEnd += (difdif * 0.10);
+                    julStart -= (span * 0.10);
+                    julEnd += (span * 0.10);
                     
                     // Both bounds are formatted with a decimal dot whatever the culture, so the
                     // SQL text stays valid under locales that use a comma.

@@ -114,27 +114,27 @@ namespace WorkBench
 
             if (isOnline && !e.Cancel && !bwUpdatesCheck.CancellationPending)
             {
-                string contribsXml = "";
+                string updatesXml = "";
                 try
                 {
-                    byte[] contribsXmlBytes = wcClient.DownloadData(updateSite + "updates.xml");
+                    byte[] updatesXmlBytes = wcClient.DownloadData(updateSite + "updates.xml");
                     bwUpdatesCheck.ReportProgress(100);
 
-                    contribsXml = Encoding.ASCII.GetString(contribsXmlBytes);
+                    updatesXml = Encoding.ASCII.GetString(updatesXmlBytes);
 
 
                     XmlDocument xmlDocVersions = new XmlDocument();
-                    xmlDocVersions.LoadXml(contribsXml);
+                    xmlDocVersions.LoadXml(updatesXml);
 
                     //NOTE: it is assumed that there will always be [u][Updates] token in the current xml
                     XmlNodeList ReleaseSets = xmlDocVersions.SelectNodes("Updates");
                     
                     foreach (XmlNode xNodeReleaseSet in ReleaseSets)
                     {
-                        XmlNodeList xnODE = xNodeReleaseSet.SelectNodes("Release");
-                        if (xnODE.Count > 0)
+                        XmlNodeList releaseNodes = xNodeReleaseSet.SelectNodes("Release");
+                        if (releaseNodes.Count > 0)
                         {
-                            foreach (XmlNode xnOEM in xnODE[0].ChildNodes)
+                            foreach (XmlNode xnOEM in releaseNodes[0].ChildNodes)
                             {
                                 if (xnOEM.Name.ToLower() == Statix.oemComp.ToString().ToLower())
                                 {

@@ -61,21 +61,21 @@ namespace WorkBench.Net
                     // mac persists across lines, so an IP line is paired with the most recent MAC
                     // line; an IP read before any MAC line is reported with an empty MAC.
                     string mac = "";
-                    string ist;
+                    string line;
 
                     // Look and wait for the relevant text to appear from the ARF
-                    while ((ist = reader.ReadLine()) != null)
+                    while ((line = reader.ReadLine()) != null)
                     {
                         // Reset on every line so that only a line containing "IP" raises an event.
                         string ip = "";
                         // The following relies on the MAC address being transmitted before the IP address. 
                         // Parsing on the return of both pieces of information should work. 
-                        if (ist.IndexOf("MAC") != -1)
-                            mac = ist.Substring(3, ist.Length - 3).ToUpper();
+                        if (line.IndexOf("MAC") != -1)
+                            mac = line.Substring(3, line.Length - 3).ToUpper();
                         // A line containing both "MAC" and "IP" also yields an ip value taken from
                         // its third character onward.
-                        if (ist.IndexOf("IP") != -1)
-                            ip = ist.Substring(2, ist.Length - 2);
+                        if (line.IndexOf("IP") != -1)
+                            ip = line.Substring(2, line.Length - 2);
 
                         if ( ip != "" )
                         {

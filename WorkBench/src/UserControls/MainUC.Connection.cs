@@ -100,9 +100,9 @@ namespace WorkBench.UserControls
                         }
                         else
                         {
-                            bool bloop = true;
+                            bool retryDownload = true;
 
-                            while (bloop)
+                            while (retryDownload)
                             {
                                 Uri    updateURL  = new Uri(UpdatesCheck.updateSite + upCheck.fileName);
                                 Uri    toolURL    = new Uri(UpdatesCheck.updateSite + upCheck.updaterName);
@@ -148,7 +148,7 @@ namespace WorkBench.UserControls
                                                                   WindowStyle = ProcessWindowStyle.Normal
                                                               });
 
-                                    bloop = false;
+                                    retryDownload = false;
 
                                     if (ThisClose != null)
                                     {
@@ -179,7 +179,7 @@ namespace WorkBench.UserControls
                                                                       MyMessageBox.Icons.EXCLAMATION, MyMessageBox.Buttons.YES_NO);
                                     }
 
-                                    bloop = resRetry == DialogResult.Yes;
+                                    retryDownload = resRetry == DialogResult.Yes;
                                 }
                             }
                         }

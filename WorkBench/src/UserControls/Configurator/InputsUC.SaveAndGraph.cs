@@ -17,8 +17,8 @@ namespace WorkBench.UserControls.Configurator
             {
                 // The channel entry is created if it is missing, so imd is always a live list
                 // element and writing to it changes the device data.
-                int temp1 = Statix.deviceAlt.GetIndexOfChannel_AddIfItDoesntExist(selChannel, Statix.device);
-                IMDataClass imd = Statix.deviceAlt.listIMdata[temp1];
+                int imIndex = Statix.deviceAlt.GetIndexOfChannel_AddIfItDoesntExist(selChannel, Statix.device);
+                IMDataClass imd = Statix.deviceAlt.listIMdata[imIndex];
 
                 if (Statix.oemComp == Define.ProductInfo.OEM_Comp.IXTAVIA)
                     Statix.deviceAlt.purchaseRef = txtPurchaseRef_Ixtavia.Text;
@@ -399,10 +399,10 @@ namespace WorkBench.UserControls.Configurator
         {
             try
             {
-                int temp1 = Statix.device.GetIMdataIndexUsingChanNum(selChannel);
+                int imIndex = Statix.device.GetIMdataIndexUsingChanNum(selChannel);
                 // When the channel has no data entry, nothing is drawn.
-                if (temp1 == -1) { return; }
-                IMDataClass imd = Statix.device.listIMdata[temp1];
+                if (imIndex == -1) { return; }
+                IMDataClass imd = Statix.device.listIMdata[imIndex];
 
                 ZedGraph.GraphPane iPane = zgcInput.GraphPane;
                 ZedGraph.GraphPane oPane = zgcOutput.GraphPane;
@@ -493,8 +493,8 @@ namespace WorkBench.UserControls.Configurator
                     pane.Chart.Fill = new ZedGraph.Fill(Color.White);
                 }
 
-                int orignMin = (int)short.MinValue;
-                int orignMax = (int)short.MaxValue;
+                int defaultMin = (int)short.MinValue;
+                int defaultMax = (int)short.MaxValue;
                 decimal divisor = (decimal)Math.Pow(10, imd.decimalPlaces); // the dp setting from the IM channel
 
                 if (imd.sensorType == SensorType.TC || imd.sensorType == SensorType.RTD || imd.sensorType == SensorType.NTC)
@@ -545,9 +545,9 @@ namespace WorkBench.UserControls.Configurator
                 {
                     // Defaults are raw counts, divided by 10^dp; for example a 4-20 mA range at 3
                     // dp gives 4.000 to 20.000 with a 1.6 margin on each side.
-                    GetDefaultGraphRangeFromSensorType(imd.sensorType, imd.sensorRange, ref orignMin, ref orignMax);
+                    GetDefaultGraphRangeFromSensorType(imd.sensorType, imd.sensorRange, ref defaultMin, ref defaultMax);
 
-                    decimal value1 = (decimal)orignMin / divisor, value2 = (decimal)orignMax / divisor;
+                    decimal value1 = (decimal)defaultMin / divisor, value2 = (decimal)defaultMax / divisor;
                     decimal min = value1;
                     decimal max = value2;
                     decimal range = max - min;

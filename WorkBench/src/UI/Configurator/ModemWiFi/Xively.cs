@@ -24,7 +24,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi
         private EndDevice endDevice = new EndDevice();
         private string templateId = "";
 
-        #region blah
+        #region Template and custom field names
 
         private const string templateName_Gen = "WB-GEN-V1";
         private const string templateName_Modem = "WB-MODEM-V1";
@@ -362,7 +362,7 @@ namespace WorkBench.UI.Configurator.ModemWiFi
             }
 
             this.Cursor = Cursors.WaitCursor;
-            #region blah
+            #region Custom fields
             List<CustomField> customFields = new List<CustomField>();
             customFields.Add(new CustomField(customField_DeviceName, Statix.device.devName));
             customFields.Add(new CustomField(customField_ProductCode, Statix.device.productCode));
