@@ -23,7 +23,7 @@ namespace WorkBench
         //  num samples
         //  num channels
 
-        //use this verion for To DataGirdView
+        //use this verion for To DataGridView
         //constructor requires:
         //  entire query
         //  number of samples
@@ -243,9 +243,9 @@ namespace WorkBench
 
 
 
-        #region use this version for To DataGirdView
+        #region use this version for To DataGridView
 
-        //use this verion for To DataGirdView
+        //use this verion for To DataGridView
         //constructor requires:
         //  entire query
         //  number of samples
