@@ -2501,7 +2501,7 @@ namespace WorkBench.DataClasses
 			}
 
 			ushort[] aoSetup = null;
-			if (!TcpRtuWrap.ReadRegisterBlock(ref aoSetup, 8194, 1))
+			if (!TcpRtuWrap.ReadRegisterBlock(ref aoSetup, RegMap_Zen16.aoSetup, 1))
 			{
 				return false;
 			}
@@ -3008,7 +3008,7 @@ namespace WorkBench.DataClasses
 
 		public bool ReadTimeAndSetDiff()
 		{
-			int index = 8237; //Secs, Mins, Hours, NULL, Date, Month, Year
+			int index = RegMap_Zen16.clock; //Secs, Mins, Hours, NULL, Date, Month, Year
 			ushort[] regVal = new ushort[1];
 
 			try
@@ -3044,7 +3044,7 @@ namespace WorkBench.DataClasses
 				ushort[] buffer = null;
 				// The return value of this read is not checked; a null buffer then throws and is
 				// reported as false by the catch.
-				TcpRtuWrap.ReadRegisterBlock(ref buffer, 8199, 1);
+				TcpRtuWrap.ReadRegisterBlock(ref buffer, RegMap_Zen16.loggingSetup, 1);
 				string octalStr = Helper.EncodeOctalString((byte)buffer[0]);
 
 				//character 1 is the relevant number, out of three
@@ -3062,7 +3062,7 @@ namespace WorkBench.DataClasses
 			try
 			{
 				ushort[] buffer = null;
-				if (!TcpRtuWrap.ReadRegisterBlock(ref buffer, 482, 2))
+				if (!TcpRtuWrap.ReadRegisterBlock(ref buffer, RegMap_Zen16.loggingInterval, 2))
 				{
 					return false;
 				}

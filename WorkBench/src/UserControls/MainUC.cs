@@ -436,9 +436,9 @@ namespace WorkBench.UserControls
         private void SuspendDrawing(Control parent)
         {
             // Sends WM_SETREDRAW with wParam false so the window stops repainting until
-            // ResumeDrawing re-enables it; the literal 11 is the same value as the WM_SETREDRAW
-            // constant. Calls must be paired, or the control stays frozen on screen.
-            MainUC.SendMessage(parent.Handle, 11, false, 0);
+            // ResumeDrawing re-enables it. Calls must be paired, or the control stays frozen on
+            // screen.
+            MainUC.SendMessage(parent.Handle, WM_SETREDRAW, false, 0);
             // Records the suspended state so other code can tell that painting is off.
             this.drawingSuspended = true;
         }
@@ -447,7 +447,7 @@ namespace WorkBench.UserControls
         {
             // Redraw is turned back on first; Refresh then forces a full repaint, because changes
             // made while redraw was off were never painted.
-            MainUC.SendMessage(parent.Handle, 11, true, 0);
+            MainUC.SendMessage(parent.Handle, WM_SETREDRAW, true, 0);
             parent.Refresh();
             this.drawingSuspended = false;
         }
