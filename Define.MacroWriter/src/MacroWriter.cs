@@ -584,7 +584,7 @@ namespace Define.MacroWriter
 
             // Throws if a sort is still running. A new write must wait for Completed or
             // ErrorEvent.
-            bgwSort.RunWorkerAsync((object)macroPaths);
+            bgwSort.RunWorkerAsync(macroPaths);
 
         }
 

@@ -136,7 +136,7 @@ namespace WorkBench.DataClasses
                 // This is the value written to the device, which is filterTime times the
                 // sensor-dependent scalar rounded to a whole number. For example, a TC with
                 // filterTime 10 gives 10 * 1.67 = 16.7, which becomes 17.
-                return (ushort)(Math.Round(((decimal)this.filterTime * (decimal)this.filterTimeScalar), 0));
+                return (ushort)(Math.Round(((decimal)this.filterTime * this.filterTimeScalar), 0));
             }
         }
 
@@ -352,7 +352,7 @@ namespace WorkBench.DataClasses
             if (this.filterTimeScalar == -1)
                 { this.filterTime = (byte)(filterTimes[0]); }
             else
-                { this.filterTime = (byte)Math.Round(((decimal)filterTimes[0] / (decimal)this.filterTimeScalar), 0); }
+                { this.filterTime = (byte)Math.Round(((decimal)filterTimes[0] / this.filterTimeScalar), 0); }
 
             // Unlike the Nimbus and Merlin Sentry paths, NTC is not in this list, so an NTC here
             // still reads the aux block.
@@ -445,7 +445,7 @@ namespace WorkBench.DataClasses
             if (this.filterTimeScalar == -1)
                 { this.filterTime = (byte)(filterTimes[0]); }
             else
-                { this.filterTime = (byte)Math.Round(((decimal)filterTimes[0] / (decimal)this.filterTimeScalar), 0); }
+                { this.filterTime = (byte)Math.Round(((decimal)filterTimes[0] / this.filterTimeScalar), 0); }
 
             if ((this.sensorType == SensorType.TC) || (this.sensorType == SensorType.RTD) || (this.sensorType == SensorType.NTC) || (this.sensorRange == SensorRange.UNSUPPORTED))
             {
@@ -584,7 +584,7 @@ namespace WorkBench.DataClasses
             if (this.filterTimeScalar == -1)
                 { this.filterTime = (byte)(filterTimes[0]); }
             else
-                { this.filterTime = (byte)Math.Round(((decimal)filterTimes[0] / (decimal)this.filterTimeScalar), 0); }
+                { this.filterTime = (byte)Math.Round(((decimal)filterTimes[0] / this.filterTimeScalar), 0); }
 
             // Transmitters always use factory scaling, and scalar and offset are forced to
             // identity.

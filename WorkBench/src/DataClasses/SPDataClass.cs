@@ -124,7 +124,7 @@ namespace WorkBench.DataClasses
                 return ((decimal)this.flOnValue).ToString(formatStr);
 
             decimal factor = (decimal)Math.Pow(10, sourceDp);
-            decimal fdValue = ((decimal)onValue) / ((decimal)factor);
+            decimal fdValue = ((decimal)onValue) / factor;
             return fdValue.ToString(formatStr);
         }
 

@@ -90,7 +90,7 @@ namespace WorkBench.Net
                 running = true;
 
                 System.Net.IPEndPoint lep = new IPEndPoint(IPAddress.Any, port);
-                System.Net.EndPoint senderRemote = (System.Net.EndPoint)lep;
+                System.Net.EndPoint senderRemote = lep;
 
                 StateObject so = new StateObject();
                 so.workSocket = udpSocket;
@@ -122,7 +122,7 @@ namespace WorkBench.Net
             if (!running) return;
             
             System.Net.IPEndPoint lep = new IPEndPoint(IPAddress.Any, port);
-            System.Net.EndPoint senderRemote = (System.Net.EndPoint)lep;
+            System.Net.EndPoint senderRemote = lep;
 
             // Retrieve the state object and the client socket 
             //from the asynchronous state object.

@@ -503,7 +503,7 @@ namespace WorkBench.UserControls.Configurator
                         if (i == 1 || i == 3) { calcYloc = calcYloc + (thisControlPnlList_SectionsToShow[i - 1].Height + 10); }           //    1, 3 - below the preceding section
                     }
                 }
-                thisSectionPnl.Location = new Point((int)xLoc, (int)calcYloc);
+                thisSectionPnl.Location = new Point(xLoc, calcYloc);
 
                 // Only add the y marker if it is the largest
                 int yTemp = thisSectionPnl.Location.Y + thisSectionPnl.Height + 10;
@@ -517,17 +517,16 @@ namespace WorkBench.UserControls.Configurator
             // Hide all other Panels that were not included above
             foreach (Panel currentPanel in thisControlPnlList_Sections)
             {
-                Panel pnl = (Panel)currentPanel;
                 bool makeVisible = false;
                 foreach (Panel thisPanel in thisControlPnlList_SectionsToShow)
                 {
-                    if (pnl == thisPanel)
+                    if (currentPanel == thisPanel)
                     {
                         makeVisible = true;
                         break;
                     }
                 }
-                pnl.Visible = makeVisible;
+                currentPanel.Visible = makeVisible;
             }
 
             // The live trace graph panel is hidden each time the layout is rebuilt.
@@ -548,7 +547,7 @@ namespace WorkBench.UserControls.Configurator
                 if (Statix.device.isMerlinSentry && (currentPanel == pnlOutputGraph)) { yLocMarker += 6; }  // This is to avoid the lables cross section panel names.
 
                 int pnlLocXThis = (currentPanel == pnlOutputGraph) ? pnlLocX + 4 : pnlLocX;
-                UIHelper.AddPanelToUI_Vertical((Control)currentPanel, pnlLocXThis, interPnlMargin, ref yLocMarker);
+                UIHelper.AddPanelToUI_Vertical(currentPanel, pnlLocXThis, interPnlMargin, ref yLocMarker);
                 if (currentPanel == pnlInputTitle || currentPanel == pnlDisplayTitle || currentPanel == pnlOutput_Title)
                 {
                     // Title panels get an extra 3 pixel gap below them.
@@ -589,7 +588,7 @@ namespace WorkBench.UserControls.Configurator
 
             // The check uses the name of the static key field for Click in Control's private
             // events table, looked up by reflection.
-            if (!HasEventHandler((Control)(object)parentControl, "EventClick"))
+            if (!HasEventHandler(parentControl, "EventClick"))
             {
                 // No handlers, so add one.
                 parentControl.Click += GenClick;
