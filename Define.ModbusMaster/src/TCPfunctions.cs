@@ -259,9 +259,7 @@ namespace Define.ModbusMaster
                             // for BitConverter turns bytes 0x12,0x34 into 0x1234.
                             byte[] bt = new byte[2] { values[(i * 2) + 1], values[i * 2] };
 
-                            ushort tmp = BitConverter.ToUInt16(bt, 0);
-
-                            usData[i] = tmp;
+                            usData[i] = BitConverter.ToUInt16(bt, 0);
 
                             responseCounter++;
 
@@ -275,9 +273,7 @@ namespace Define.ModbusMaster
 
                         byte[] bt = new byte[2] { values[1], values[0] };
 
-                        ushort tmp = BitConverter.ToUInt16(bt, 0);
-
-                        usData[responseCounter] = tmp;
+                        usData[responseCounter] = BitConverter.ToUInt16(bt, 0);
 
                         responseCounter++;
 

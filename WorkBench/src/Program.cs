@@ -33,10 +33,7 @@ namespace WorkBench
             State state = new State();
             thread.Start(state);
             thread.Join();
-            var temp = state.Result;
-
-
-            System.Globalization.CultureInfo ci = temp;
+            System.Globalization.CultureInfo ci = state.Result;
 
             string dt = ci.DateTimeFormat.ShortDatePattern;
 

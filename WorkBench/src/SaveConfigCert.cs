@@ -398,7 +398,6 @@ namespace WorkBench
             {
                 for (int i = 0; i < Statix.device.listIMdata.Count; i++)
                 {
-                    IMDataClass cndInfo = Statix.device.listIMdata[i];
                     if (arrcmbWiring[i].Visible){
                         arrIMWiring[i] = GetWiringTypeFromCombo(i); 
                     }

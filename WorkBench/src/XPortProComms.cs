@@ -192,7 +192,6 @@ namespace WorkBench
         private bool AttemptXppConnection()
         {
             Port port1 = Statix.device.GetPortUsingNum(1);
-            Port port3 = Statix.device.GetPortUsingNum(3);
 
             if(port1.ReadPortMode() == false)
                 return false;

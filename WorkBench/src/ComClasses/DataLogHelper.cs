@@ -1438,9 +1438,7 @@ namespace WorkBench.ComClasses
             }
 
 
-            bool success = ProcessLogData(data, TransferMethod.COM, ref singleLogDataEntry);
-
-            return success;
+            return ProcessLogData(data, TransferMethod.COM, ref singleLogDataEntry);
         }
 
         public enum TransferMethod { COM, SD_CARD }
@@ -1615,9 +1613,7 @@ namespace WorkBench.ComClasses
         }
         private string GetDisplayFormat(int intVal, string displayFormat, bool hasAlphaChar)
         {
-            string formatted = intVal.ToString();
-
-            return formatted;
+            return intVal.ToString();
         }
 
         /// <summary>

@@ -537,9 +537,7 @@ namespace WorkBench.UserControls
                 activeWPUC = this.connectWorkBenchUC;
             }
 
-            UserControl mwpUC = activeWPUC;
-
-            ShowUCinPanel(this.pnlContent, mwpUC, true);
+            ShowUCinPanel(this.pnlContent, activeWPUC, true);
 
             List<Tab> listTabs = new List<Tab>();
             listTabs.Add(Tab.CONNECT);
@@ -874,9 +872,7 @@ namespace WorkBench.UserControls
                 System.Runtime.InteropServices.Marshal.FreeCoTaskMem(fntPtr);
             };
 
-            FontFamily ff = ctdFont.Families[0];
-
-            return ff;
+            return ctdFont.Families[0];
         }
 
         void ShowUCinPanel(Panel pnl, UserControl uc, bool alignTopLeft)

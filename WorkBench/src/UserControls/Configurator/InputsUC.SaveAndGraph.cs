@@ -407,8 +407,6 @@ namespace WorkBench.UserControls.Configurator
                 ZedGraph.GraphPane iPane = zgcInput.GraphPane;
                 ZedGraph.GraphPane oPane = zgcOutput.GraphPane;
 
-                bool iVisible = zgcInput.Visible;
-                bool oVisible = zgcOutput.Visible;
                 iPane.YAxis.Scale.MagAuto = false; // was causing an auto round 2 dp or something to become active : used to work in the age of .NET 2 but might not be if it breaks
 
                 foreach (ZedGraph.GraphPane pane in new List<ZedGraph.GraphPane> { iPane, oPane })
