@@ -1091,9 +1091,8 @@ namespace Define.Xively
                 // than category.
                 var category_name = splitSelectors[splitSelectors.Length-1].Remove(0, category.Length);
 
-                var value = val["numericValue"].ToString();
                 // The value is converted from the JSON token directly, independent of the current
-                // culture. A missing numericValue makes the indexer return null and ToString throw.
+                // culture. A missing numericValue throws.
                 decimal number = val["numericValue"].Value<decimal>();
 
                 //Store the results
