@@ -172,7 +172,7 @@ namespace WorkBench
         // go from upper shape to lower shape.  Stopping at first hit.  Since shapes can overlap, need to step
         // through everything.
         for(int i = imageList.Count - 1; i > -1; i--)
-        { // x is between the shape x and shape x + shape width
+        { // the point lies inside the shape: x within its width and y within its height
           if(x > imageList[i].x && x < imageList[i].x + imageList[i].width &&
              y > imageList[i].y && y < imageList[i].y + imageList[i].height)
           {
