@@ -60,7 +60,7 @@ namespace WorkBench
         /// The update site and the hosts pinged to tell whether the PC is online come from the
         /// appSettings "UpdateSite" and "UpdatePingHosts" (comma separated) when they are given.
         /// </summary>
-        public static string updateSite = ConfigurationManager.AppSettings["UpdateSite"] ?? "http://updates.example/config-data/updates/";
+        public static string updateSite = ConfigurationManager.AppSettings["UpdateSite"] ?? "https://updates.example/config-data/updates/";
         private static string[] pingHosts = (ConfigurationManager.AppSettings["UpdatePingHosts"] ?? "www.google.com,www.yahoo.com,www.msn.com").Split(',');
 
         public UpdatesCheck()
