@@ -34,16 +34,14 @@ namespace WorkBench
 
         /// <summary>
         /// Returns false on any failure, including a failed write of savePath; the CSV is built
-        /// without certificate or wiring details.
+        /// with blank certificate details and no wiring (WiringTypes.NULL for each input), and
+        /// the wiring sections add to the HTML only.
         /// </summary>
         public bool ExportCSV(string savePath)
         {
             try
             {
-                // Passing null for both arguments only works when the device takes no branch that
-                // reads them: SalesDetails reads certDets for non-Zen devices, and the wiring
-                // paths read wiringTypes[0] or wiringTypes[n].
-                ComposeFiles(null, null);
+                ComposeFiles(new CertificateDetails(), new WiringTypes[Statix.device.listIMdata.Count]);
 
                 StreamWriter sw = new StreamWriter(savePath);
 
@@ -544,7 +542,7 @@ namespace WorkBench
             // Other device types are always reported as 4-20mA whatever imData.outputMode holds.
             string mode = "4-20mA";
             string theUnits = "mA";
-            if (Statix.device.deviceType == DeviceType.SENTRY ||
+            if (Statix.device.isMerlinSentry ||
                 Statix.device.deviceType == DeviceType.XU4)
             {
                 switch (imData.outputMode)
@@ -1691,19 +1689,17 @@ namespace WorkBench
                 {
                     string inDPString = "";
                     string inUnitsString = "";
-                    // Assumes the running index places inputs first, then digital inputs. With
-                    // fewer than 16 inputs, a source marked for input k above the count is looked
-                    // up in the digital input list instead; for example with 2 inputs, Input 3
-                    // becomes the first digital input.
+                    // Values 1 to 16 are inputs and 17 to 20 digital inputs 1 to 4, whatever the
+                    // input count; an input above the count leaves both strings empty.
                     if (totInputVal < Statix.device.listIMdata.Count + 1)
                     {
                         int index = totInputVal - 1;
                         inDPString = Statix.device.listIMdata[index].decimalPlaces.ToString();
                         inUnitsString = Statix.device.listIMdata[index].engUnits.value;
                     }
-                    else
+                    else if (totInputVal > 16)
                     {
-                        int index = totInputVal - Statix.device.listIMdata.Count - 1;
+                        int index = totInputVal - 17;
                         inDPString = Statix.device.listDIdata[index].decimalPlaces.ToString();
                         inUnitsString = Statix.device.listDIdata[index].engUnits.value;
                     }
