@@ -232,7 +232,7 @@ namespace WorkBench
         }
         public static int GetNumRowsInTableFromDate(string tblName, double dubFrom)
         {
-            string stSel = "SELECT Count(*) FROM '" + tblName.ToString() + "' WHERE TimeStamp >= '" + dubFrom + "'";
+            string stSel = "SELECT Count(*) FROM '" + tblName.ToString() + "' WHERE TimeStamp >= '" + Helpers.StringFormatting.ToString_WithDecDot(dubFrom) + "'";
 
             DataTable dtX = ExecuteQuery(stSel, true);
 
@@ -240,7 +240,7 @@ namespace WorkBench
         }
         public static int GetNumRowsInTableToDate(string tblName, double dubTo)
         {
-            string stSel = "SELECT Count(*) FROM '" + tblName.ToString() + "' WHERE TimeStamp <= '" + dubTo + "'";
+            string stSel = "SELECT Count(*) FROM '" + tblName.ToString() + "' WHERE TimeStamp <= '" + Helpers.StringFormatting.ToString_WithDecDot(dubTo) + "'";
 
             DataTable dtX = ExecuteQuery(stSel, true);
 
@@ -249,7 +249,7 @@ namespace WorkBench
         public static int GetNumRowsInTable(string tblName, double start, double endT)
         {
             string stSel = "SELECT Count(*) FROM '" + tblName.ToString() +
-                "' WHERE TimeStamp >= '" + start.ToString() + "' AND TimeStamp <= '" + endT.ToString() + "'";
+                "' WHERE TimeStamp >= '" + Helpers.StringFormatting.ToString_WithDecDot(start) + "' AND TimeStamp <= '" + Helpers.StringFormatting.ToString_WithDecDot(endT) + "'";
 
             DataTable dtX = ExecuteQuery(stSel, true);
 
@@ -917,6 +917,7 @@ namespace WorkBench
             if (GetEverythingFromTable("tbConSett", ref dt) == false)
                 return conSett;
 
+            conSett.statID_Prog = Convert.ToInt32(dt.Rows[0][0]);
             conSett.comPort_Prog = dt.Rows[0][1].ToString();
 
             conSett.statID_RTU = Convert.ToInt32(dt.Rows[0][2]);
@@ -1894,7 +1895,7 @@ namespace WorkBench
                 DataTable dt = ExecuteQuery(stSel, true);
 
                 for (int i = 0; i < 16; i++)
-                    chanNames[i] = dt.Rows[0][i + 4].ToString();
+                    chanNames[i] = dt.Rows[0][i + 7].ToString();
             }
             catch (Exception)
             {
@@ -1914,7 +1915,7 @@ namespace WorkBench
                 DataTable dt = ExecuteQuery(stSel, true);
 
                 for (int i = 0; i < 16; i++)
-                    chanUnits[i] = dt.Rows[0][i + 20].ToString();
+                    chanUnits[i] = dt.Rows[0][i + 23].ToString();
             }
             catch (Exception)
             {

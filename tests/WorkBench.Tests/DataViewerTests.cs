@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Concurrent;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Stubs;
@@ -116,6 +118,34 @@ namespace WorkBench.Tests
         }
 
         [Fact]
+        public void SamplesFromADateAreCountedUnderACommaDecimalCulture()
+        {
+            string table = DBMethods.dataTablePrefix + SourceWithFiveSamples().dataSourceID;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                Assert.Equal(3, DBMethods.GetNumRowsInTableFromDate(table, ZedGraph.XDate.CalendarDateToJulianDay(2024, 3, 1, 14, 0, 0)));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void TheOnlineSettingsGiveBackTheStoredChannelNamesAndUnits()
+        {
+            string serial = "ZEN-NAMES-" + DateTime.Now.Ticks;
+            string[] names = Enumerable.Range(1, 16).Select(i => "Name " + i).ToArray(), units = Enumerable.Range(1, 16).Select(i => "Unit " + i).ToArray();
+            string[] diTot = Enumerable.Repeat("", 14).ToArray();
+            DBMethods.InsertNewDeviceIntoOnlineSettingsTable(serial, names, units, diTot, (string[])diTot.Clone());
+
+            Assert.Equal(names, DBMethods.GetChannelNamesFromDB(serial));
+            Assert.Equal(units, DBMethods.GetChannelUnitsFromDB(serial));
+        }
+
+        [Fact]
         public void TheOnlineViewerGraphsAndStoresTheDevicesLog()
         {
             ModbusDevice stand_in = DeviceTests.StartZen16();
@@ -146,6 +176,13 @@ namespace WorkBench.Tests
                 int rp = -1;
                 Assert.True(DBMethods.ReadRPFromDB(Statix.devSerial, ref rp));
                 Assert.Equal(3, rp);
+
+                // A backlog download that the user cancels leaves the samples pending and polls again.
+                typeof(DataViewerUC).GetMethod("DataLogReader_Complete", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { null,
+                    new Define.Utilities.EventArgs<WorkBench.DataLogReader.ReadCompleteData>(new WorkBench.DataLogReader.ReadCompleteData(WorkBench.DataLogReader.PollType.FULL, 3, null, true, false, false)) });
+                Assert.Equal(DVState.ONLINE_DISPLAYING_PENDING_BACKLOG, viewer.dvState);
+                Assert.True(((System.Windows.Forms.Timer)typeof(DataViewerUC).GetField("timerPoll", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(viewer)).Enabled);
+                viewer.PausePoll();
             }
             finally
             {

@@ -1619,6 +1619,7 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                             Define.Logging.LogToFile("Read cancelled so redisplaying downloadable samples and download button");
                             dvState = WorkBench.UserControls.Configurator.DataViewer.DVState.ONLINE_DISPLAYING_PENDING_BACKLOG;
                             ShowNewSamples(dataLogHelper.gReadCount);   // redisplay the still pending samples and the download button
+                            if (!pausePollPending) ResumePoll();    // PerformDownload paused it; a PausePoll that cancelled keeps it paused
                             return;     //don't load graphs
                         }
 
