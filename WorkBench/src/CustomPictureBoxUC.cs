@@ -166,7 +166,7 @@ namespace WorkBench
         this.Invalidate();
      }
 
-    // This returns the index of the image under the click, 0 if none.  It does not know anything about layers just shapes
+    // This returns the index of the image under the click, -1 if none.  It does not know anything about layers just shapes
     public int GetImageFromClick(int  x, int y)
      {
         // go from upper shape to lower shape.  Stopping at first hit.  Since shapes can overlap, need to step
@@ -179,7 +179,7 @@ namespace WorkBench
              return (i);
           }
         }
-        return (0);
+        return (-1);
      }
     /// <summary> 
     /// Clean up any resources being used.
