@@ -150,6 +150,19 @@ namespace WorkBench.Tests
         }
 
         [Fact]
+        public void WiFiOnACloudMacroSavesTheApplicationChosenInPlaceOfAFixedOne()
+        {
+            Statix.device.customMacroRawString = Statix.stMacroMatch_TelitCustom + " V1_0";
+            WiFi_SetupUC uc = OpenPluginTab<WiFi_SetupUC>(Tab.WIFI, Statix.stMacroMatch_WifiBootLoader);
+            ComboBox app = Get<ComboBox>(uc, "cmbApplication");
+            Assert.Equal("Email Alerts + Data Log", app.Text);
+
+            app.Text = "Cloud/Server Updates";
+            Apply();
+            Assert.Equal(ModemWiFiApp.SERVER_UPDATES, Statix.deviceAlt.wifiData.app.value);
+        }
+
+        [Fact]
         public void ModemSetupLoadsThePlugInAndTakesItsNumberAndProvider()
         {
             Modem_SetupUC uc = OpenPluginTab<Modem_SetupUC>(Tab.MODEM, Statix.stMacroMatch_TelitBootLoader);

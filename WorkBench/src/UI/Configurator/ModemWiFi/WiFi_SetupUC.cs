@@ -282,9 +282,9 @@ namespace WorkBench.UI.Configurator.ModemWiFi {
 			XPortDataClass  cxportData  = Statix.device.GetPortUsingNum(1).xportData;
 			ac.xportDataAltered  = true;
 
-			// The application is taken from the combo box only when the stored application is
-			// CUSTOM. In that case the custom flags are also copied from the application box.
-			if(Statix.device.customMacroType == CustomMacro.CUSTOM_CLOUD && adata.app.value == ModemWiFiApp.CUSTOM) {
+			// On a cloud macro the application is taken from the combo box when one is chosen,
+			// with the custom flags from the application box.
+			if(Statix.device.customMacroType == CustomMacro.CUSTOM_CLOUD && this.cmbApplication.SelectedItem != null) {
 				adata.app.value = mapApplications.selectedItem;
 				applicationBox.GetCustomAppSettings(ref adata.customApp);
 			}
