@@ -291,7 +291,8 @@ namespace WorkBench.UI.Configurator.ModemWiFi
                 if (currDnsState == DNSState.BAD) {
                     pbDNSRetry.Visible = true;
                     // Right-aligns the status left of the retry button with a 10 pixel margin;
-                    // with widths 180, 56 and 139 it lands at x = -25.
+                    // the panel has the failed image's size by now, so the 100 px DNS_Failed.png
+                    // lands at x = 14.
                     pnlDNSStatus.Location = new Point(pnlContain_DNS.Width - pbDNSRetry.Width - pnlDNSStatus.Width - 10,
                                                       pnlDNSStatus.Location.Y);
                 }
