@@ -115,6 +115,8 @@ namespace WorkBench.Tests
 
                 Assert.Empty(shown);
                 Assert.NotNull(wizard);
+                // The finished wizard lets go of its pages' static events.
+                Assert.Null(typeof(ModbusSetup).GetField("NextClicked", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
                 Assert.Equal(Tab.REMOTEIO, main.currTab);
                 Assert.True(main.pnlContent.Controls.OfType<RemoteIO_SetupUC>().Single().Visible);
                 // Port 2 of both units takes the settings, the field unit answers there as station 1 with the slave macro.
@@ -148,6 +150,43 @@ namespace WorkBench.Tests
                 field.Stop();
                 Statix.device = new Device();
                 Statix.deviceAlt = new Device();
+            }
+        }
+
+        [Fact]
+        public void AControlUnitThatTakesNoWriteIsShownAndTheWizardGoesBackAPage()
+        {
+            Statix.isSimMode = false;
+            Statix.device = new Device(Define.ProductInfo.DeviceType.ZEN_16);
+            Statix.device.AssignSimulationConfig();
+            // Nothing answers: the connection is closed and points at a port no one listens on.
+            TcpRtuWrap.CloseConnections();
+            TcpRtuWrap.conType = ConType.TCP;
+            TcpRtuWrap.ipAdd = "127.0.0.1";
+            TcpRtuWrap.TCPport = 1;
+            ConfigureLinkUC wizard = new ConfigureLinkUC { linkType = RemIO_LinkType.RS485 };
+            wizard.LoadWired(Statix.device);
+            FormContainer form = new FormContainer(wizard, false);
+            try
+            {
+                form.Show();
+                List<string> shown = ModemWiFiTests.PressOkWhenShown<MyMessageBoxInstance>("pnlOkay");
+                Click(Get<Button>(wizard, "btnNext"));
+                Control page = wizard.Controls.Cast<Control>().Single();
+                Assert.IsType<ConnectFieldYesNo>(page);
+                Click(Get<Button>(page, "btnNext"));
+                DateTime end = DateTime.Now.AddSeconds(20);
+                while (shown.Count == 0 && DateTime.Now < end) Application.DoEvents();
+
+                Assert.Contains("Error: Unsuccessful write to the Control Room " + Statix.device.modelName, shown);
+                Assert.True(form.Visible);
+                Assert.IsType<ConnectFieldYesNo>(wizard.Controls.Cast<Control>().Single());
+            }
+            finally
+            {
+                form.Dispose();
+                ModemWiFiTests.EndWindowTest(form);
+                Statix.device = new Device();
             }
         }
     }

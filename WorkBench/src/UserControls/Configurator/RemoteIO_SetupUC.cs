@@ -128,6 +128,7 @@ namespace WorkBench.UserControls.Configurator
             }
             FormContainer form = new FormContainer(configureLinkUC, false);
             form.ShowDialog();
+            form.Dispose();
 
             ResumeComms();
 
@@ -171,7 +172,8 @@ namespace WorkBench.UserControls.Configurator
         private void btnRemoveLink_Click(object sender, EventArgs e)
         {
             PauseComms();
-            new ConfigureLinkUC().UndoRemoteIOConfig();
+            using (ConfigureLinkUC configureLinkUC = new ConfigureLinkUC())
+                configureLinkUC.UndoRemoteIOConfig();
             ResumeComms();
 
             mapLinkType.Select(RemIO_LinkType.NULL);

@@ -13,6 +13,19 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            // The pages' events are static, so a wizard that is done lets go of them.
+            if (disposing)
+            {
+                ModbusSetup.NextClicked -= new System.EventHandler(ModbusSetup_NextClicked);
+                ModbusSetup.CancelClicked -= new System.EventHandler(CancelClicked_Close);
+                CloudLANSettings.NextClicked -= new System.EventHandler(CloudLANSettings_NextClicked);
+                CloudLANSettings.CancelClicked -= new System.EventHandler(CancelClicked_Close);
+                ConnectFieldYesNo.NextClicked -= new System.EventHandler(ConnectFieldYesNo_NextClicked);
+                ConnectFieldYesNo.BackClicked -= new System.EventHandler(ConnectFieldYesNo_BackClicked);
+                ConnectFieldYesNo.CancelClicked -= new System.EventHandler(CancelClicked_Close);
+                ConnectFieldPrompt.ConnectClicked -= new System.EventHandler(ConnectFieldPrompt_ConnectClicked);
+                ConnectFieldPrompt.CancelClicked -= new System.EventHandler(ConnectFieldPrompt_CancelClicked);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

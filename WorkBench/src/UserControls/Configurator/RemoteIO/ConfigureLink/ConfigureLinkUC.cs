@@ -228,15 +228,12 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
             if (linkType == RemIO_LinkType.RS485)
             {
                 //write modbus master/slave settings
-                Statix.device.GetPortUsingNum(2).WritePortSettings(portSett);
+                e.Result = Statix.device.GetPortUsingNum(2).WritePortSettings(portSett);
             }
             else
             {
                 //WRITE XPORT SETTINGS TO CONTROL UNIT
-                if (Statix.device.SetXPortBridging() && Statix.device.Connect())
-                {
-                    Statix.device.Write_RTU(xportData_Control, true);
-                }
+                e.Result = Statix.device.SetXPortBridging() && Statix.device.Connect() && Statix.device.Write_RTU(xportData_Control, true);
                 Statix.device.RemovePort1To3Bridge(Port.Mode.MB_RTU_MASTER);
             }
 
@@ -253,7 +250,13 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
         string controlSerialNumber = "", fieldSerialNumber = "";
         void bgwWriteControl_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (updateField)
+            // A failed write goes back to the page before it, whose Next tries again.
+            if (e.Error != null || !(bool)e.Result)
+            {
+                MyMessageBox.Show("Error: Unsuccessful write to the Control Room " + Statix.device.modelName, MyMessageBox.Icons.CROSS);
+                UIHelper.GenLoadUCWithUC(connectFieldYesNo, false, this);
+            }
+            else if (updateField)
             {
                 //Read in serial number from Control
                 Device.ReadSerialNumber(ref controlSerialNumber);
@@ -390,17 +393,17 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
             //Port 1 for LAN data networks
             int portNum = linkType == RemIO_LinkType.RS485 ? 2 : 1;
 
-            Statix.device.GetPortUsingNum(portNum).WriteStationIDForPort(1);
+            bool written = Statix.device.GetPortUsingNum(portNum).WriteStationIDForPort(1);
 
             //Macros
             string macroFileName = Statix.stMacroMatch_RemIOField + " - " + "Port " + portNum;
             // For example, with portNum 2 the name is stMacroMatch_RemIOField followed by " - Port
             // 2".
-            TcpRtuWrap.WriteTextRegisters(macroFileName, WorkBench.RegMaps.RegMap_Zen16.customMacro);
+            written &= TcpRtuWrap.WriteTextRegisters(macroFileName, WorkBench.RegMaps.RegMap_Zen16.customMacro);
 
             if (linkType == RemIO_LinkType.RS485)
             {
-                Statix.device.GetPortUsingNum(portNum).WritePortSettings(portSett);
+                written &= Statix.device.GetPortUsingNum(portNum).WritePortSettings(portSett);
                 Thread.Sleep(1500); //delay needed to make sure that the port register is written (Win7 bottleneck issue)
             }
             else
@@ -408,12 +411,15 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
                 //WRITE XPORT SETTINGS TO FIELD UNIT
                 if (Statix.device.SetXPortBridging() && Statix.device.Connect())
                 {
-                    Statix.device.Write_RTU(xportData_Field, false);
+                    written &= Statix.device.Write_RTU(xportData_Field, false);
                     Statix.device.RemovePort1To3Bridge(Port.Mode.MB_RTU_SLAVE);
                     // The wait happens only when the bridged write ran.
                     Thread.Sleep(2000);
                 }
+                else
+                    written = false;
             }
+            e.Result = written;
         }
 
         void bgwWriteField_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -422,6 +428,13 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
             // Connect click validates.
             TcpRtuWrap.CloseConnections();
 
+            // A failed write leaves the prompt for the field unit, whose Connect tries again.
+            if (e.Error != null || !(bool)e.Result)
+            {
+                MyMessageBox.Show("Error: Unsuccessful write to the Field " + Statix.device.modelName, MyMessageBox.Icons.CROSS);
+                UIHelper.GenLoadUCWithUC(connectFieldPrompt, false, this);
+                return;
+            }
 
             connectFieldPrompt.isControlZEN16 = true;
             connectFieldPrompt.UpdateDescription("Unplug the programming cable from the Field " + Statix.device.modelName +
@@ -507,6 +520,7 @@ namespace WorkBench.UserControls.Configurator.RemoteIO.ConfigureLink
                 // Blocks until bgwRestoreLAN_RunWorkerCompleted closes the dialog. The port
                 // rewrites below therefore run after the LAN restore has finished.
                 form.ShowDialog();
+                form.Dispose();
             }
 
             // Stays -1 for NULL or any other link type, which skips the port rewrite.
