@@ -601,7 +601,8 @@ namespace WorkBench.UserControls.Configurator.DataViewer
                     }
                     OnlineInitPoll();
                 }
-            } catch (Exception) {
+            } catch (Exception ex) {
+                Define.Logging.LogToFile(Define.Logging.GetExceptionAsLogString(ex));
             }
         }
         #endregion
