@@ -170,6 +170,8 @@ namespace WorkBench.Tests
             try
             {
                 form.Show();
+                // The worker's completion runs on this thread from its message loop, as on Windows.
+                SynchronizationContext.SetSynchronizationContext(new WindowContext(form));
                 List<string> shown = ModemWiFiTests.PressOkWhenShown<MyMessageBoxInstance>("pnlOkay");
                 Click(Get<Button>(wizard, "btnNext"));
                 Control page = wizard.Controls.Cast<Control>().Single();
@@ -186,6 +188,7 @@ namespace WorkBench.Tests
             {
                 form.Dispose();
                 ModemWiFiTests.EndWindowTest(form);
+                SynchronizationContext.SetSynchronizationContext(null);
                 Statix.device = new Device();
             }
         }
